@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum ArcadeGameStyle {
+	AGILITY,
+	CONFIDENCE,
+	SPEED,
+}

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class HudResetPuzzle : MonoBehaviour {
+	
+	public virtual void OnTouchDown() {
+		((Component)Game.instance).SendMessage("RestartLevel");
+	}
+
+	public virtual void Main() {
+	}
+}

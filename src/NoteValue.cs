@@ -1,0 +1,19 @@
+/// <summary>
+/// Durations are counted in sixteenth-note steps, so a whole note spans 16 steps.
+/// </summary>
+[System.Serializable]
+public class NoteValue {
+   
+    [System.NonSerialized]
+    public static float SIXTEENTH = 1;
+    [System.NonSerialized]
+    public static float EIGHTH = 4;
+    [System.NonSerialized]
+    public static float DOTTED_EIGHTH = 6;
+    [System.NonSerialized]
+    public static float HALF = 8;
+    [System.NonSerialized]
+    public static float DOTTED_HALF = 12;
+    [System.NonSerialized]
+    public static float WHOLE = 16;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PushGemClearPath : GemClearPath{
+	public PushGemClearPath(){ }
+	
+	public override void AnimateGemClear(GameObject gem){
+		// Animates only in campaign mode and only for pushback gems; otherwise nothing happens.
+		if(Game.instance.mode == GameMode.CAMPAIGN){
+			Gem _gem = gem.GetComponent(typeof(Gem)) as Gem;
+			if(_gem.isPushback) base.AnimateGemClear(gem);
+		}
+	}
+}

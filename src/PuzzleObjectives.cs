@@ -1,0 +1,116 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class PuzzleObjectives : MonoBehaviour {
+	
+	public GameObject objectivePrefab;
+
+	public GameObject objectives;
+
+	public BorderedQuad bkgQuad;
+	
+	public TextMesh headerText;
+	
+	protected float _spacing;
+	
+	protected float _currentObjectiveZ;
+	
+	public PuzzleObjectives ()
+	{
+		// Each new objective row is placed one unit further along negative z than the previous
+		// one.
+		_spacing = (int)-1;
+	}
+	
+	public virtual void AddObjective(ObjectiveData obj) {
+		var objName = obj.type.ToString();
+		// Searched under this object by the type name, while rows are parented under objectives.
+		if (!transform.Find(objName)) {
+			var go = (GameObject) UnityEngine.Object.Instantiate(objectivePrefab, objectives.transform.position, objectives.transform.rotation);
+			go.transform.parent = objectives.transform;
+			{
+				float z = _currentObjectiveZ;
+				Vector3 localPosition = go.transform.localPosition;
+				localPosition.z = z;
+				go.transform.localPosition = localPosition;
+			}
+			go.SendMessage("SetType", obj.type);
+			go.SendMessage("SetTarget", obj.target);
+			// A named objective is the colour clear, so it gets one box and no number in its text.
+			if (!String.IsNullOrEmpty(obj.name)) {
+				go.SendMessage("SetColorName", obj.name);
+				go.SendMessage("UpdateText", false);}
+			else {
+				go.SendMessage("UpdateText", true);}
+			_currentObjectiveZ += _spacing;
+		}
+	}
+	
+	public virtual void ClearObjectives() {
+		foreach (Transform child in objectives.transform) {
+			UnityEngine.Object.Destroy(((Component)child).gameObject);
+		}
+		// Destroy is deferred to the end of the frame, so the children still exist until then;
+		// only the depth counter resets now.
+		_currentObjectiveZ = (int)0;
+	}
+	
+	public virtual void SetupWidths() {
+		// Width is the widest of the header and each row's text plus its boxes, with one or two
+		// units of margin.
+		var minWidth = ((Component)headerText).renderer.bounds.size.x+2;
+		var minHeight = (float)1.5;
+		foreach (Transform child in objectives.transform) {
+			var po = (PuzzleObjective)((Component)child).gameObject.GetComponent(typeof(PuzzleObjective));
+			var width = ((Component)po.title).renderer.bounds.size.x + po.checkBoxWidth + 1;
+			minWidth = Mathf.Max(width, minWidth);
+			minHeight += 1.2f;
+		}
+		// Height grows 1.2 per row from 1.5, with a floor of 3.1; e.g. two rows give 3.9.
+		minHeight = Mathf.Max(minHeight, 3.1f);
+		foreach (Transform child1 in objectives.transform) {
+			var po1 = (PuzzleObjective)((Component)child1).gameObject.GetComponent(typeof(PuzzleObjective));
+			// Box containers are aligned to the panel's right edge, one unit in, so boxes extend
+			// leftwards from there.
+			var boxpos = minWidth - 1;
+			{
+				Vector3 localPosition = po1.checkBoxContainer.transform.localPosition;
+				localPosition.x = boxpos;
+				po1.checkBoxContainer.transform.localPosition = localPosition;
+			}
+		}
+		{
+			float x = minWidth;
+			Vector2 size = bkgQuad.size;
+			size.x = x;
+			bkgQuad.size = size;
+		}
+		{
+			float y = minHeight;
+			Vector2 size = bkgQuad.size;
+			size.y = y;
+			bkgQuad.size = size;
+		}
+		{
+			// The offset puts the quad's corner at the origin, so it extends right and down from
+			// this object.
+			float x = bkgQuad.size.x / 2;
+			Vector2 offset = bkgQuad.offset;
+			offset.x = x;
+			bkgQuad.offset = offset;
+		}
+		{
+			float y = -bkgQuad.size.y / 2;
+			Vector2 offset = bkgQuad.offset;
+			offset.y = y;
+			bkgQuad.offset = offset;}
+		{
+			float x = minWidth / 2 + .64f;
+			Vector3 localPosition = ((Component)headerText).transform.localPosition;
+			localPosition.x = x;
+			((Component)headerText).transform.localPosition = localPosition;
+		}
+	}
+}

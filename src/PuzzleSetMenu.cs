@@ -1,0 +1,103 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class PuzzleSetMenu : MonoBehaviour {
+	
+	public GameObject setButtonPrefab;
+	public GameObject puzzleMenuReference;
+	
+	private DataProvider _dataProvider;
+	
+	public float zSpacing;
+	
+	private PuzzleSetButton _currentlySelectedButton;
+	private string _puzzleSetPrefix = "PuzzleSetButton_";
+	private PuzzleSetButton[] _setButtons;
+	
+	private bool _started;
+	
+	public virtual void Start () 
+	{
+		// consruct menu buttons
+		_dataProvider = DataProvider.instance;
+		var data = _dataProvider.puzzles;
+		GameObject temp = null;
+		UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
+		for (var i = 0; i < data.Length; i++) 
+		{
+			// Buttons are stacked along local back at zSpacing apart; the button name suffix is
+			// the set index, which OnEnable relies on to find them.
+			var pos = transform.TransformPoint(Vector3.back * (zSpacing*i));
+			temp = Object.Instantiate(setButtonPrefab, pos, transform.rotation) as GameObject;
+			temp.transform.parent = gameObject.transform;
+			temp.transform.Rotate(Vector3.right * 90);
+			temp.name = _puzzleSetPrefix + i;
+			var spb = temp.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
+			spb.puzzleSetMenuReference = this;
+			spb.puzzleSetId = i;
+			spb.SetName(Localization.Do(data[i].name));
+			spb.SetAvailable(PuzzleController.instance.IsPuzzleSetUnLocked(i));
+			
+			// activate first
+			if (i == 0) spb.OnTouchDown();
+			
+			arr.Push(spb);
+		}
+		_setButtons = arr.ToBuiltin(typeof(PuzzleSetButton)) as PuzzleSetButton[];
+		
+		_started = true;
+	}
+	
+	public virtual void OnEnable () 
+	{
+		if (Game.instance) 
+		{
+			if (Game.instance.mode == GameMode.PUZZLE) 
+			{
+				// activate specific button
+				var setNum = Game.levelToLoad;
+				// Recovers the set index from the set*10+index puzzle id, e.g. level 23 gives set
+				// 2.
+				var newSetNum = (int)Mathf.Floor((float)setNum / 10);
+				var t = GameObject.Find(_puzzleSetPrefix + newSetNum);
+				if (t) 
+				{
+					var s = t.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
+					ButtonPressed(s);
+				}
+			}
+	
+			// reset unlocked puzzles
+			if (_started) 
+			{
+				for (var i = 0; i < _setButtons.Length; i++) 
+				{
+					var spb = _setButtons[i];
+					spb.SetAvailable(PuzzleController.instance.IsPuzzleSetUnLocked(i));
+				}
+			}
+		}
+	}
+	
+	public virtual void ButtonPressed (PuzzleSetButton puzzleButton) 
+	{
+		// Pressing the already selected button is ignored, as is any press while the menu
+		// controller is disabled.
+		if (_currentlySelectedButton != puzzleButton && MenuController.instance.enabled) 
+		{
+			if (_currentlySelectedButton) _currentlySelectedButton.ResetButton();
+			_currentlySelectedButton = puzzleButton;
+			_currentlySelectedButton.Activate();
+			// The background target follows the pressed button's world position.
+			gameObject.SendMessage("UpdateBackground", puzzleButton.gameObject.transform.position);
+			LoadPuzzleSet(puzzleButton.puzzleSetId);
+		}
+	}
+	
+	public virtual void LoadPuzzleSet (int setId) 
+	{
+		puzzleMenuReference.SendMessage("PuzzleSetChanged", setId);
+	}
+	
+}

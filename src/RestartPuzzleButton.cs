@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RestartPuzzleButton : MenuButton
+{
+	public override void AdditionalButtonAction()
+	{
+		var pg = Game.instance as PuzzleGame;
+		if (!pg.isLevelComplete) {
+			StartCoroutine(pg.RestartLevel());
+			Cameras.instance.BroadcastMessage ("HideMenu");
+			Game.instance.Resume();
+		}
+	}
+}

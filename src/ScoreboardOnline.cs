@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Switches between the two online leaderboard services and moves the arrow under whichever one is
+/// selected.
+/// </summary>
+[System.Serializable]
+public class ScoreboardOnline : MonoBehaviour 
+{
+    public ScoreboardOnlineButton openFeintButton; 
+    public ScoreboardOnlineButton gameCenterButton;
+    public Transform arrow;
+
+    public virtual void Start()
+    {
+        SetGameNetworkButtons();
+    }
+    
+    public virtual void SetGameNetworkButtons()
+    {
+        if(ScoreboardController.instance.currentGameNetwork == GameNetwork.OPENFEINT)
+        {
+            openFeintButton.SetEnabled(true);
+            gameCenterButton.SetEnabled(false);
+            
+            // Local x of the arrow under the OpenFeint button. Any value other than OPENFEINT
+            // falls through to the Game Center position.
+            var x = 1.264164f;
+            
+            var arrowVector = arrow.localPosition;
+            arrowVector.x = x;
+            arrow.localPosition = arrowVector;
+        } 
+        else 
+        {
+            openFeintButton.SetEnabled(false);
+            gameCenterButton.SetEnabled(true);
+            
+            var x = 5.513362f;
+            
+            var arrowVector = arrow.localPosition;
+            arrowVector.x = x;
+            arrow.localPosition = arrowVector;
+        }
+    }
+}

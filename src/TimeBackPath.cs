@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TimeBackPath : GemClearPath{
+	public TimeBackPath(){ }
+	
+	public override void AnimateGemClear(GameObject gem){
+		// Animates only in arcade mode and only for pushback gems.
+		if(Game.instance.mode == GameMode.ARCADE){
+			Gem _gem = gem.GetComponent(typeof(Gem)) as Gem;
+			if(_gem.isPushback) base.AnimateGemClear(gem);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UnlockableMenuButton : MenuButton 
+{
+	public GameObject unlockedInnerMenu;
+	public GameObject lockedInnerMenu;
+	
+
+	public override void OnTouchDown ()
+	{
+		// Clears innerMenu so the base press handler opens no fixed inner menu;
+		// AdditionalButtonAction picks one instead.
+		innerMenu = null;
+		base.OnTouchDown ();
+	}
+	
+	public override void AdditionalButtonAction ()
+	{
+		var instance = ScoreboardController.instance;
+		// With no scoreboard controller, the press opens no inner menu.
+		if (instance) {
+			parentScriptObject.SendMessage ("HideCurrentInnerMenu");
+			if (instance.GetModesUnlocked ()) {
+				parentScriptObject.SendMessage ("ShowInnerMenu", unlockedInnerMenu);
+			} else {
+				parentScriptObject.SendMessage ("ShowInnerMenu", lockedInnerMenu);
+			}
+		}
+		
+
+	}
+}
