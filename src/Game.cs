@@ -911,6 +911,46 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		Managers.Actions.Beat();
 	}
 
+	// The clock, the difficulty curves and the puzzle goals belong to ArcadeGame and PuzzleGame; a
+	// campaign game has no clock and no puzzle.
+	public virtual void StartTimer() {}
+
+	public virtual void StopTimer() {}
+
+	public virtual IEnumerator Tick() { yield break; }
+
+	public virtual float timeRemaining { get { return 0f; } }
+
+	public virtual float totalTime { get { return 0f; } }
+
+	public virtual void AddTime(float seconds) {}
+
+	public virtual void GenerateLevel(int levelNum) {}
+
+	public virtual void ResetDDAParameters() {}
+
+	public virtual void AddDDAParameter(string domain, string range, Boo.Lang.ICallable curve, float lowBound, float highBound) {}
+
+	public virtual void AddSawtoothParameter(string domain, string range, Boo.Lang.ICallable curve, float curveRange, CurveParameter lowCurve, CurveParameter highCurve, float period, float periodRange) {}
+
+	public virtual float GetDDAParameterValue(string domain, string range, float input, bool normalize) { return 0f; }
+
+	public virtual void InitDDAParameters_Confidence() {}
+
+	public virtual void InitDDAParameters_Agility() {}
+
+	public virtual void InitDDAParameters_Speed() {}
+
+	public virtual void PopulateGoals() {}
+
+	public virtual Puzzle currentPuzzle { get { return null; } }
+
+	public virtual IEnumerator RestartLevel() { yield break; }
+
+	public virtual void PuzzleComplete() {}
+
+	public virtual bool finished { get { return false; } }
+
 	public virtual int GetScoreValueFor(string type)
 	{
 		return DataProvider.instance.scoreValues[type];

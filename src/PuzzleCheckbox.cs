@@ -13,7 +13,7 @@ public class PuzzleCheckbox : MonoBehaviour {
 	private float _fadeTime = 0.2f;
 	
 	public virtual void Awake() {
-		_check = (Quad)((Component)((Component)transform.Find("Check")).gameObject).GetComponent(typeof(Quad));
+		_check = (Quad)((Component)transform.Find("Check")).gameObject.GetComponent(typeof(Quad));
 	}
 	
 	public virtual IEnumerator Check() {

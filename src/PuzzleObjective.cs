@@ -43,7 +43,7 @@ public class PuzzleObjective : MonoBehaviour {
 			localPosition.z = z;
 			checkBoxContainer.transform.localPosition = localPosition;
 		}
-		title = (TextMesh)((Component)((Component)transform.Find("Text")).gameObject).GetComponent(typeof(TextMesh));
+		title = (TextMesh)((Component)transform.Find("Text")).gameObject.GetComponent(typeof(TextMesh));
 		_textRubric [PuzzleObjectiveType.BLOOMS] = "create_blooms";
 		_textRubric [PuzzleObjectiveType.CLUSTER] = "create_cluster";
 		_textRubric [PuzzleObjectiveType.CASCADE] = "chain_reaction";

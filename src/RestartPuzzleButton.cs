@@ -8,8 +8,10 @@ public class RestartPuzzleButton : MenuButton
 		var pg = Game.instance as PuzzleGame;
 		if (!pg.isLevelComplete) {
 			StartCoroutine(pg.RestartLevel());
+			parentScriptObject.SendMessage("ResetMenu");
 			Cameras.instance.BroadcastMessage ("HideMenu");
 			Game.instance.Resume();
+			MenuController.instance.Hide ();
 		}
 	}
 }

@@ -166,6 +166,8 @@ public class ScoreboardController : MonoBehaviour {
 		// Turns hundredths into m:ss.h, e.g. 7543 gives minutes 1 and seconds 15 from integer
 		// division.
 		if (isTime) s = string.Format("{0}:{1:00}.{2:0}", Mathf.Floor(score/6000), Mathf.Floor(score/100) % 60, score % 100);
+		// The ids passed here are the OpenFeint board ids.
+		Leaderboards.Post(GameNetwork.OPENFEINT.ToString(), leaderboardId, score);
 	}
 	
 	public virtual void ShowLeaderboard ()
@@ -212,6 +214,7 @@ public class ScoreboardController : MonoBehaviour {
 			
 			if (lbId != string.Empty) 
 			{
+				Leaderboards.Show(gameNetwork.ToString(), lbId);
 			}
 		}
 		else 
@@ -228,6 +231,7 @@ public class ScoreboardController : MonoBehaviour {
 			
 			if (lbId != string.Empty)
 			{
+				Leaderboards.Show(gameNetwork.ToString(), lbId);
 			}
 		}
 	}

@@ -17,4 +17,10 @@ public class ScrollerButton : MonoBehaviour {
 	public virtual void OnTouch () {
 	
 	}
+
+	/// <summary>
+	/// Override to show whether this button is the selected one.
+	/// </summary>
+	public virtual void SetEnabled (bool enabled) {
+	}
 }

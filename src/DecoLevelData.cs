@@ -1,0 +1,10 @@
+[System.Serializable]
+public class DecoLevelData {
+	public string type;
+	public Hex hex;
+
+	public DecoLevelData(string type, Hex hex){
+		this.type = type;
+		this.hex = hex;
+	}
+}

@@ -1,0 +1,13 @@
+// Penner easing as a callable: Call(t, b, c, d) returns a float.
+public class EaseCirc : Boo.Lang.ICallable {
+	public static Boo.Lang.ICallable easeOut = new EaseCirc();
+
+	public virtual object Call(object[] args) {
+		float t = System.Convert.ToSingle(args[0]);
+		float b = System.Convert.ToSingle(args[1]);
+		float c = System.Convert.ToSingle(args[2]);
+		float d = System.Convert.ToSingle(args[3]);
+		t = t / d - 1;
+		return c * (float)System.Math.Sqrt(1 - t * t) + b;
+	}
+}

@@ -1,0 +1,3 @@
+public enum GemType {
+	NORMAL, BLOOM, EXPLODE, ELECTRIFY
+}

@@ -1,0 +1,3 @@
+public enum HexDirection {
+	E, NE, NW, W, SW, SE
+}

@@ -1,0 +1,3 @@
+public interface IPlatformSpecific {
+	void OnPlatformChanged(Platform platform);
+}

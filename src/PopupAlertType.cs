@@ -1,0 +1,3 @@
+public enum PopupAlertType {
+	WARNING, CRITICAL, INFO, ACHIEVEMENT
+}

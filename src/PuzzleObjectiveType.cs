@@ -1,0 +1,3 @@
+public enum PuzzleObjectiveType {
+	BLOOMS, CASCADE, CLUSTER, BOARD_CLEAR, COLOR_CLEAR
+}

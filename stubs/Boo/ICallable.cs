@@ -1,0 +1,8 @@
+// Stand-in for the script runtime's callable interface.
+namespace Boo.Lang
+{
+	public interface ICallable
+	{
+		object Call(object[] args);
+	}
+}

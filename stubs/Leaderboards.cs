@@ -1,0 +1,17 @@
+// Stand-in for the online leaderboard services; records the scores posted and prints the board shown.
+using System.Collections.Generic;
+
+public static class Leaderboards
+{
+	public static readonly List<(string network, string board, int score)> posted = new List<(string, string, int)>();
+
+	public static void Post(string network, string board, int score)
+	{
+		posted.Add((network, board, score));
+	}
+
+	public static void Show(string network, string board)
+	{
+		UnityEngine.Debug.Log("LEADERBOARD " + network + " " + board);
+	}
+}
