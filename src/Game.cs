@@ -854,8 +854,8 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		totalBlooms += _board.state.bloomCount;
 		levelEndStats.blooms += _board.state.bloomCount;
 		levelEndStats.cascades += _board.state.cascadeCount;
-		// Largest cluster is taken from the latest move only, not the largest across the level.
-		levelEndStats.largestCluster = _board.state.largestCluster;
+		// Largest cluster is the largest across the level (each pass's state is reset below).
+		levelEndStats.largestCluster = Mathf.Max(levelEndStats.largestCluster, _board.state.largestCluster);
 		Managers.Actions.Beat();
 		// Board state is reset after it is read so each move's counts are added once.
 		_board.state.Reset();

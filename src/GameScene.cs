@@ -11,6 +11,8 @@ using Headless;
 public static class GameScene
 {
 	const int LEVEL_END_LAYER = 11;
+	const int PLUS_LAYER = 12;
+	const float PLUS_X = -16.731f;
 	static readonly Vector3 LEVEL_END = Program.UI + new Vector3(0, 0, 30);
 
 	public static void Build(Type gameType)
@@ -165,6 +167,15 @@ public static class GameScene
 		progress.progressBar = (ProgressBar)bar.GetComponent(typeof(ProgressBar));
 		progress.powerupIndicator = (LevelTextUpdate)Program.Text("PowerupIndicator", go, new Vector3(0, 0, -0.8f), "", 0.3f, typeof(LevelTextUpdate)).GetComponent(typeof(LevelTextUpdate));
 		progress.plusIndicator = Program.Text("PlusIndicator", go, new Vector3(1.6f, 0, 0.3f), "", 0.4f);
+		// LevelProgress.Awake pins the "+N" at world x PLUS_X (the HUD's place in the original
+		// scene); a camera of its own, shifted as far from the UI camera, shows it here by the clears.
+		progress.plusIndicator.gameObject.layer = PLUS_LAYER;
+		float shift = PLUS_X - progress.plusIndicator.transform.position.x;
+		GameObject view = Program.Make("PlusCamera", hud, new Vector3(shift, 10, 0), typeof(Camera));
+		view.transform.localRotation = Quaternion.Euler(90, 0, 0);
+		view.camera.orthographic = true;
+		view.camera.cullingMask = 1 << PLUS_LAYER;
+		view.camera.depth = 1;
 		return progress;
 	}
 

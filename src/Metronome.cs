@@ -49,7 +49,8 @@ public class Metronome : MonoBehaviour
 				cursor = (cursor + 1) % steps;
 			}
 		}
-		_nextStepTime = Time.realtimeSinceStartup;
+		// The first step lies a lookahead ahead, so it too is scheduled on the grid, not late.
+		_nextStepTime = Time.realtimeSinceStartup + lookahead;
 		playing = true;
 	}
 

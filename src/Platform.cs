@@ -1,4 +1,5 @@
-// DESKTOP (the default) clicks; IPAD taps; CPSTORE is the store build that holds back the loader.
+// DESKTOP (the default) clicks; IPAD taps; CPSTORE is the store build that holds back the loader;
+// ANDROID is the build that opens with the expansion-file check (OpenVideosAndroid).
 public enum Platform {
-	DESKTOP, IPAD, CPSTORE
+	DESKTOP, IPAD, CPSTORE, ANDROID
 }

@@ -36,10 +36,18 @@ public static class Program
 	{
 		GameObject platform = Make("PlatformManager", null, Vector3.zero);
 		Singleton singleton = (Singleton)platform.AddComponent(typeof(Singleton));
-		singleton.behaviour = (MonoBehaviour)platform.AddComponent(typeof(PlatformManager));
+		PlatformManager manager = (PlatformManager)platform.AddComponent(typeof(PlatformManager));
+		singleton.behaviour = manager;
 		singleton.dontDestroyOnLoad = true;
+		manager.platform = ChosenPlatform();
 
 		UICamera("OpeningCamera", null);
+		if (manager.platform == Platform.ANDROID)
+		{
+			// The Android build opens with the expansion-file check instead of the splash.
+			((OpenVideosAndroid)Make("OpenVideosAndroid", null, UI, typeof(OpenVideosAndroid)).GetComponent(typeof(OpenVideosAndroid))).nextScene = "Menu";
+			return;
+		}
 		GameObject updater = Make("UpdateManager", null, UI, typeof(UpdateManager));
 		GameObject dialog = Make("UpdateDialog", updater, Vector3.zero);
 		Button("Skip", dialog, new Vector3(-2, 0, -1), typeof(UpdateButton)).GetComponent<UpdateButton>().type = "Skip";
@@ -51,6 +59,13 @@ public static class Program
 		OpeningVideosDesktop opening = splash.GetComponent<OpeningVideosDesktop>();
 		opening.quad = splash.GetComponent<Quad>();
 		opening.nextScene = "Menu";
+	}
+
+	// HEXGAME_PLATFORM names another platform or build (IPAD, CPSTORE, ANDROID); by default this desktop.
+	static Platform ChosenPlatform()
+	{
+		Platform platform;
+		return Enum.TryParse(Environment.GetEnvironmentVariable("HEXGAME_PLATFORM"), true, out platform) ? platform : Platform.DESKTOP;
 	}
 
 	static void GameWinScene()

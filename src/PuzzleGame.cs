@@ -35,6 +35,7 @@ public class PuzzleGame : Game {
         _mode = GameMode.PUZZLE;
         Game.lastGameMode = GameMode.PUZZLE;
         Game.gameSpeed = 1;
+        _scriptLevelOne = false;
     }
 
     public override void GeneratePushes() {

@@ -11,9 +11,17 @@ public class PuzzleList : MonoBehaviour
 	public GameObject rowPrefab;
 	public float zSpacing;
 	private List<GameObject> _rows = new List<GameObject>();
+	private int _setId = -1;
+
+	// Rebuilt whenever the menu shows again, so stars and the selected row follow the game.
+	public virtual void OnEnable()
+	{
+		if (_setId >= 0) PuzzleSetChanged(_setId);
+	}
 
 	public virtual void PuzzleSetChanged(int setId)
 	{
+		_setId = setId;
 		foreach (var row in _rows) Destroy(row);
 		_rows.Clear();
 		var ids = DataProvider.instance.puzzles[setId].puzzles;

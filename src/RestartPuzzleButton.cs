@@ -7,7 +7,7 @@ public class RestartPuzzleButton : MenuButton
 	{
 		var pg = Game.instance as PuzzleGame;
 		if (!pg.isLevelComplete) {
-			StartCoroutine(pg.RestartLevel());
+			pg.StartCoroutine(pg.RestartLevel());
 			parentScriptObject.SendMessage("ResetMenu");
 			Cameras.instance.BroadcastMessage ("HideMenu");
 			Game.instance.Resume();

@@ -19,6 +19,8 @@ public class UpdateManager : MonoBehaviour, IPlatformSpecific {
 		if (platform == Platform.CPSTORE) {
 			if (!initialized) {
 				initialized = true;	
+				// The store's update check stood here: the dialog offers the upgrade.
+				dialog.SetActiveRecursively(true);
 			}
 		}
 		else {
@@ -31,6 +33,7 @@ public class UpdateManager : MonoBehaviour, IPlatformSpecific {
 		switch (type) {
 			case "Skip":
 				waitForUpdate = false;
+				BroadcastMessage("StartLoader");
 				break;
 			case "Upgrade":
 				Application.OpenURL("https://store.example/");

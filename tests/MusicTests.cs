@@ -125,47 +125,48 @@ public class MusicTests : EngineTest
 		Assert.All(seq.notes, s => Assert.Empty(s));
 	}
 
+	static readonly Regex NoteLine = new Regex(@"sound (\w+)_[A-G]#?\d pitch ([\d.]+) note ([A-G]#?)\d delay [\d.]+s at ([\d.]+)s");
+
+	// The tutorial level as a player plays it: notes of the bar's chord on a steady grid, a slower
+	// beat below six pushes, and silence at game over.
 	[Fact]
-	public void StartedSongPlaysPitchedNotesUntilStopped()
+	public void CampaignLevelPlaysTheChordsScaleSlowsWithFewPushesAndStopsAtGameOver()
 	{
-		GameObject managers = null;
-		Host.RegisterScene("MusicTest", () =>
-		{
-			managers = Program.Make("Managers", null, Vector3.zero, typeof(Managers)); // as the menu scene makes it
-			SongData.Build(managers);
-		});
-		Application.LoadLevel("MusicTest");
-		Host.Step();
-		managers.SendMessage("Instantiate");
-		Host.Step();
-		managers.SendMessage("NewSong");
-		managers.SendMessage("StartAudio");
+		StartToMenu();
+		Host.Audio = true;
 		try
 		{
-			Host.Audio = true;
-			Host.Run(4);
-			var notes = Regex.Matches(log.ToString(), @"sound (\w+)_[A-G]#?\d pitch ([\d.]+)")
-				.Select(m => (type: m.Groups[1].Value, pitch: double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture)))
-				.ToList();
-			Assert.True(notes.Count > 20, log.ToString());
-			Assert.Contains(notes, n => n.type == "bass");
-			Assert.Contains(notes, n => n.type == "drums");
-			Assert.Contains(notes, n => n.type != "drums" && n.pitch != 1);
-			// Interpolated voices play equal-tempered ratios from their sample (printed to 2 places); drums are not retuned.
-			Assert.All(notes, n =>
+			Tap("CAMPAIGN");
+			var roots = new List<string>();
+			var times = new List<double>();
+			for (int frame = 0; frame < 60 * 7; frame++)
 			{
-				double semis = 12 * Math.Log(n.pitch, 2);
-				Assert.True(Math.Abs(semis - Math.Round(semis)) < 0.15 && Math.Abs(semis) <= 12, n.type + " " + n.pitch);
-			});
-			Assert.All(notes.Where(n => n.type == "drums"), n => Assert.Equal(1, n.pitch));
+				log.GetStringBuilder().Clear();
+				Host.Step();
+				MusicBox box = MusicBox.instance;
+				if (box.rootChord != null && (roots.Count == 0 || roots[^1] != box.rootChord.root)) roots.Add(box.rootChord.root);
+				foreach (Match m in NoteLine.Matches(log.ToString()))
+				{
+					times.Add(double.Parse(m.Groups[4].Value, System.Globalization.CultureInfo.InvariantCulture));
+					if (m.Groups[1].Value != "drums") Assert.Contains(m.Groups[3].Value, box.scale.notes);
+				}
+			}
+			Assert.True(roots.Count >= 3, string.Join(" ", roots)); // a new chord each 2 s bar
+			Assert.True(times.Count > 30);
+			Assert.All(times, t => Assert.Equal(0, Math.IEEERemainder(t - times[0], 0.125), 3)); // sixteenths at 120 bpm
 
-			Assert.Contains(managers.GetComponentsInChildren(typeof(AudioSource)).Cast<AudioSource>(), s => s.isPlaying);
-			managers.SendMessage("StopAudio");
-			Host.Step();
+			Metronome metronome = (Metronome)Managers.instance.GetComponent(typeof(Metronome));
+			Assert.Equal(125f, metronome.tempo, 3);
+			while (Game.instance.pushes > 3) { Tap("hex (-2,0)"); Host.Run(1.5f); }
+			Assert.Equal(125f / Mathf.Lerp(0.5f, 1, 3 / 6f), metronome.tempo, 3);
+
+			while (Game.instance.pushes > 0) { Tap("hex (-2,0)"); Host.Run(1.5f); }
+			Host.Run(3);
+			Assert.Contains("GAME OVER", Host.Screen());
 			log.GetStringBuilder().Clear();
-			Host.Run(2);
-			Assert.DoesNotContain("sound ", log.ToString());
-			Assert.DoesNotContain(managers.GetComponentsInChildren(typeof(AudioSource)).Cast<AudioSource>(), s => s.isPlaying);
+			Host.Run(4);
+			Assert.Empty(NoteLine.Matches(log.ToString()));
+			Assert.DoesNotContain(Managers.instance.GetComponentsInChildren(typeof(AudioSource)).Cast<AudioSource>(), a => a.isPlaying);
 		}
 		finally
 		{

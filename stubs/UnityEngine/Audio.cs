@@ -41,8 +41,20 @@ namespace UnityEngine
 			_playing = true;
 			_start = Time.now + seconds;
 			if (Headless.Host.Audio)
-				Headless.Host.Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "sound {0} pitch {1:F2} delay {2:F3}s",
-					clip ? clip.name : "(none)", pitch, seconds));
+				Headless.Host.Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "sound {0} pitch {1:F2}{2} delay {3:F3}s at {4:F3}s",
+					clip ? clip.name : "(none)", pitch, Sounding(), seconds, Time.real + seconds));
+		}
+
+		static readonly string[] Names = { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };
+
+		// A clip named like "piano_C4" sounds, at this pitch, the note printed after "note" (real-time start after "at").
+		string Sounding()
+		{
+			var m = System.Text.RegularExpressions.Regex.Match(clip ? clip.name : "", "_([A-G]#?)(\\d)$");
+			if (!m.Success || pitch <= 0) return "";
+			int midi = 12 * (m.Groups[2].Value[0] - '0' + 1) + System.Array.IndexOf(Names, m.Groups[1].Value)
+				+ (int)System.Math.Round(12 * System.Math.Log(pitch, 2));
+			return " note " + Names[midi % 12] + (midi / 12 - 1);
 		}
 
 		public void Stop() => _playing = false;
