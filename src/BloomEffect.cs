@@ -13,7 +13,6 @@ public class BloomEffect : Effect {
 		List<Hex> hexes = new List<Hex>(board.GetHexes(seedGroup.seeds));
 		hexes.AddRange(board.GetPerimeterHexes(seedGroup.seeds, 1));
 		AddWave(seedGroup, hexes);
-		cleared = hexes.Count;
 		return seedGroup.area;
 	}
 

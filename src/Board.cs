@@ -17,7 +17,6 @@ public class Board : MonoBehaviour {
 	public GameObject cellPrefab;
 	public GameObject[] decoPrefabs;
 	public GameObject flashPrefab;
-	public string scoreCalloutType = "ScoreCallout";
 
 	// Set by the cursor before Game.DoPush; a push uses it when it leads into the board.
 	public HexDirection pushDirection;
@@ -94,7 +93,6 @@ public class Board : MonoBehaviour {
 
 	// Gems that still sit on a cell of the new layout stay.
 	public virtual void LoadLevel(Level level) {
-		if (level.cells == null || level.cells.Length == 0) level.GenerateBoard();
 		_radius = level.boardRadius;
 		_cells = level.cells;
 		_cellSet = new HashSet<Hex>(_cells);
@@ -118,7 +116,7 @@ public class Board : MonoBehaviour {
 		foreach (GameObject deco in _decos.Values) Destroy(deco);
 		_decos.Clear();
 		foreach (Hex hex in _perimeter) CreateDeco(new DecoLevelData("PerimeterHex", hex));
-		if (level.decos != null) foreach (DecoLevelData deco in level.decos) CreateDeco(deco);
+		foreach (DecoLevelData deco in level.decos) CreateDeco(deco);
 		UpdateColors();
 	}
 
@@ -166,7 +164,7 @@ public class Board : MonoBehaviour {
 	public virtual void PerimeterUpdated(Hex[] perimeter) {
 		Color outer = Palettes.instance.currentPalette.colors[1];
 		foreach (BoardCell cell in _cellObjects) {
-			if (System.Array.IndexOf(perimeter, cell.hex) >= 0) ((Quad)cell.GetComponent(typeof(Quad))).SetColor(outer);
+			if (cell.isPerimeter) ((Quad)cell.GetComponent(typeof(Quad))).SetColor(outer);
 		}
 	}
 
@@ -197,10 +195,6 @@ public class Board : MonoBehaviour {
 			_gems.Values.CopyTo(result, 0);
 			return result;
 		}
-	}
-
-	public virtual bool IsCell(Hex hex) {
-		return _cellSet.Contains(hex);
 	}
 
 	public virtual Gem GetGem(Hex hex) {
@@ -398,7 +392,7 @@ public class Board : MonoBehaviour {
 	}
 
 	public virtual void EventScoreCallout(ActionScoreCallout action) {
-		GameObject obj = ObjectPool.instance.GetObjectForType(scoreCalloutType, false);
+		GameObject obj = ObjectPool.instance.GetObjectForType("ScoreCallout", false);
 		obj.transform.parent = transform;
 		obj.transform.localPosition = HexMap.HexToPoint(action.gem.hex) + Vector3.up;
 		((ScoreCallout)obj.GetComponent(typeof(ScoreCallout))).Display(action.score);

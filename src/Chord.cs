@@ -5,7 +5,6 @@ public class Chord
 {
 	public static string[] NOTES = new string[] { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };
 
-	public static string MAJOR = "";
 	public static string MINOR = "m";
 	public static string DIMINISHED = "dim";
 	public static string AUGMENTED = "aug";

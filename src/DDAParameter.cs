@@ -1,4 +1,4 @@
-// A difficulty curve: range value over the domain input, eased from low to high.
+// A difficulty curve eased from low to high; the game keys it by domain and range.
 [System.Serializable]
 public class DDAParameter : CurveParameter {
 	public const string DIFFICULTY = "Difficulty";
@@ -8,11 +8,6 @@ public class DDAParameter : CurveParameter {
 	public const string EXPLODE_WEIGHT = "ExplodeWeight";
 	public const string ELECTRIFY_WEIGHT = "ElectrifyWeight";
 
-	public string domain;
-	public string range;
-
 	public DDAParameter(string domain, string range, Boo.Lang.ICallable curve, float low, float high, float duration) : base(low, high, curve, duration) {
-		this.domain = domain;
-		this.range = range;
 	}
 }

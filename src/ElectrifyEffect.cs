@@ -19,7 +19,6 @@ public class ElectrifyEffect : Effect {
 		}
 		AddWave(seedGroup, hexes);
 		seedGroup.seeds = linked.ToArray();
-		cleared = linked.Count;
 		return seedGroup.area;
 	}
 

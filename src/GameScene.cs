@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Headless;
 
 /// <summary>
 /// The mode scenes "Campaign", "Arcade" and "Puzzle", loaded additively into the menu scene:
@@ -23,28 +22,13 @@ public static class GameScene
 		game.numLevels = gameType == typeof(PuzzleGame) ? DataProvider.instance.puzzles.Length * 10 : 30;
 		game.brightPerimeter = Color.white;
 		game.dimPerimeter = new Color(0.3f, 0.3f, 0.3f, 1);
-		game.gameWinMoviePath = "GameWin.mp4";
-		if (game is ArcadeGame)
-		{
-			((ArcadeGame)game).initialDelayTime = 2;
-			((ArcadeGame)game).timePerPushback = 2;
-		}
+		if (game is ArcadeGame) ((ArcadeGame)game).initialDelayTime = 2;
 		Hud hud = HudRoot(root, gameType);
 		game.hud = hud.gameObject;
 		Transform pushes = hud.transform.Find("PushQueue").Find("Pushes");
 		ArcadeTimer timer = game is ArcadeGame ? ((ArcadeHud)hud).timer : null;
 		game.board = BoardObject(root, pushes, timer ? timer.transform : null);
 		if (gameType == typeof(Game)) LevelEnd(root);
-	}
-
-	// A quad of the given size with its own plain material.
-	static Quad QuadObject(string name, GameObject parent, Vector3 position, Vector2 size, params Type[] components)
-	{
-		GameObject go = Program.Make(name, parent, position, typeof(MeshRenderer), typeof(Quad));
-		foreach (Type type in components) go.AddComponent(type);
-		Quad quad = (Quad)go.GetComponent(typeof(Quad));
-		quad.size = size;
-		return quad;
 	}
 
 	static BorderedQuad Panel(string name, GameObject parent, Vector3 position, Vector2 size)
@@ -55,19 +39,9 @@ public static class GameScene
 		return quad;
 	}
 
-	// A template (not live) with the given components on the given layer.
-	static GameObject Prefab(string name, int layer, params Type[] components)
-	{
-		GameObject go = Host.Prefab(name);
-		go.layer = layer;
-		foreach (Type type in components) go.AddComponent(type);
-		if (go.renderer && !go.renderer.sharedMaterial) go.renderer.sharedMaterial = new Material(Shader.Find("Plain"));
-		return go;
-	}
-
 	static GameObject QuadPrefab(string name, int layer, Vector2 size, params Type[] components)
 	{
-		GameObject go = Prefab(name, layer, typeof(MeshRenderer), typeof(Quad));
+		GameObject go = Program.Prefab(name, layer, typeof(MeshRenderer), typeof(Quad));
 		foreach (Type type in components) go.AddComponent(type);
 		((Quad)go.GetComponent(typeof(Quad))).size = size;
 		return go;
@@ -110,7 +84,7 @@ public static class GameScene
 			QuadPrefab("PerimeterHex", Program.BOARD_LAYER, new Vector2(1.2f, 1.2f)),
 			QuadPrefab("DashedHex", Program.BOARD_LAYER, new Vector2(1.2f, 1.2f))
 		};
-		board.flashPrefab = Prefab("StartFlash", Program.BOARD_LAYER, typeof(GAStartFlash));
+		board.flashPrefab = Program.Prefab("StartFlash", Program.BOARD_LAYER, typeof(GAStartFlash));
 		return go;
 	}
 
@@ -128,9 +102,9 @@ public static class GameScene
 		PushQueueObject(go);
 		Program.Button("PAUSE", go, new Vector3(0, 0, 4.6f), typeof(HudPause));
 		PopupObject(go);
-		hud.edgeBurn = (EdgeBurn)QuadObject("EdgeBurn", go, new Vector3(0, -1, 0), new Vector2(14, 10.5f), typeof(EdgeBurn)).GetComponent(typeof(EdgeBurn));
+		hud.edgeBurn = (EdgeBurn)Program.Quad("EdgeBurn", go, new Vector3(0, -1, 0), new Vector2(14, 10.5f), typeof(EdgeBurn)).GetComponent(typeof(EdgeBurn));
 		hud.edgeBurn.GetComponent<Quad>().color = new Color(0, 0, 0, 0);
-		hud.calloutPrefab = Prefab("Callout", Program.UI_LAYER, typeof(TextMesh), typeof(Callout));
+		hud.calloutPrefab = Program.Prefab("Callout", Program.UI_LAYER, typeof(TextMesh), typeof(Callout));
 		hud.calloutPrefab.transform.localPosition = new Vector3(0, 1, 2.5f);
 		hud.calloutPrefab.transform.localRotation = Quaternion.Euler(90, 0, 0);
 		((TextMesh)hud.calloutPrefab.GetComponent(typeof(TextMesh))).characterSize = 0.8f;
@@ -163,7 +137,7 @@ public static class GameScene
 		progress.clearsNeeded = (LevelTextUpdate)Program.Text("ClearsNeeded", go, new Vector3(0.6f, 0, 0.3f), "", 0.5f, typeof(LevelTextUpdate)).GetComponent(typeof(LevelTextUpdate));
 		progress.clearsNeeded.numberFormat = "OF {0}";
 		GameObject bar = Program.Make("ProgressBar", go, new Vector3(0, 0, -0.3f), typeof(ProgressBar));
-		QuadObject("Bar", bar, Vector3.zero, new Vector2(3, 0.25f)).color = Color.white;
+		Program.Quad("Bar", bar, Vector3.zero, new Vector2(3, 0.25f)).color = Color.white;
 		progress.progressBar = (ProgressBar)bar.GetComponent(typeof(ProgressBar));
 		progress.powerupIndicator = (LevelTextUpdate)Program.Text("PowerupIndicator", go, new Vector3(0, 0, -0.8f), "", 0.3f, typeof(LevelTextUpdate)).GetComponent(typeof(LevelTextUpdate));
 		progress.plusIndicator = Program.Text("PlusIndicator", go, new Vector3(1.6f, 0, 0.3f), "", 0.4f);
@@ -171,11 +145,7 @@ public static class GameScene
 		// scene); a camera of its own, shifted as far from the UI camera, shows it here by the clears.
 		progress.plusIndicator.gameObject.layer = PLUS_LAYER;
 		float shift = PLUS_X - progress.plusIndicator.transform.position.x;
-		GameObject view = Program.Make("PlusCamera", hud, new Vector3(shift, 10, 0), typeof(Camera));
-		view.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		view.camera.orthographic = true;
-		view.camera.cullingMask = 1 << PLUS_LAYER;
-		view.camera.depth = 1;
+		Program.TopCamera("PlusCamera", hud, new Vector3(shift, 10, 0), PLUS_LAYER, 1);
 		return progress;
 	}
 
@@ -184,7 +154,6 @@ public static class GameScene
 		GameObject go = Program.Make("PushQueue", hud, new Vector3(-3.6f, 0, -4.4f), typeof(PushQueue), typeof(LowPushPulse));
 		PushQueue queue = (PushQueue)go.GetComponent(typeof(PushQueue));
 		queue.pushesText = Program.Text("Pushes", go, new Vector3(-2, 0, 0), "", 0.4f).gameObject;
-		queue.PushQueuePrefab = QuadPrefab("PushQueueGem", Program.UI_LAYER, new Vector2(0.5f, 0.5f), typeof(PushQueueGem));
 		// The first and last anchors are the entry and exit points of the visible queue.
 		queue.queueAnchors = new GameObject[7];
 		for (int i = 0; i < 7; i++) queue.queueAnchors[i] = Program.Make("Anchor" + i, go, new Vector3(-0.6f + 0.6f * i, 0, 0), typeof(GenericAnchor));
@@ -195,10 +164,10 @@ public static class GameScene
 		GameObject go = Program.Make("Popup", hud, new Vector3(-4, 2, 1.5f), typeof(HudPopup));
 		HudPopup popup = (HudPopup)go.GetComponent(typeof(HudPopup));
 		popup.center = Program.Make("PopupCenter", go, Vector3.zero);
-		popup.alert = QuadObject("PopupAlert", popup.center, new Vector3(0, 0.1f, 0), new Vector2(1, 1));
-		popup.hex = QuadObject("PopupHex", popup.center, Vector3.zero, new Vector2(1.4f, 1.4f));
+		popup.alert = Program.Quad("PopupAlert", popup.center, new Vector3(0, 0.1f, 0), new Vector2(1, 1));
+		popup.hex = Program.Quad("PopupHex", popup.center, Vector3.zero, new Vector2(1.4f, 1.4f));
 		popup.background = Panel("PopupBackground", go, new Vector3(0, -0.1f, 0), new Vector2(8, 1.8f));
-		popup.shadow = QuadObject("PopupShadow", go, new Vector3(0, -0.2f, 0), new Vector2(14, 2.2f));
+		popup.shadow = Program.Quad("PopupShadow", go, new Vector3(0, -0.2f, 0), new Vector2(14, 2.2f));
 		popup.title = Program.Text("PopupTitle", go, new Vector3(1, 0, 0.4f), "", 0.35f);
 		popup.title.anchor = TextAnchor.MiddleLeft;
 		GameObject text = Program.Make("PopupText", go, new Vector3(1, 0, -0.3f));
@@ -219,7 +188,7 @@ public static class GameScene
 		timer.textMesh = Program.Text("Clock", go, Vector3.zero, "", 0.5f);
 		timer.timerUpdate = (ArcadeTimerUpdate)Program.Text("TimeBonus", go, new Vector3(1.8f, 0, 0), "", 0.4f, typeof(ArcadeTimerUpdate)).GetComponent(typeof(ArcadeTimerUpdate));
 		timer.timerUpdate.levelCompleteText = Program.Text("LevelCompleteText", go, new Vector3(0, 0, -0.7f), "LEVEL COMPLETE", 0.4f);
-		timer.flasher = (ArcadeTimerFlash)QuadObject("TimerFlash", go, new Vector3(0, -0.1f, 0), new Vector2(2, 0.8f), typeof(ArcadeTimerFlash)).GetComponent(typeof(ArcadeTimerFlash));
+		timer.flasher = (ArcadeTimerFlash)Program.Quad("TimerFlash", go, new Vector3(0, -0.1f, 0), new Vector2(2, 0.8f), typeof(ArcadeTimerFlash)).GetComponent(typeof(ArcadeTimerFlash));
 		timer.flasher.transparent = new Color(1, 0, 0, 0);
 		timer.flasher.semiTransparent = new Color(1, 0, 0, 0.5f);
 		timer.flasher.GetComponent<Quad>().color = timer.flasher.transparent;
@@ -245,9 +214,9 @@ public static class GameScene
 		objectives.objectives = Program.Make("ObjectiveRows", go, new Vector3(0.3f, 0, -1.2f));
 
 		GameObject box = QuadPrefab("Checkbox", Program.UI_LAYER, new Vector2(0.4f, 0.4f), typeof(PuzzleCheckbox));
-		Quad check = QuadObject("Check", box, new Vector3(0, 0.05f, 0), new Vector2(0.3f, 0.3f));
+		Quad check = Program.Quad("Check", box, new Vector3(0, 0.05f, 0), new Vector2(0.3f, 0.3f));
 		check.color = new Color(1, 1, 1, 0);
-		GameObject row = Prefab("Objective", Program.UI_LAYER, typeof(PuzzleObjective));
+		GameObject row = Program.Prefab("Objective", Program.UI_LAYER, typeof(PuzzleObjective));
 		((PuzzleObjective)row.GetComponent(typeof(PuzzleObjective))).checkboxPrefab = box;
 		Program.Text("Text", row, Vector3.zero, "", 0.3f).anchor = TextAnchor.MiddleLeft;
 		objectives.objectivePrefab = row;
@@ -260,10 +229,10 @@ public static class GameScene
 		PuzzlePushIndicator indicator = (PuzzlePushIndicator)go.GetComponent(typeof(PuzzlePushIndicator));
 		indicator.background = Panel("PushIndicatorPanel", go, new Vector3(0, -0.1f, 0), new Vector2(3, 0.9f)).gameObject;
 
-		GameObject push = Prefab("PuzzlePush", Program.UI_LAYER, typeof(PuzzlePush));
+		GameObject push = Program.Prefab("PuzzlePush", Program.UI_LAYER, typeof(PuzzlePush));
 		PuzzlePush pushComponent = (PuzzlePush)push.GetComponent(typeof(PuzzlePush));
-		pushComponent.gem = QuadObject("PushGem", push, Vector3.zero, new Vector2(0.5f, 0.5f)).gameObject;
-		pushComponent.gray = QuadObject("PushGray", push, new Vector3(0, 0.05f, 0), new Vector2(0.5f, 0.5f)).gameObject;
+		pushComponent.gem = Program.Quad("PushGem", push, Vector3.zero, new Vector2(0.5f, 0.5f)).gameObject;
+		pushComponent.gray = Program.Quad("PushGray", push, new Vector3(0, 0.05f, 0), new Vector2(0.5f, 0.5f)).gameObject;
 		pushComponent.gray.GetComponent<Quad>().color = Color.clear;
 		pushComponent.grayColor = new Color(0.3f, 0.3f, 0.3f, 0.8f);
 		indicator.PuzzlePushPrefab = push;
@@ -276,7 +245,7 @@ public static class GameScene
 		HudPuzzleComplete complete = (HudPuzzleComplete)go.GetComponent(typeof(HudPuzzleComplete));
 		complete.transparent = new Color(0, 0, 0, 0);
 		complete.shadowColor = new Color(0, 0, 0, 0.5f);
-		complete.shadow = QuadObject("CompleteShadow", go, new Vector3(0, -0.5f, 0), new Vector2(14, 10.5f));
+		complete.shadow = Program.Quad("CompleteShadow", go, new Vector3(0, -0.5f, 0), new Vector2(14, 10.5f));
 		complete.shadow.color = complete.transparent;
 		// Off to the right of the board, so a tap on NEXT never lands on a hex.
 		complete.widget = Program.Make("CompleteWidget", go, new Vector3(4.8f, 0, -1.5f));
@@ -303,14 +272,9 @@ public static class GameScene
 		screen.tapToContinue = (TapToContinue)tap.GetComponent(typeof(TapToContinue));
 
 		// Off until the screen shows; any touch continues, so it needs no touch support.
-		GameObject view = Program.Make("LevelEndCamera", go, LEVEL_END + new Vector3(0, 10, 0), typeof(Camera), typeof(LevelEndCamera));
-		view.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		Camera camera = view.camera;
-		camera.orthographic = true;
-		camera.cullingMask = 1 << LEVEL_END_LAYER;
-		camera.depth = 2;
+		Camera camera = Program.TopCamera("LevelEndCamera", go, LEVEL_END + new Vector3(0, 10, 0), LEVEL_END_LAYER, 2, typeof(LevelEndCamera));
 		camera.enabled = false;
-		screen.levelEndCamera = (LevelEndCamera)view.GetComponent(typeof(LevelEndCamera));
+		screen.levelEndCamera = (LevelEndCamera)camera.GetComponent(typeof(LevelEndCamera));
 	}
 
 	static StatData StatRow(string name, GameObject panel, float z)

@@ -6,9 +6,7 @@ using System.Collections;
 // Named "gem <colour> (u,v)" for the console.
 [System.Serializable]
 public class Gem : MonoBehaviour {
-	[System.NonSerialized]
 	public static Vector2 scale = new Vector2(0.9f, 0.9f);
-	[System.NonSerialized]
 	public static float animSpeed = 0.15f;
 
 	public int id;

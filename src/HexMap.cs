@@ -2,24 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 // Offset layout, parity on u (the row, north is -u); v runs along the row and odd rows sit half a hex toward -v.
-// Axial form: q = u, r = v - (u + (u & 1)) / 2.
 public static class HexMap {
 	public const float SIZE = 1f;
 	private static readonly float SQRT3 = Mathf.Sqrt(3f);
 
 	public static Vector3 HexToPoint(Hex h){
 		return new Vector3(SQRT3 * SIZE * (h.v - 0.5f * (h.u & 1)), 0f, -1.5f * SIZE * h.u);
-	}
-
-	public static Hex PointToHex(Vector3 p){
-		float q = -p.z / (1.5f * SIZE);
-		float r = p.x / (SQRT3 * SIZE) - q / 2f;
-		float s = -q - r;
-		int rq = Mathf.RoundToInt(q), rr = Mathf.RoundToInt(r), rs = Mathf.RoundToInt(s);
-		float dq = Mathf.Abs(rq - q), dr = Mathf.Abs(rr - r), ds = Mathf.Abs(rs - s);
-		if(dq > dr && dq > ds) rq = -rr - rs;
-		else if(dr > ds) rr = -rq - rs;
-		return FromAxial(rq, rr);
 	}
 
 	public static Hex GetDirection(int u, int v, HexDirection d){
@@ -38,12 +26,6 @@ public static class HexMap {
 		Hex[] result = new Hex[6];
 		for(int i = 0; i < 6; i++) result[i] = GetDirection(h.u, h.v, (HexDirection)i);
 		return result;
-	}
-
-	public static int Distance(Hex a, Hex b){
-		int dq = a.u - b.u;
-		int dr = (a.v - (a.u + (a.u & 1)) / 2) - (b.v - (b.u + (b.u & 1)) / 2);
-		return (Mathf.Abs(dq) + Mathf.Abs(dr) + Mathf.Abs(dq + dr)) / 2;
 	}
 
 	// The ring at exactly r, walked from the hex r steps E of the centre, counter-clockwise.
@@ -66,9 +48,5 @@ public static class HexMap {
 		List<Hex> area = new List<Hex>();
 		for(int i = 0; i <= r; i++) area.AddRange(GetRadius(u, v, i));
 		return area.ToArray();
-	}
-
-	private static Hex FromAxial(int q, int r){
-		return new Hex(q, r + (q + (q & 1)) / 2);
 	}
 }

@@ -27,15 +27,12 @@ public class Level {
 	public WeightedSet<int> colors = new WeightedSet<int>();
 	public WeightedSet<int> dropColors = new WeightedSet<int>();
 	public WeightedSet<string> powerups = new WeightedSet<string>();
-	public GemLevelData[] initialGems = new GemLevelData[0];
+	public GemLevelData[] initialGems;
 
 	public int boardRadius;
-	public Hex[] holes = new Hex[0];
-	public DecoLevelData[] decos = new DecoLevelData[0];
-	public Hex[] cells = new Hex[0];
-
-	public Level() {
-	}
+	public Hex[] holes;
+	public DecoLevelData[] decos;
+	public Hex[] cells;
 
 	public Level(XmlElement xml) {
 		id = ReadInt(xml, "id", 0);
@@ -88,16 +85,13 @@ public class Level {
 		cells = list.ToArray();
 	}
 
+	// The weighted sets are copied (callers change their weights); the layout arrays are only ever
+	// replaced, never changed in place, so the copy shares them.
 	public virtual Level Clone() {
 		Level copy = (Level)MemberwiseClone();
 		copy.colors = colors.Clone();
 		copy.dropColors = dropColors.Clone();
 		copy.powerups = powerups.Clone();
-		copy.initialGems = CopyGems(initialGems);
-		copy.holes = (Hex[])holes.Clone();
-		copy.cells = (Hex[])cells.Clone();
-		copy.decos = new DecoLevelData[decos.Length];
-		for (int i = 0; i < decos.Length; i++) copy.decos[i] = new DecoLevelData(decos[i].type, decos[i].hex);
 		return copy;
 	}
 
@@ -109,11 +103,10 @@ public class Level {
 	public virtual int[] availableColorIds {
 		get {
 			List<int> ids = new List<int>();
-			for (int i = 0; i < colors.keys.Count; i++) {
-				if (colors.weights[i] > 0 && !ids.Contains(colors.keys[i])) ids.Add(colors.keys[i]);
-			}
-			for (int i = 0; i < dropColors.keys.Count; i++) {
-				if (dropColors.weights[i] > 0 && !ids.Contains(dropColors.keys[i])) ids.Add(dropColors.keys[i]);
+			foreach (WeightedSet<int> set in new WeightedSet<int>[] { colors, dropColors }) {
+				for (int i = 0; i < set.keys.Count; i++) {
+					if (set.weights[i] > 0 && !ids.Contains(set.keys[i])) ids.Add(set.keys[i]);
+				}
 			}
 			if (ids.Count == 0) ids.Add(3);
 			return ids.ToArray();
@@ -125,7 +118,7 @@ public class Level {
 		foreach (XmlElement e in xml.SelectNodes(path)) {
 			GemLevelData gem = new GemLevelData();
 			gem.hex = ReadHex(e);
-			gem.type = e.HasAttribute("type") ? (GemType)System.Enum.Parse(typeof(GemType), e.GetAttribute("type")) : GemType.NORMAL;
+			gem.type = ReadType(e);
 			gem.color_id = ReadInt(e, "color", 3);
 			gem.isBonus = ReadBool(e, "bonus");
 			gem.isPushback = ReadBool(e, "pushback");
@@ -134,17 +127,8 @@ public class Level {
 		return list.ToArray();
 	}
 
-	protected static GemLevelData[] CopyGems(GemLevelData[] gems) {
-		GemLevelData[] copy = new GemLevelData[gems.Length];
-		for (int i = 0; i < gems.Length; i++) {
-			copy[i] = new GemLevelData();
-			copy[i].hex = gems[i].hex;
-			copy[i].type = gems[i].type;
-			copy[i].color_id = gems[i].color_id;
-			copy[i].isBonus = gems[i].isBonus;
-			copy[i].isPushback = gems[i].isPushback;
-		}
-		return copy;
+	protected static GemType ReadType(XmlElement e) {
+		return e.HasAttribute("type") ? (GemType)System.Enum.Parse(typeof(GemType), e.GetAttribute("type")) : GemType.NORMAL;
 	}
 
 	protected static Hex ReadHex(XmlElement e) {

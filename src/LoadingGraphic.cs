@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// The iPad loading screen: the mode's texture on this object's renderer, then a tap-to-continue
-/// prompt once the scene has loaded.
+/// The tablet (IPAD) loading screen: the mode's texture on this object's renderer, then a
+/// tap-to-continue prompt once the scene has loaded.
 /// </summary>
 [System.Serializable]
 public class LoadingGraphic : MonoBehaviour

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Headless;
 
 /// <summary>
 /// The "Menu" scene: the managers the mode scenes rely on, the cameras, and the menus around
@@ -10,7 +8,7 @@ public static class MenuScene
 {
 	// Puzzle-list rows are pressed on release by the UI camera's ScrollerTouchColliderSupport; on the
 	// UI layer its TouchColliderSupport would press every button a second time.
-	public const int LIST_LAYER = 9;
+	const int LIST_LAYER = 9;
 	// Seen by no camera: the logo's spectrum bars stay out of the screen dump.
 	const int HIDDEN_LAYER = 10;
 	static readonly Vector3 LEFT = new Vector3(-4.2f, 0, 0);
@@ -18,8 +16,8 @@ public static class MenuScene
 
 	public static void Build()
 	{
-		Managers();
-		Camera ui = Cameras();
+		ManagerObjects();
+		Camera ui = CameraRig();
 		GameObject controllerObject = Program.Make("MenuController", null, Program.UI);
 		controllerObject.AddComponent(typeof(Singleton));
 		MenuController controller = (MenuController)controllerObject.AddComponent(typeof(MenuController));
@@ -38,7 +36,7 @@ public static class MenuScene
 		controller.arcadeMenu = PauseMenu("ArcadeMenu", menus);
 		controller.puzzleMenu = PuzzlePauseMenu(menus, inner);
 		controller.gameOverMenu = GameOverMenu(menus, inner);
-		controller.loadingGraphic = LoadingGraphic();
+		controller.loadingGraphic = LoadingPrefab();
 		controller.campaignTexture = new Texture2D(1024, 768);
 		controller.arcadeTexture = new Texture2D(1024, 768);
 		controller.puzzleTexture = new Texture2D(1024, 768);
@@ -51,16 +49,9 @@ public static class MenuScene
 
 	// ---- managers and singletons ----
 
-	static void Managers()
+	static void ManagerObjects()
 	{
-		if (!PlatformManager.instance)
-		{
-			GameObject platform = Program.Make("PlatformManager", null, Vector3.zero, typeof(Singleton));
-			Singleton singleton = platform.GetComponent<Singleton>();
-			singleton.behaviour = (MonoBehaviour)platform.AddComponent(typeof(PlatformManager));
-			singleton.dontDestroyOnLoad = true;
-		}
-		GameObject managers = Program.Make("Managers", null, Vector3.zero, typeof(global::Managers));
+		GameObject managers = Program.Make("Managers", null, Vector3.zero, typeof(Managers));
 		SongData.Build(managers);
 		Program.Make("DataProvider", null, Vector3.zero, typeof(DataProvider));
 		Program.Make("Palettes", null, Vector3.zero, typeof(Palettes));
@@ -77,47 +68,40 @@ public static class MenuScene
 	{
 		ObjectPool pool = (ObjectPool)Program.Make("ObjectPool", null, Vector3.zero, typeof(ObjectPool)).GetComponent(typeof(ObjectPool));
 		// The board's flashes and warnings lie on the board; the push queue is in the HUD.
-		GameObject flash = Template("FlashHex", Program.BOARD_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(HexPosition));
-		GameObject warning = Template("TouchWarning", Program.BOARD_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(HexPosition), typeof(TouchWarning));
+		GameObject flash = Program.Prefab("FlashHex", Program.BOARD_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(HexPosition));
+		GameObject warning = Program.Prefab("TouchWarning", Program.BOARD_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(HexPosition), typeof(TouchWarning));
 		TouchWarning warn = warning.GetComponent<TouchWarning>();
 		warn.initialSize = 1f;
 		warn.maxSize = 1.6f;
 		warn.duration = 0.4f;
-		GameObject queueGem = Template("PushQueueGem", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(PushQueueGem));
+		GameObject queueGem = Program.Prefab("PushQueueGem", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(PushQueueGem));
 		queueGem.GetComponent<Quad>().size = new Vector2(0.5f, 0.5f);
-		GameObject callout = Template("ScoreCallout", Program.BOARD_LAYER, typeof(TextMesh), typeof(ScoreCallout));
+		GameObject callout = Program.Prefab("ScoreCallout", Program.BOARD_LAYER, typeof(TextMesh), typeof(ScoreCallout));
 		callout.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		TextMesh text = callout.GetComponent<TextMesh>();
-		text.characterSize = 1f;
-		text.anchor = TextAnchor.MiddleCenter;
+		callout.GetComponent<TextMesh>().anchor = TextAnchor.MiddleCenter;
 		pool.prefabs = new GameObject[] { flash, warning, queueGem, callout };
 		pool.amountToBuffer = new int[] { 40, 6, 10, 6 };
 	}
 
 	// ---- cameras ----
 
-	static Camera Cameras()
+	static Camera CameraRig()
 	{
-		GameObject root = Program.Make("Cameras", null, Vector3.zero, typeof(global::Cameras));
+		GameObject root = Program.Make("Cameras", null, Vector3.zero, typeof(Cameras));
 		Camera ui = Program.UICamera("UICamera", root);
 		ui.cullingMask |= 1 << LIST_LAYER;
 		((ScrollerTouchColliderSupport)ui.gameObject.AddComponent(typeof(ScrollerTouchColliderSupport))).layer = 1 << LIST_LAYER;
 
-		GameObject game = Program.Make("GameCamera", root, new Vector3(0, 20, 0), typeof(Camera), typeof(MainCamera), typeof(lookat), typeof(TouchColliderSupport));
-		game.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		Camera camera = game.GetComponent<Camera>();
-		camera.cullingMask = 1 << Program.BOARD_LAYER;
-		camera.depth = 0;
+		Camera camera = Program.TopCamera("GameCamera", root, new Vector3(0, 20, 0), Program.BOARD_LAYER, 0, typeof(MainCamera), typeof(lookat), typeof(TouchColliderSupport));
+		// The board is seen in perspective, once HideMenu (MainCamera) enables the camera.
+		camera.orthographic = false;
 		camera.enabled = false;
-		lookat look = game.GetComponent<lookat>();
-		look.u = 0;
-		look.v = 0;
+		lookat look = camera.GetComponent<lookat>();
 		look.zoomInTime = 1f;
 		look.zoomOutTime = 1f;
-		game.GetComponent<TouchColliderSupport>().layer = 1 << Program.BOARD_LAYER;
+		camera.GetComponent<TouchColliderSupport>().layer = 1 << Program.BOARD_LAYER;
 
-		GameObject background = Program.Make("Background", root, new Vector3(0, -2, 0), typeof(MeshRenderer), typeof(Quad), typeof(BackgroundColors));
-		background.GetComponent<Quad>().size = new Vector2(60, 60);
+		Program.Quad("Background", root, new Vector3(0, -2, 0), new Vector2(60, 60), typeof(BackgroundColors));
 		return ui;
 	}
 
@@ -125,19 +109,16 @@ public static class MenuScene
 
 	static void MenuAssets(GameObject assets)
 	{
-		GameObject logo = Program.Make("FractalLogo", assets, new Vector3(-4.2f, 0, 4.2f), typeof(MeshRenderer), typeof(Quad), typeof(FractalLogo));
-		logo.GetComponent<Quad>().size = new Vector2(4f, 1f);
+		GameObject logo = Program.Quad("FractalLogo", assets, new Vector3(-4.2f, 0, 4.2f), new Vector2(4f, 1f), typeof(FractalLogo)).gameObject;
 		GameObject visualizer = Program.Make("Visualizer", logo, new Vector3(-2f, 0.1f, -0.5f), typeof(Visualizer));
-		GameObject bar = Template("VisualizerBar", HIDDEN_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(VisualizerBar));
+		GameObject bar = Program.Prefab("VisualizerBar", HIDDEN_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(VisualizerBar));
 		visualizer.GetComponent<Visualizer>().barPrefab = bar;
 
-		GameObject highlight = Program.Make("MenuHighlight", assets, LEFT + new Vector3(0, -0.1f, 2.5f), typeof(MeshRenderer), typeof(Quad));
-		Quad quad = highlight.GetComponent<Quad>();
+		Quad highlight = Program.Quad("MenuHighlight", assets, LEFT + new Vector3(0, -0.1f, 2.5f), new Vector2(3.6f, 0.8f));
 		// The highlight is moved to a button's right edge, so it extends to the left of its origin.
-		quad.size = new Vector2(3.6f, 0.8f);
-		quad.offset = new Vector2(-1.6f, 0);
+		highlight.offset = new Vector2(-1.6f, 0);
 		MenuBackground background = (MenuBackground)Program.Make("MenuBackground", null, Program.UI, typeof(MenuBackground)).GetComponent(typeof(MenuBackground));
-		background.background = highlight;
+		background.background = highlight.gameObject;
 		background.fadeSpeed = 0.3f;
 		background.moveSpeed = 0.3f;
 	}
@@ -205,10 +186,8 @@ public static class MenuScene
 	{
 		GameObject panel = Program.Make(name, inner, RIGHT);
 		GameObject sets = Program.Make(name + "Sets", panel, new Vector3(-2.6f, 0, 3.5f), typeof(PuzzleSetMenu), typeof(PuzzleSetBackground));
-		GameObject highlight = Program.Make(name + "SetHighlight", sets, new Vector3(0, -0.1f, 0), typeof(MeshRenderer), typeof(Quad));
-		highlight.GetComponent<Quad>().size = new Vector2(3f, 0.7f);
 		PuzzleSetBackground background = sets.GetComponent<PuzzleSetBackground>();
-		background.backgroundObject = highlight;
+		background.backgroundObject = Program.Quad(name + "SetHighlight", sets, new Vector3(0, -0.1f, 0), new Vector2(3f, 0.7f)).gameObject;
 		background.zOffset = 0;
 		GameObject list = Program.Make(name + "List", panel, new Vector3(2f, 0, 3.5f), typeof(PuzzleList));
 		PuzzleList puzzleList = list.GetComponent<PuzzleList>();
@@ -224,7 +203,7 @@ public static class MenuScene
 	// PuzzleSetMenu turns each copy 90 degrees about x, so its mesh and text lie in the local XY plane.
 	static GameObject SetButton()
 	{
-		GameObject button = Template("PuzzleSetButton", Program.UI_LAYER, typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider), typeof(PuzzleSetButton));
+		GameObject button = Program.Prefab("PuzzleSetButton", Program.UI_LAYER, typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider), typeof(PuzzleSetButton));
 		Mesh mesh = new Mesh();
 		mesh.vertices = new Vector3[] { new Vector3(-1.4f, -0.3f, 0), new Vector3(-1.4f, 0.3f, 0), new Vector3(1.4f, 0.3f, 0), new Vector3(1.4f, -0.3f, 0) };
 		mesh.triangles = new int[] { 0, 1, 2, 0, 2, 3 };
@@ -237,15 +216,14 @@ public static class MenuScene
 
 	static GameObject PuzzleRow()
 	{
-		GameObject row = Template("PuzzleRow", LIST_LAYER, typeof(BoxCollider), typeof(PuzzleModeButton));
+		GameObject row = Program.Prefab("PuzzleRow", LIST_LAYER, typeof(BoxCollider), typeof(PuzzleModeButton));
 		BoxCollider box = row.GetComponent<BoxCollider>();
 		box.center = new Vector3(0.3f, 0, 0);
 		box.size = new Vector3(4.2f, 0.1f, 0.6f);
 		PuzzleModeButton button = row.GetComponent<PuzzleModeButton>();
 		button.numberMesh = Program.Text("Number", row, new Vector3(-1.3f, 0, 0), "", 0.3f);
 		button.nameMesh = Program.Text("Name", row, new Vector3(0.8f, 0, 0), "", 0.3f);
-		button.star = Program.Make("Star", row, new Vector3(-1.9f, 0, 0), typeof(MeshRenderer), typeof(Quad));
-		button.star.GetComponent<Quad>().size = new Vector2(0.25f, 0.25f);
+		button.star = Program.Quad("Star", row, new Vector3(-1.9f, 0, 0), new Vector2(0.25f, 0.25f)).gameObject;
 		button.star.renderer.sharedMaterial.color = new Color(0.3f, 0.3f, 0.3f, 1);
 		button.selectedColor = Color.white;
 		button.unselectedColor = new Color(0.6f, 0.6f, 0.6f, 1);
@@ -303,9 +281,7 @@ public static class MenuScene
 		{
 			float x = (i - 1) * 28f;
 			// A bar grows upward from its origin: ScoreboardGeneral sets its size and offset.
-			GameObject bar = Program.Make(keys[i] + "_bar", page, new Vector3(x, 0, -23f), typeof(MeshRenderer), typeof(Quad));
-			bars[i] = bar.GetComponent<Quad>();
-			bars[i].size = new Vector2(4f, 0f);
+			bars[i] = Program.Quad(keys[i] + "_bar", page, new Vector3(x, 0, -23f), new Vector2(4f, 0f));
 			levels[i] = Program.Text(keys[i] + "_level", page, new Vector3(x, 0, -25f), "", 2.2f);
 			Label(keys[i] + "_name", page, new Vector3(x, 0, -28f), keys[i], 2.2f);
 		}
@@ -347,7 +323,7 @@ public static class MenuScene
 	// Rows are copied at world scale 1, so their texts are in world units.
 	static GameObject ScoreHeader(string name, bool isArcade)
 	{
-		GameObject header = Template(name, Program.UI_LAYER, typeof(ScoreboardHeader));
+		GameObject header = Program.Prefab(name, Program.UI_LAYER, typeof(ScoreboardHeader));
 		header.GetComponent<ScoreboardHeader>().title = Program.Text("Title", header, new Vector3(-1.5f, 0, 0), "", 0.3f);
 		Label("LevelCaption", header, new Vector3(0.3f, 0, 0), "scoreboard_level", 0.22f);
 		Label("ScoreCaption", header, new Vector3(1.8f, 0, 0), "scoreboard_score", 0.22f);
@@ -357,7 +333,7 @@ public static class MenuScene
 
 	static GameObject ScoreEntry(string name, bool isArcade)
 	{
-		GameObject entry = Template(name, Program.UI_LAYER, typeof(ScoreboardHighScoreEntry));
+		GameObject entry = Program.Prefab(name, Program.UI_LAYER, typeof(ScoreboardHighScoreEntry));
 		ScoreboardHighScoreEntry fields = entry.GetComponent<ScoreboardHighScoreEntry>();
 		fields.isArcade = isArcade;
 		fields.placement = Program.Text("Placement", entry, new Vector3(-2.5f, 0, 0), "", 0.25f);
@@ -411,14 +387,14 @@ public static class MenuScene
 		Label("GameOverTitle", menu, LEFT + new Vector3(0, 0, 3.4f), "menu_game_over", 0.4f);
 		Button<RestartGameButton>("RESTART", "menu_restart", menu, 0, null);
 		Button<MainMenuButton>("MAIN MENU", "menu_main_menu", menu, 1, null);
-		menu.GetComponent<MenuButtons>().defaultInnerMenu = GameOverScreen(inner);
+		menu.GetComponent<MenuButtons>().defaultInnerMenu = GameOverPanel(inner);
 		return menu;
 	}
 
-	static GameObject GameOverScreen(GameObject inner)
+	static GameObject GameOverPanel(GameObject inner)
 	{
-		GameObject panel = Program.Make("GameOverScreen", inner, RIGHT, typeof(global::GameOverScreen), typeof(Animation));
-		global::GameOverScreen screen = panel.GetComponent<global::GameOverScreen>();
+		GameObject panel = Program.Make("GameOverScreen", inner, RIGHT, typeof(GameOverScreen), typeof(Animation));
+		GameOverScreen screen = panel.GetComponent<GameOverScreen>();
 		screen.flip = Program.Clip("GameOverFlip", 0.5f);
 		Animation animation = panel.GetComponent<Animation>();
 		animation.clip = screen.flip;
@@ -476,16 +452,16 @@ public static class MenuScene
 
 	// ---- the tablet's loading screen and the debug score panel ----
 
-	static GameObject LoadingGraphic()
+	static GameObject LoadingPrefab()
 	{
-		GameObject graphic = Template("LoadingGraphic", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(global::LoadingGraphic));
+		GameObject graphic = Program.Prefab("LoadingGraphic", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(LoadingGraphic));
 		graphic.transform.position = Program.UI + new Vector3(0, 2, 0);
 		graphic.GetComponent<Quad>().size = new Vector2(13.4f, 10f);
 		TextMesh tap = Label("TapToContinue", graphic, new Vector3(0, 0.1f, -4f), "tap_to_continue", 0.4f);
 		tap.gameObject.AddComponent(typeof(TapToContinueLoading));
 		tap.gameObject.AddComponent(typeof(Animation));
 		tap.animation.clip = Program.Clip("TapToContinueIn", 0.5f);
-		graphic.GetComponent<global::LoadingGraphic>().tapToContinue = (TapToContinueLoading)tap.GetComponent(typeof(TapToContinueLoading));
+		graphic.GetComponent<LoadingGraphic>().tapToContinue = (TapToContinueLoading)tap.GetComponent(typeof(TapToContinueLoading));
 		return graphic;
 	}
 
@@ -493,17 +469,5 @@ public static class MenuScene
 	static void DebugPanel()
 	{
 		Program.Make("DebugPanel", null, Vector3.zero, typeof(ScoreboardTest));
-	}
-
-	// ---- helpers ----
-
-	// A template (not live) at the root, on the given layer; every renderer gets a plain material.
-	static GameObject Template(string name, int layer, params Type[] components)
-	{
-		GameObject go = Host.Prefab(name);
-		go.layer = layer;
-		foreach (Type type in components) go.AddComponent(type);
-		if (go.renderer && !go.renderer.sharedMaterial) go.renderer.sharedMaterial = new Material(Shader.Find("Plain"));
-		return go;
 	}
 }

@@ -2,26 +2,21 @@ using UnityEngine;
 using System.Collections.Generic;
 
 // Keeps inactive objects by type name (the name of their template in prefabs) for reuse. In Awake each
-// type is filled with amountToBuffer[i] copies (defaultBufferAmount when not given), so callers that
-// only take pooled objects (onlyPooled) find some.
+// type is filled with amountToBuffer[i] copies, so callers that only take pooled objects (onlyPooled)
+// find some.
 [System.Serializable]
 public class ObjectPool : MonoBehaviour {
 	public static ObjectPool instance;
 
 	public GameObject[] prefabs;
 	public int[] amountToBuffer;
-	public int defaultBufferAmount = 3;
 
 	private Dictionary<string, List<GameObject>> _pooled = new Dictionary<string, List<GameObject>>();
 
 	public virtual void Awake(){
 		instance = this;
-		if(prefabs == null) return;
 		for(int i = 0; i < prefabs.Length; i++){
-			int amount = (amountToBuffer != null && i < amountToBuffer.Length) ? amountToBuffer[i] : defaultBufferAmount;
-			for(int n = 0; n < amount; n++){
-				PoolObject(Create(prefabs[i]));
-			}
+			for(int n = 0; n < amountToBuffer[i]; n++) PoolObject(Create(prefabs[i]));
 		}
 	}
 
@@ -57,9 +52,8 @@ public class ObjectPool : MonoBehaviour {
 	}
 
 	protected virtual GameObject GetPrefab(string type){
-		if(prefabs == null) return null;
 		foreach(GameObject prefab in prefabs){
-			if(prefab && prefab.name == type) return prefab;
+			if(prefab.name == type) return prefab;
 		}
 		return null;
 	}

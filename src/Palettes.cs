@@ -39,7 +39,7 @@ public class Palettes : MonoBehaviour {
 	}
 
 	// count palettes whose background hues step around the wheel from hueStart.
-	public static Palette[] MakeDefaults(int count, float hueStart) {
+	private static Palette[] MakeDefaults(int count, float hueStart) {
 		Palette[] list = new Palette[count];
 		for (int i = 0; i < count; i++) {
 			float h = hueStart + (float)i / count;

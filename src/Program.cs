@@ -44,7 +44,7 @@ public static class Program
 		UICamera("OpeningCamera", null);
 		if (manager.platform == Platform.ANDROID)
 		{
-			// The Android build opens with the expansion-file check instead of the splash.
+			// The ANDROID platform opens with the expansion-file check instead of the splash.
 			((OpenVideosAndroid)Make("OpenVideosAndroid", null, UI, typeof(OpenVideosAndroid)).GetComponent(typeof(OpenVideosAndroid))).nextScene = "Menu";
 			return;
 		}
@@ -54,10 +54,9 @@ public static class Program
 		Button("Upgrade", dialog, new Vector3(2, 0, -1), typeof(UpdateButton)).GetComponent<UpdateButton>().type = "Upgrade";
 		dialog.SetActiveRecursively(false);
 		((UpdateManager)updater.GetComponent(typeof(UpdateManager))).dialog = dialog;
-		GameObject splash = Make("Splash", updater, Vector3.zero, typeof(Quad), typeof(OpeningVideosDesktop));
-		splash.GetComponent<Quad>().size = new Vector2(8, 6);
+		Quad splash = Quad("Splash", updater, Vector3.zero, new Vector2(8, 6), typeof(OpeningVideosDesktop));
 		OpeningVideosDesktop opening = splash.GetComponent<OpeningVideosDesktop>();
-		opening.quad = splash.GetComponent<Quad>();
+		opening.quad = splash;
 		opening.nextScene = "Menu";
 	}
 
@@ -90,6 +89,19 @@ public static class Program
 			go.layer = UI_LAYER;
 		}
 		go.transform.localPosition = position;
+		return Add(go, components);
+	}
+
+	// A template (not live: Instantiate makes live copies) at the root, on the given layer.
+	public static GameObject Prefab(string name, int layer, params Type[] components)
+	{
+		GameObject go = Host.Prefab(name);
+		go.layer = layer;
+		return Add(go, components);
+	}
+
+	static GameObject Add(GameObject go, Type[] components)
+	{
 		foreach (Type type in components)
 		{
 			go.AddComponent(type);
@@ -110,10 +122,7 @@ public static class Program
 		mesh.text = text;
 		mesh.characterSize = size;
 		mesh.anchor = TextAnchor.MiddleCenter;
-		foreach (Type type in components)
-		{
-			go.AddComponent(type);
-		}
+		Add(go, components);
 		return mesh;
 	}
 
@@ -122,23 +131,35 @@ public static class Program
 	{
 		GameObject go = Text(label, parent, position, label, 0.5f).gameObject;
 		go.AddComponent(typeof(BoxCollider));
-		foreach (Type type in components)
-		{
-			go.AddComponent(type);
-		}
-		return go;
+		return Add(go, components);
 	}
 
-	// An orthographic camera looking down on the UI plane, with touch support for its layer.
+	// A rectangle of the given size in the XZ plane.
+	public static Quad Quad(string name, GameObject parent, Vector3 position, Vector2 size, params Type[] components)
+	{
+		GameObject go = Add(Make(name, parent, position, typeof(MeshRenderer), typeof(Quad)), components);
+		Quad quad = go.GetComponent<Quad>();
+		quad.size = size;
+		return quad;
+	}
+
+	// An orthographic camera at position looking down, seeing only the given layer.
+	public static Camera TopCamera(string name, GameObject parent, Vector3 position, int layer, float depth, params Type[] components)
+	{
+		GameObject go = Add(Make(name, parent, position, typeof(Camera)), components);
+		go.transform.localRotation = Quaternion.Euler(90, 0, 0);
+		Camera camera = go.camera;
+		camera.orthographic = true;
+		camera.cullingMask = 1 << layer;
+		camera.depth = depth;
+		return camera;
+	}
+
+	// The UI camera, with touch support for its layer.
 	public static Camera UICamera(string name, GameObject parent)
 	{
-		GameObject go = Make(name, parent, UI + new Vector3(0, 10, 0), typeof(Camera), typeof(TouchColliderSupport));
-		go.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		Camera camera = go.GetComponent<Camera>();
-		camera.orthographic = true;
-		camera.cullingMask = 1 << UI_LAYER;
-		camera.depth = 1;
-		go.GetComponent<TouchColliderSupport>().layer = 1 << UI_LAYER;
+		Camera camera = TopCamera(name, parent, UI + new Vector3(0, 10, 0), UI_LAYER, 1, typeof(TouchColliderSupport));
+		camera.GetComponent<TouchColliderSupport>().layer = 1 << UI_LAYER;
 		return camera;
 	}
 

@@ -8,24 +8,18 @@ public class PushQueueGem : MonoBehaviour {
 	public PushQueue queue;
 	public bool isBlurred;
 	public bool isMovingLeft;
-	public bool isBonus;
-	public bool isPowerup;
 
 	private QueueData _data;
 
 	public virtual void SetQueueData(QueueData data){
 		_data = data;
-		isBonus = data.isBonus;
-		isPowerup = data.type != GemType.NORMAL;
 		UpdateColor();
 	}
 
 	// Colourless gems (powerups, colour -1) show white.
 	public virtual void UpdateColor(){
 		Color color = _data.color >= 0 ? Palettes.instance.currentPalette.colors[_data.color] : Color.white;
-		Quad quad = (Quad)GetComponent(typeof(Quad));
-		if(quad) quad.color = color;
-		else renderer.material.color = color;
+		((Quad)GetComponent(typeof(Quad))).color = color;
 	}
 
 	public virtual void SetAnchor(GenericAnchor anchor, bool snap){

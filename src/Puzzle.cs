@@ -34,8 +34,7 @@ public class Puzzle : Level {
 		gems = ReadGems(xml, "gems/gem");
 		List<QueueData> list = new List<QueueData>();
 		foreach (XmlElement e in xml.SelectNodes("pushes/push")) {
-			GemType type = e.HasAttribute("type") ? (GemType)System.Enum.Parse(typeof(GemType), e.GetAttribute("type")) : GemType.NORMAL;
-			list.Add(new QueueData(type, ReadInt(e, "color", 3), ReadBool(e, "bonus")));
+			list.Add(new QueueData(ReadType(e), ReadInt(e, "color", 3), ReadBool(e, "bonus")));
 		}
 		pushes = list.ToArray();
 

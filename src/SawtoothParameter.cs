@@ -1,6 +1,6 @@
 // Repeating teeth over t: each tooth of length period eases (curve over curveRange) from
-// lowCurve(t) to highCurve(t). periodRange is the number of levels t spans (t = level / 50),
-// so period 0.1 over 50 levels gives a tooth every 5 levels.
+// lowCurve(t) to highCurve(t). t is already normalised over the levels (t = level / 50, so period
+// 0.1 gives a tooth every 5 levels); periodRange, that level count, is not needed.
 [System.Serializable]
 public class SawtoothParameter : Parameter {
 	public Boo.Lang.ICallable curve;
@@ -8,7 +8,6 @@ public class SawtoothParameter : Parameter {
 	public CurveParameter lowCurve;
 	public CurveParameter highCurve;
 	public float period;
-	public float periodRange;
 
 	public SawtoothParameter(Boo.Lang.ICallable curve, float curveRange, CurveParameter lowCurve, CurveParameter highCurve, float period, float periodRange) {
 		this.curve = curve;
@@ -16,7 +15,6 @@ public class SawtoothParameter : Parameter {
 		this.lowCurve = lowCurve;
 		this.highCurve = highCurve;
 		this.period = period;
-		this.periodRange = periodRange;
 	}
 
 	public override float getValueAt(float t) {

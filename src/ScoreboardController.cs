@@ -166,7 +166,7 @@ public class ScoreboardController : MonoBehaviour {
 		// Turns hundredths into m:ss.h, e.g. 7543 gives minutes 1 and seconds 15 from integer
 		// division.
 		if (isTime) s = string.Format("{0}:{1:00}.{2:0}", Mathf.Floor(score/6000), Mathf.Floor(score/100) % 60, score % 100);
-		// The ids passed here are the OpenFeint board ids.
+		// Callers pass the OF board ids (scoreOFLeaderboardId, timeOFLeaderboardId).
 		Leaderboards.Post(GameNetwork.OPENFEINT.ToString(), leaderboardId, score);
 	}
 	

@@ -27,11 +27,6 @@ public class WeightedSet<T> {
 		return keys.Contains(key);
 	}
 
-	public virtual float GetWeight(T key) {
-		int i = keys.IndexOf(key);
-		return (i >= 0) ? weights[i] : 0;
-	}
-
 	// True when no key has a weight above 0.
 	public virtual bool IsEmpty {
 		get {

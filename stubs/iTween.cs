@@ -5,10 +5,9 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInExpo, easeOutExpo, easeInCirc, easeOutCirc, easeOutElastic, easeOutBounce }
+	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeOutExpo, easeOutCirc, easeOutElastic, easeOutBounce }
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	private string _type;     // value, move, scale, color, shake
 	private Hashtable _args;
@@ -137,8 +136,7 @@ public class iTween : MonoBehaviour
 			Fire("oncomplete", _args["oncompleteparams"]);
 			return;
 		}
-		if (_loop == LoopType.pingPong)
-			_reverse = !_reverse;
+		_reverse = !_reverse; // ping-pong
 		_clock = _delay;
 	}
 
@@ -272,16 +270,7 @@ public class iTween : MonoBehaviour
 				if (t < 1f) return c / 2f * t * t + b;
 				t -= 1f;
 				return -c / 2f * (t * (t - 2f) - 1f) + b;
-			case EaseType.easeInCubic: return c * t * t * t + b;
-			case EaseType.easeOutCubic: t -= 1f; return c * (t * t * t + 1f) + b;
-			case EaseType.easeInOutCubic:
-				t *= 2f;
-				if (t < 1f) return c / 2f * t * t * t + b;
-				t -= 2f;
-				return c / 2f * (t * t * t + 2f) + b;
-			case EaseType.easeInExpo: return t == 0f ? b : c * MathF.Pow(2f, 10f * (t - 1f)) + b;
 			case EaseType.easeOutExpo: return t == 1f ? b + c : c * (1f - MathF.Pow(2f, -10f * t)) + b;
-			case EaseType.easeInCirc: return -c * (MathF.Sqrt(1f - t * t) - 1f) + b;
 			case EaseType.easeOutCirc: t -= 1f; return c * MathF.Sqrt(1f - t * t) + b;
 			case EaseType.easeOutElastic:
 				if (t == 0f || t == 1f) return b + c * t;

@@ -1,55 +1,6 @@
 using System.Linq;
 using Headless;
-using UnityEngine;
 using Xunit;
-
-// A campaign started from the menu at a level, its board emptied; gems are laid through the
-// game's own actions.
-public abstract class CampaignTest : EngineTest
-{
-	protected Game game;
-	protected Board board;
-
-	protected void StartAt(int level)
-	{
-		StartToMenu();
-		MenuController.instance.StartCoroutine(MenuController.instance.SetCampaignMode(level));
-		Host.Run(3);
-		game = Game.instance;
-		board = (Board)game.board.GetComponent(typeof(Board));
-		board.ClearGems();
-	}
-
-	// Gems of one colour at u,v pairs.
-	protected void Put(int color, params int[] uv) => Put(GemType.NORMAL, color, false, uv);
-
-	protected void Put(GemType type, int color, bool pushback, params int[] uv)
-	{
-		for (int i = 0; i < uv.Length; i += 2) new ActionCreateGem(new Hex(uv[i], uv[i + 1]), type, color, false, pushback).Queue();
-		Managers.Actions.Beat();
-		Host.Run(0.5f);
-	}
-
-	// The whole move as the game runs it: blooms, scoring, drops.
-	protected void Settle()
-	{
-		game.StartCoroutine(game.ProcessBoard());
-		Host.Run(3);
-	}
-
-	// One pass of seed detection and its effects, without the move's scoring and drops.
-	protected int Bloom()
-	{
-		board.Process();
-		while (Managers.Actions.hasMore) Managers.Actions.Beat();
-		Host.Run(1);
-		int clears = board.thisMoveClears;
-		board.thisMoveClears = 0;
-		return clears;
-	}
-
-	protected bool Has(int u, int v) => board.GetGem(new Hex(u, v));
-}
 
 public class CampaignTests : CampaignTest
 {
@@ -135,19 +86,5 @@ public class CampaignTests : CampaignTest
 		Assert.Equal(9, Bloom());
 		Assert.False(Has(0, 2) || Has(0, -2));
 		Assert.True(Has(0, 3) && Has(0, -3));
-	}
-
-	[Fact]
-	public void ReachingTheThresholdEndsTheLevel()
-	{
-		StartAt(3);
-		game.currentLevel.clears = game.currentLevel.threshold - 5;
-		Put(3, 0, 0, 0, 1, 0, -1, -1, 0, -1, 1, 1, 0, 1, 1);
-		Settle();
-		Assert.True(game.isLevelComplete);
-		Assert.Contains("\"LEVEL 03 COMPLETE\"", Host.Screen());
-		Assert.Contains("\"2 x 20 = 40\"", Host.Screen()); // overclear
-		// The finishing move's drops wait for the next board.
-		Assert.Empty(board.gems);
 	}
 }

@@ -16,11 +16,13 @@ public class LevelEndTests : CampaignTest
 		board.ClearGems();
 		Put(3, 0, 0, 0, 1, 0, -1, -1, 0, -1, 1, 1, 0, 1, 1);
 		Settle();
+		Assert.True(game.isLevelComplete);
 		string screen = Host.Screen();
 		Assert.Contains("\"LEVEL 02 COMPLETE\"", screen);
-		Assert.Contains("\"3 x 20 = 60\"", screen); // 17 clears of 14
+		Assert.Contains("\"3 x 20 = 60\"", screen); // 17 clears of 14: the overclear
 		Assert.Contains("\"2 x 50 = 100\"", screen); // largest cluster
 		Assert.NotSame(palette, Palettes.instance.currentPalette);
+		Assert.Empty(board.gems); // the finishing move's drops wait for the next board
 
 		Tap("CONTINUE");
 		Host.Run(3);

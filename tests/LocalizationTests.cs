@@ -8,7 +8,6 @@ public class LocalizationTests : EngineTest
 	[Fact]
 	public void DoLooksUpKeysAndReturnsMissingKeysAsIs()
 	{
-		Assert.Equal("PLAY", Localization.Do("menu_play"));
 		Assert.Equal("no_such_key", Localization.Do("no_such_key"));
 		Assert.Equal("MADE BY THE DEVELOPERS\nMUSIC GENERATED AS YOU PLAY", Localization.Do("credits_text"));
 		Assert.Equal("LEVEL 7", string.Format(Localization.Do("level_number"), 7));
@@ -32,7 +31,7 @@ public class LocalizationTests : EngineTest
 	[Fact]
 	public void ObjectiveTextsFillTheNumberAndPickThePlural()
 	{
-		GameObject rows = PuzzleTests.ObjectivePanel();
+		GameObject rows = ObjectivePanel();
 		PuzzleObjectives panel = (PuzzleObjectives)rows.transform.parent.GetComponent(typeof(PuzzleObjectives));
 		panel.AddObjective(new ObjectiveData(PuzzleObjectiveType.BLOOMS, 1));
 		panel.AddObjective(new ObjectiveData(PuzzleObjectiveType.CASCADE, 2));

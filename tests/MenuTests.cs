@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using Headless;
 using UnityEngine;
@@ -39,7 +38,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(1.26f, arrow.localPosition.x, 2);
 
 		// Quit and start again: the score and the network are read back.
-		Host.Reset();
+		Restart();
 		StartToMenu();
 		Tap("SCORES");
 		Assert.Equal(rows, Rows());
@@ -106,30 +105,21 @@ public class MenuTests : EngineTest
 		PlayerPrefs.SetInt("ARCADE_SPEED_HighestLevel", 4);
 		PlayerPrefs.SetInt("ARCADE_AGILITY_HighestLevel", 2);
 		for (int slot = 0; slot < 5; slot++) PlayerPrefs.SetInt("Puzzle_0_" + slot, 1);
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		try
-		{
-			StartToMenu();
-			Tap("SCORES");
-			// Modes without scores have no section; zero entries are not listed.
-			Assert.Equal(new[] { "CAMPAIGN", "01 07 12,345", "02 03 500", "ARCADE SPEED", "01 04 900 2:05.3" }, Rows());
-			// Pages above the list, then header 4 + entries 3 each + gap 4 per section.
-			Assert.Equal(43f + (4 + 3 + 3 + 4) + (4 + 3 + 4), Find<Scroller>().height, 3);
+		StartToMenu();
+		Tap("SCORES");
+		// Modes without scores have no section; zero entries are not listed.
+		Assert.Equal(new[] { "CAMPAIGN", "01 07 12,345", "02 03 500", "ARCADE SPEED", "01 04 900 2:05.3" }, Rows());
+		// Pages above the list, then header 4 + entries 3 each + gap 4 per section.
+		Assert.Equal(43f + (4 + 3 + 3 + 4) + (4 + 3 + 4), Find<Scroller>().height, 3);
 
-			ScoreboardGeneral general = Find<ScoreboardGeneral>();
-			// Level 16 reached: 15 of 30 levels done. 5 of the 20 puzzles done.
-			Assert.Equal("50%", general.campaignProgressText.text);
-			Assert.Equal(180f, general.campaignProgress.toAngle, 2);
-			Assert.Equal("25%", general.puzzleProgressText.text);
-			Assert.Equal(90f, general.puzzleProgress.toAngle, 2);
-			// Bars are relative to the best arcade level.
-			Assert.Equal(new[] { 6f, 3f, 0f }, new[] { general.arcadeSpeedProgress, general.arcadeAgilityProgress, general.arcadeConfidenceProgress }.Select(bar => bar.size.y));
-			Assert.Equal(new[] { "LEVEL 4", "LEVEL 2", "LEVEL 0" }, new[] { general.arcadeSpeedLevel, general.arcadeAgilityLevel, general.arcadeConfidenceLevel }.Select(text => text.text));
-		}
-		finally
-		{
-			CultureInfo.CurrentCulture = culture;
-		}
+		ScoreboardGeneral general = Find<ScoreboardGeneral>();
+		// Level 16 reached: 15 of 30 levels done. 5 of the 20 puzzles done.
+		Assert.Equal("50%", general.campaignProgressText.text);
+		Assert.Equal(180f, general.campaignProgress.toAngle, 2);
+		Assert.Equal("25%", general.puzzleProgressText.text);
+		Assert.Equal(90f, general.puzzleProgress.toAngle, 2);
+		// Bars are relative to the best arcade level.
+		Assert.Equal(new[] { 6f, 3f, 0f }, new[] { general.arcadeSpeedProgress, general.arcadeAgilityProgress, general.arcadeConfidenceProgress }.Select(bar => bar.size.y));
+		Assert.Equal(new[] { "LEVEL 4", "LEVEL 2", "LEVEL 0" }, new[] { general.arcadeSpeedLevel, general.arcadeAgilityLevel, general.arcadeConfidenceLevel }.Select(text => text.text));
 	}
 }

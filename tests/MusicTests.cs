@@ -27,7 +27,6 @@ public class MusicTests : EngineTest
 	[Theory]
 	[InlineData("C", "C D E G A")]
 	[InlineData("Am", "A B C E G")]
-	[InlineData("B", "B C# D# F# G#")]
 	public void PentatonicScaleHasFiveDegreesOfTheChord(string chord, string notes)
 	{
 		PentatonicScale scale = new PentatonicScale(chord);

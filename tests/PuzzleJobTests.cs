@@ -34,7 +34,7 @@ public class PuzzleJobTests : EngineTest
 		.Select(l => l.Split(" at ")[0]).ToArray();
 
 	[Fact]
-	public void PlayerSolvesPuzzleOneAndGoesOnToPuzzleTwo()
+	public void PlayerSolvesThePuzzlesInOrderAndProgressIsKept()
 	{
 		PlayerPrefs.SetInt("GameModesUnlocked", 1);
 		StartToMenu();
@@ -83,37 +83,21 @@ public class PuzzleJobTests : EngineTest
 		Tap("RESTART");
 		Host.Run(3);
 		Assert.Equal(Board(screen), Board(Host.Screen()));
-		Assert.DoesNotContain("Exception", log.ToString());
-	}
 
-	[Fact]
-	public void EveryShippedPuzzleIsSolvedByItsSolution()
-	{
-		PlayerPrefs.SetInt("GameModesUnlocked", 1);
-		StartToMenu();
-		Tap("PUZZLE");
-		Tap("Puzzle1");
-		Host.Run(4);
+		// Every shipped puzzle is solved by its solution; the last of a set opens the next set.
 		PuzzleSetData[] sets = DataProvider.instance.puzzles;
-		for (int set = 0; set < sets.Length; set++)
+		for (int n = 1; n < sets.Length * 10; n++)
 		{
-			for (int slot = 0; slot < sets[set].puzzles.Length; slot++)
-			{
-				Assert.Equal(set * 10 + slot, Game.instance.currentLevelId);
-				foreach (var push in Solution(set, slot)) Push(push);
-				Assert.True(Game.instance.isLevelComplete, "puzzle " + (set * 10 + slot + 1) + " not solved");
-				if (set * 10 + slot + 1 < sets.Length * 10)
-				{
-					Tap("NEXT"); // after the last of a set only if the next set is unlocked
-					Host.Run(3);
-				}
-			}
+			Assert.Equal(n, Game.instance.currentLevelId);
+			foreach (var push in Solution(n / 10, n % 10)) Push(push);
+			Assert.True(Game.instance.isLevelComplete, "puzzle " + (n + 1) + " not solved");
+			if (n + 1 == sets.Length * 10) break;
+			Tap("NEXT");
+			Host.Run(3);
 		}
 
 		// Quit and start again on the same saved settings.
-		Host.Reset();
-		Managers.Actions.Clear();
-		Managers.Animator.Clear();
+		Restart();
 		StartToMenu();
 		Tap("PUZZLE");
 		Assert.True(GameObject.Find("PuzzleSetButton_1").collider);

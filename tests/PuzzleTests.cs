@@ -92,27 +92,6 @@ public class PuzzleTests : EngineTest
 		Assert.True(game.finished);
 	}
 
-	// The HUD's objective panel: rows made from an objective prefab, each with checkbox copies.
-	internal static GameObject ObjectivePanel()
-	{
-		GameObject box = Host.Prefab("Checkbox");
-		box.AddComponent(typeof(PuzzleCheckbox));
-		new GameObject("Check").transform.parent = box.transform;
-		box.transform.Find("Check").gameObject.AddComponent(typeof(Quad));
-
-		GameObject row = Host.Prefab("Objective");
-		new GameObject("Text").transform.parent = row.transform;
-		row.transform.Find("Text").gameObject.AddComponent(typeof(TextMesh));
-		((PuzzleObjective)row.AddComponent(typeof(PuzzleObjective))).checkboxPrefab = box;
-
-		GameObject panel = new GameObject("Objectives");
-		PuzzleObjectives objectives = (PuzzleObjectives)panel.AddComponent(typeof(PuzzleObjectives));
-		objectives.objectivePrefab = row;
-		objectives.objectives = new GameObject("Rows");
-		objectives.objectives.transform.parent = panel.transform;
-		return objectives.objectives;
-	}
-
 	[Fact]
 	public void ObjectivesTickTheirBoxes()
 	{
@@ -160,7 +139,7 @@ public class PuzzleTests : EngineTest
 		Assert.True(pc.IsPuzzleSetUnLocked(1));
 		Assert.Equal(0.55f, ScoreboardController.instance.puzzleProgress, 4);
 
-		Host.Reset();
+		Restart();
 		pc = Controllers();
 		Assert.True(pc.IsPuzzleCompleted(0, 0));
 		Assert.False(pc.IsPuzzleCompleted(1, 1));

@@ -13,7 +13,7 @@ namespace Headless
 		static TextWriter _out;
 		public static TextWriter Out { get => _out ?? System.Console.Out; set => _out = value; }
 		public static bool Audio { get; set; }
-		public static bool Quitting { get; set; }
+		internal static bool Quitting { get; set; }
 		static bool _quitSent;
 
 		public static string PrefsPath
@@ -102,7 +102,7 @@ namespace Headless
 		}
 
 		// Sends OnApplicationQuit once.
-		public static void Quit()
+		static void Quit()
 		{
 			Quitting = true;
 			if (_quitSent) return;
@@ -144,7 +144,6 @@ namespace Headless
 			Input.Reset();
 			GUI.clicks.Clear();
 			Time.Reset();
-			Application.loadedLevelName = "";
 			Quitting = _quitSent = false;
 		}
 	}

@@ -12,15 +12,12 @@ namespace UnityEngine
 	{
 		public AnimationClip clip { get; internal set; }
 		public string name { get; internal set; }
-		public float length => clip ? clip.length : 0;
 	}
 
 	public sealed class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		List<AnimationState> _states = new List<AnimationState>();
-		AnimationClip _playing;
-		double _start;
 
 		public AnimationState this[string name] => _states.Find(s => s.name == name);
 
@@ -30,9 +27,7 @@ namespace UnityEngine
 			_states.Add(new AnimationState { clip = clip, name = newName });
 		}
 
-		public bool isPlaying => _playing && Time.now < _start + _playing.length;
-
-		public bool Play() => Begin(clip);
+		public bool Play() => clip;
 
 		public bool Play(string name)
 		{
@@ -42,17 +37,10 @@ namespace UnityEngine
 				Debug.Log("The animation state " + name + " could not be played because it couldn't be found!");
 				return false;
 			}
-			return Begin(s.clip);
+			return s.clip;
 		}
 
-		bool Begin(AnimationClip c)
-		{
-			_playing = c;
-			_start = Time.now;
-			return c;
-		}
-
-		public void Stop() => _playing = null;
+		public void Stop() { }
 	}
 
 	public struct Particle

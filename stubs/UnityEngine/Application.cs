@@ -9,22 +9,9 @@ namespace UnityEngine
 {
 	public enum ThreadPriority { Low, BelowNormal, Normal, High }
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-
-	public enum SystemLanguage
-	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-		Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
-	}
-
 	public static class Application
 	{
-		public static string loadedLevelName { get; internal set; } = "";
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
 
 		public static void LoadLevel(string name) => Engine.LoadScene(name, false);
 		public static void LoadLevelAdditive(string name) => Engine.LoadScene(name, true);
@@ -40,7 +27,7 @@ namespace UnityEngine
 		public static void LogError(object message) => Log("Error: " + message);
 	}
 
-	// Settings kept in one text file: a line per key, "type<TAB>key<TAB>value", escaped.
+	// Settings kept in one text file: a line per key, "type<TAB>key<TAB>value" (i for int, f for float).
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> _values;
@@ -64,27 +51,11 @@ namespace UnityEngine
 					{
 						string[] f = line.Split('\t');
 						if (f.Length != 3) continue;
-						string key = Unescape(f[1]), v = Unescape(f[2]);
-						if (f[0] == "i") _values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-						else if (f[0] == "f") _values[key] = float.Parse(v, CultureInfo.InvariantCulture);
-						else _values[key] = v;
+						if (f[0] == "i") _values[f[1]] = int.Parse(f[2], CultureInfo.InvariantCulture);
+						else if (f[0] == "f") _values[f[1]] = float.Parse(f[2], CultureInfo.InvariantCulture);
 					}
 				return _values;
 			}
-		}
-
-		static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-
-		static string Unescape(string s)
-		{
-			var b = new StringBuilder();
-			for (int i = 0; i < s.Length; i++)
-			{
-				if (s[i] != '\\' || i + 1 == s.Length) { b.Append(s[i]); continue; }
-				char c = s[++i];
-				b.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-			}
-			return b.ToString();
 		}
 
 		public static void Save()
@@ -92,12 +63,10 @@ namespace UnityEngine
 			var b = new StringBuilder();
 			foreach (var kv in Values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				b.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+				string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : ((int)kv.Value).ToString(CultureInfo.InvariantCulture);
+				b.Append(kv.Value is float ? 'f' : 'i').Append('\t').Append(kv.Key).Append('\t').Append(v).Append('\n');
 			}
-			string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path));
-			Directory.CreateDirectory(dir);
+			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)));
 			File.WriteAllText(Path, b.ToString());
 		}
 
@@ -105,12 +74,8 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value);
 		public static void SetFloat(string key, float value) => Set(key, value);
-		public static void SetString(string key, string value) => Set(key, value ?? "");
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public class TextAsset : Object
@@ -133,12 +98,6 @@ namespace UnityEngine
 					return loaded[path] = new TextAsset { name = System.IO.Path.GetFileName(path), text = File.ReadAllText(file) };
 			}
 			return null;
-		}
-
-		public static Object Load(string path, Type type)
-		{
-			Object o = Load(path);
-			return type.IsInstanceOfType(o) ? o : null;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };

@@ -74,7 +74,6 @@ namespace UnityEngine
 				foreach (GameObject go in objects.ToArray())
 					if (go.transform.parentRaw == null && !go.keep && go.IsLive) DestroyNow(go);
 				Compact();
-				Application.loadedLevelName = name;
 			}
 			RunSetup(setup);
 		}

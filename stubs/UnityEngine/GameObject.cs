@@ -99,7 +99,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 
-
 		public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -109,7 +108,6 @@ namespace UnityEngine
 				if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
 			return found.ToArray();
 		}
-
 
 		public Component AddComponent(Type type)
 		{
@@ -121,16 +119,12 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
 		public void SendMessage(string methodName) => Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, false);
 		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, SendMessageOptions.RequireReceiver, false);
 		public void SendMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, options, false);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.Send(this, methodName, value, options, false);
 		public void BroadcastMessage(string methodName) => Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, true);
 		public void BroadcastMessage(string methodName, object value) => Engine.Send(this, methodName, value, SendMessageOptions.RequireReceiver, true);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, options, true);
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Engine.Send(this, methodName, value, options, true);
 
 		// Animations move nothing here, so sampling one changes nothing.
 		public void SampleAnimation(AnimationClip clip, float time) { }
@@ -168,9 +162,7 @@ namespace UnityEngine
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
 		public T[] GetComponents<T>() where T : Component => gameObject.GetComponents<T>();
-		public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
 		public Component[] GetComponentsInChildren(Type type) => gameObject.GetComponentsInChildren(type);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => gameObject.GetComponentsInChildren(type, includeInactive);
 
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
@@ -178,8 +170,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
 		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
 		public void BroadcastMessage(string methodName, object value) => gameObject.BroadcastMessage(methodName, value);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component

@@ -64,14 +64,7 @@ namespace UnityEngine
 		static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is Material m) return new Material(m);
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.destroyed = false;
-				return copy;
-			}
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var copies = new List<(Component, Component)>();
 			GameObject root = CopyTree(source, map, copies);

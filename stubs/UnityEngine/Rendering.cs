@@ -48,56 +48,24 @@ namespace UnityEngine
 
 	public sealed class MeshFilter : Component
 	{
-		Mesh _mesh;
-		bool _ownsMesh;
-
-		public Mesh sharedMesh
-		{
-			get => _mesh;
-			set { _mesh = value; _ownsMesh = false; }
-		}
-
-		public Mesh mesh
-		{
-			get
-			{
-				if (!_ownsMesh) { _mesh = _mesh ? (Mesh)Instantiate(_mesh) : new Mesh(); _ownsMesh = true; }
-				return _mesh;
-			}
-			set => sharedMesh = value;
-		}
-
-		internal override void AfterCopy() => _ownsMesh = false;
+		public Mesh sharedMesh;
+		public Mesh mesh { get => sharedMesh; set => sharedMesh = value; }
 	}
 
-	// Arrays go in and out as copies, as with the engine.
+	// The vertices give the bounds; uv and triangles are only kept.
 	public sealed class Mesh : Object
 	{
-		Vector3[] _vertices = new Vector3[0];
-		Vector2[] _uv = new Vector2[0];
-		int[] _triangles = new int[0];
-		public Vector3[] vertices { get => (Vector3[])_vertices.Clone(); set => _vertices = (Vector3[])value.Clone(); }
-		public Vector2[] uv { get => (Vector2[])_uv.Clone(); set => _uv = (Vector2[])value.Clone(); }
-		public int[] triangles { get => (int[])_triangles.Clone(); set => _triangles = (int[])value.Clone(); }
-
-		public void Clear()
-		{
-			_vertices = new Vector3[0];
-			_uv = new Vector2[0];
-			_triangles = new int[0];
-		}
-
-		// Bounds always follow the vertices, so recalculating has nothing to do.
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv;
+		public int[] triangles;
 
 		public Bounds bounds
 		{
 			get
 			{
-				if (_vertices.Length == 0) return new Bounds();
-				Vector3 lo = _vertices[0], hi = _vertices[0];
-				foreach (Vector3 v in _vertices)
+				if (vertices.Length == 0) return new Bounds();
+				Vector3 lo = vertices[0], hi = vertices[0];
+				foreach (Vector3 v in vertices)
 				{
 					lo = new Vector3(Mathf.Min(lo.x, v.x), Mathf.Min(lo.y, v.y), Mathf.Min(lo.z, v.z));
 					hi = new Vector3(Mathf.Max(hi.x, v.x), Mathf.Max(hi.y, v.y), Mathf.Max(hi.z, v.z));
@@ -149,13 +117,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public sealed class Font : Object
-	{
-		Material _material;
-		public Font() { }
-		public Font(string name) { this.name = name; }
-		public Material material { get => _material ??= new Material(); set => _material = value; }
-	}
+	public sealed class Font : Object { }
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 

@@ -4,23 +4,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double now, real;
-		static float _timeScale = 1, _deltaTime;
 		public static int frameCount { get; private set; }
-		public static float time => (float)now;
-		public static float deltaTime => _deltaTime;
+		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup => (float)real;
-
-		public static float timeScale
-		{
-			get => _timeScale;
-			set => _timeScale = value;
-		}
+		public static float timeScale { get; set; } = 1;
 
 		internal static void Advance()
 		{
 			frameCount++;
-			_deltaTime = _timeScale / 60f;
-			now += _deltaTime;
+			deltaTime = timeScale / 60f;
+			now += deltaTime;
 			real += 1 / 60.0;
 		}
 
@@ -28,8 +21,8 @@ namespace UnityEngine
 		{
 			now = real = 0;
 			frameCount = 0;
-			_timeScale = 1;
-			_deltaTime = 0;
+			timeScale = 1;
+			deltaTime = 0;
 		}
 	}
 

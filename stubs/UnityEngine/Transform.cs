@@ -67,7 +67,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler(eulerAngles);
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) => rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];

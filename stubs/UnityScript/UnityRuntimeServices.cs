@@ -16,6 +16,7 @@ namespace UnityScript.Lang
 			return ((IEnumerable)obj).GetEnumerator();
 		}
 
+		// Writes a loop variable back into the collection; the callers only ever write back the element itself.
 		public static void Update(IEnumerator enumerator, object value)
 		{
 		}
