@@ -47,6 +47,8 @@ public class PuzzleSetMenu : MonoBehaviour {
 		_setButtons = arr.ToBuiltin(typeof(PuzzleSetButton)) as PuzzleSetButton[];
 		
 		_started = true;
+		// The first OnEnable ran before the buttons existed.
+		OnEnable();
 	}
 	
 	public virtual void OnEnable () 
@@ -67,15 +69,15 @@ public class PuzzleSetMenu : MonoBehaviour {
 					ButtonPressed(s);
 				}
 			}
+		}
 	
-			// reset unlocked puzzles
-			if (_started) 
+		// reset unlocked puzzles
+		if (_started) 
+		{
+			for (var i = 0; i < _setButtons.Length; i++) 
 			{
-				for (var i = 0; i < _setButtons.Length; i++) 
-				{
-					var spb = _setButtons[i];
-					spb.SetAvailable(PuzzleController.instance.IsPuzzleSetUnLocked(i));
-				}
+				var spb = _setButtons[i];
+				spb.SetAvailable(PuzzleController.instance.IsPuzzleSetUnLocked(i));
 			}
 		}
 	}

@@ -44,8 +44,6 @@ public class PuzzleJobTests : EngineTest
 		Assert.Equal(0.2f, GameObject.Find("PuzzleSetButton_1").renderer.material.color.a, 2);
 		Tap("Puzzle1");
 		Host.Run(4);
-		Tap("PAUSE"); // builds the pause menu's puzzle list
-		Tap("RESUME");
 		string screen = Host.Screen();
 		Assert.Contains("\"CREATE 1 BLOOM\"", screen);
 		Assert.Contains("gem 4 (-1,0)", screen);
@@ -95,15 +93,26 @@ public class PuzzleJobTests : EngineTest
 			Tap("NEXT");
 			Host.Run(3);
 		}
+		Tap("PAUSE");
+		Tap("MAIN MENU");
+		Host.Run(3);
+		Tap("PUZZLE");
+		Assert.True(GameObject.Find("PuzzleSetButton_1").collider);
 
-		// Quit and start again on the same saved settings.
+		// Quit and start again on the same saved settings; the first pause in set 2 lists set 2.
 		Restart();
 		StartToMenu();
 		Tap("PUZZLE");
-		Assert.True(GameObject.Find("PuzzleSetButton_1").collider);
 		Assert.Equal(new[] { 0.6f }, Stars("PuzzlePanelList").Distinct());
 		Tap("SCORES");
 		Assert.Contains("\"100%\"", Host.Screen());
+		Tap("PUZZLE");
+		Tap("PuzzleSetButton_1");
+		Tap("Puzzle12");
+		Host.Run(4);
+		Tap("PAUSE");
+		Assert.True(GameObject.Find("PuzzleSelectList/Puzzle11"));
+		Assert.False(GameObject.Find("PuzzleSelectList/Puzzle1"));
 		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
