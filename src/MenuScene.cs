@@ -117,10 +117,13 @@ public static class MenuScene
 		Quad highlight = Program.Quad("MenuHighlight", assets, LEFT + new Vector3(0, -0.1f, 2.5f), new Vector2(3.6f, 0.8f));
 		// The highlight is moved to a button's right edge, so it extends to the left of its origin.
 		highlight.offset = new Vector2(-1.6f, 0);
-		MenuBackground background = (MenuBackground)Program.Make("MenuBackground", null, Program.UI, typeof(MenuBackground)).GetComponent(typeof(MenuBackground));
+		MenuBackground background = (MenuBackground)Program.Make("MenuBackground", null, Program.UI, typeof(AudioSource), typeof(MenuBackground)).GetComponent(typeof(MenuBackground));
 		background.background = highlight.gameObject;
 		background.fadeSpeed = 0.3f;
 		background.moveSpeed = 0.3f;
+		// The menu music: a silent placeholder, looping until a game's music stops it.
+		background.audio.clip = AudioClip.Create("MenuMusic", 44100 * 30, 1, 44100, false);
+		background.audio.loop = true;
 	}
 
 	// ---- default menu ----

@@ -82,6 +82,7 @@ public class MusicBox : MonoTimeable
 	public virtual void StartAudio ()
 	{
 		if (song == null) NewSong();
+		intensity = 0;
 		metronome.Play();
 		if (MenuBackground.instance) MenuBackground.instance.StopMusic();
 	}

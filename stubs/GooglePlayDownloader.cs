@@ -1,4 +1,4 @@
-// Stand-in for the Android expansion-file downloader; this host is never Android.
+// Stand-in for the Android expansion-file downloader: Android when HEXGAME_PLATFORM is ANDROID; the download writes a placeholder.
 using System;
 using System.IO;
 using UnityEngine;
@@ -7,12 +7,12 @@ public static class GooglePlayDownloader
 {
 	public static bool RunningOnAndroid()
 	{
-		return false;
+		return string.Equals(Environment.GetEnvironmentVariable("HEXGAME_PLATFORM"), "ANDROID", StringComparison.OrdinalIgnoreCase);
 	}
 
 	public static string GetExpansionFilePath()
 	{
-		return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Android", "obb");
+		return Environment.GetEnvironmentVariable("HEXGAME_OBB") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Android", "obb");
 	}
 
 	// The main expansion file's path, or null while it is not there.
@@ -24,6 +24,9 @@ public static class GooglePlayDownloader
 
 	public static void FetchOBB()
 	{
-		Debug.Log("expansion files: no download here");
+		string path = GetExpansionFilePath();
+		Directory.CreateDirectory(path);
+		File.WriteAllText(Path.Combine(path, "main.obb"), "placeholder");
+		Debug.Log("expansion files: downloaded to " + path);
 	}
 }

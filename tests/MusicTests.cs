@@ -126,12 +126,13 @@ public class MusicTests : EngineTest
 
 	static readonly Regex NoteLine = new Regex(@"sound (\w+)_[A-G]#?\d pitch ([\d.]+) note ([A-G]#?)\d delay [\d.]+s at ([\d.]+)s");
 
-	// The tutorial level as a player plays it: notes of the bar's chord on a steady grid, a slower
-	// beat below six pushes, and silence at game over.
+	// The tutorial level as a player plays it: notes of the bar's chord on a steady grid, no lead
+	// whatever the last game's intensity, a slower beat below six pushes, and silence at game over.
 	[Fact]
 	public void CampaignLevelPlaysTheChordsScaleSlowsWithFewPushesAndStopsAtGameOver()
 	{
 		StartToMenu();
+		MusicBox.instance.SetIntensity(100); // as an arcade game's third level leaves it
 		Host.Audio = true;
 		try
 		{
@@ -148,6 +149,7 @@ public class MusicTests : EngineTest
 				{
 					times.Add(double.Parse(m.Groups[4].Value, System.Globalization.CultureInfo.InvariantCulture));
 					if (m.Groups[1].Value != "drums") Assert.Contains(m.Groups[3].Value, box.scale.notes);
+					Assert.NotEqual("piano", m.Groups[1].Value);
 				}
 			}
 			Assert.True(roots.Count >= 3, string.Join(" ", roots)); // a new chord each 2 s bar
