@@ -25,8 +25,6 @@ public class LoadingGraphic : MonoBehaviour
 	public virtual void ShowInstantly(Texture2D texture)
 	{
 		renderer.material.mainTexture = texture;
-		// A collider over the screen takes the tap that dismisses it, so nothing beneath is pressed.
-		gameObject.AddComponent(typeof(BoxCollider));
 		_setAlpha(1);
 		tapToContinue.PlayOut();
 	}

@@ -457,7 +457,8 @@ public static class MenuScene
 
 	static GameObject LoadingPrefab()
 	{
-		GameObject graphic = Program.Prefab("LoadingGraphic", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(LoadingGraphic));
+		// Its collider takes the tap that dismisses it, so nothing beneath is pressed.
+		GameObject graphic = Program.Prefab("LoadingGraphic", Program.UI_LAYER, typeof(MeshRenderer), typeof(Quad), typeof(BoxCollider), typeof(LoadingGraphic));
 		graphic.transform.position = Program.UI + new Vector3(0, 2, 0);
 		graphic.GetComponent<Quad>().size = new Vector2(13.4f, 10f);
 		TextMesh tap = Label("TapToContinue", graphic, new Vector3(0, 0.1f, -4f), "tap_to_continue", 0.4f);
