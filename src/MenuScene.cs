@@ -240,7 +240,7 @@ public static class MenuScene
 	{
 		GameObject panel = Program.Make("ScoresPanel", inner, RIGHT + new Vector3(0, 0, 4.7f));
 		GameObject content = Program.Make("ScoresContent", panel, Vector3.zero);
-		GameObject scrollerObject = Program.Make("ScoresScroller", content, Vector3.zero, typeof(Scroller));
+		GameObject scrollerObject = Program.Make("ScoresScroller", content, Vector3.zero, typeof(ScoresScroller));
 		Scroller scroller = scrollerObject.GetComponent<Scroller>();
 		scroller.referenceCamera = ui;
 		scroller.height = SCORES_PAGES;
@@ -259,6 +259,17 @@ public static class MenuScene
 		// Scaled last: a child parented later would keep its world scale.
 		content.transform.localScale = Vector3.one * SCORES_SCALE;
 		return panel;
+	}
+
+	// Scroller moves the list height * maxPercentPerScroll / Screen.height content units per world unit
+	// dragged, and the list sets its height as it is built; so set, a drag moves the rows by its length.
+	class ScoresScroller : Scroller
+	{
+		public override void Update()
+		{
+			maxPercentPerScroll = Screen.height / (SCORES_SCALE * height);
+			base.Update();
+		}
 	}
 
 	// Texts in content units (x10 world).

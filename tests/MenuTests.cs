@@ -122,4 +122,24 @@ public class MenuTests : EngineTest
 		Assert.Equal(new[] { 6f, 3f, 0f }, new[] { general.arcadeSpeedProgress, general.arcadeAgilityProgress, general.arcadeConfidenceProgress }.Select(bar => bar.size.y));
 		Assert.Equal(new[] { "LEVEL 4", "LEVEL 2", "LEVEL 0" }, new[] { general.arcadeSpeedLevel, general.arcadeAgilityLevel, general.arcadeConfidenceLevel }.Select(text => text.text));
 	}
+
+	[Fact]
+	public void ADragMovesTheScoresListByTheDragsLengthOnScreen()
+	{
+		StartToMenu();
+		for (int i = 0; i < 10; i++)
+		{
+			Host.Click("Submit Campaign");
+			Host.Step();
+		}
+		Tap("SCORES");
+		Host.Run(1);
+		Camera ui = Find<Scroller>().referenceCamera;
+		Transform header = GameObject.Find("Header_CAMPAIGN").transform;
+		float y = ui.WorldToScreenPoint(header.position).y;
+
+		Host.Drag(700, 150, 700, 350);
+		Host.Run(1);
+		Assert.Equal(y + 200, ui.WorldToScreenPoint(header.position).y, 0);
+	}
 }

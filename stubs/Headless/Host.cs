@@ -1,4 +1,4 @@
-// Stand-in for the game engine: what a headless run needs beyond the engine (scenes, frames, taps, screen dump, console).
+// Stand-in for the game engine: what a headless run needs beyond the engine (scenes, frames, taps, drags, screen dump, console).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,10 +57,15 @@ namespace Headless
 			return true;
 		}
 
+		// A drag moves over this many frames.
+		const int DRAG_STEPS = 6;
+
+		public static void Drag(float x1, float y1, float x2, float y2) => Input.Drag(x1, y1, x2, y2, DRAG_STEPS);
+
 		public static void Click(string label) => GUI.clicks.Add(label);
 
 		// Enabled cameras of live active objects, highest depth first.
-		static List<Camera> Cameras()
+		internal static List<Camera> Cameras()
 		{
 			var cams = new List<Camera>();
 			foreach (GameObject go in Engine.objects)
@@ -78,7 +83,7 @@ namespace Headless
 			return null;
 		}
 
-		// One line per visible text or object, top to bottom, then left to right.
+		// One line per visible text or object (its colour where not opaque white), top to bottom, then left to right.
 		public static string Screen()
 		{
 			var items = new List<(int x, int y, string text)>();
@@ -88,10 +93,12 @@ namespace Headless
 				Renderer r = go.renderer;
 				Collider col = go.collider;
 				bool shown = r && r.enabled, touchable = col && col.enabled;
-				if (!shown && !touchable) continue;
+				if (!shown && !touchable || go.transform.lossyScale == Vector3.zero) continue;
 				var text = (TextMesh)go.GetComponent(typeof(TextMesh));
 				string label = shown && text && !string.IsNullOrEmpty(text.text)
 					? "\"" + text.text.Replace("\r", "").Replace("\n", " ") + "\"" : go.name;
+				Color c = shown && r.sharedMaterial ? r.sharedMaterial.color : Color.white;
+				if (c != Color.white) label += " #" + string.Concat(new[] { c.r, c.g, c.b, c.a }.Select(v => ((int)Math.Round(Mathf.Clamp01(v) * 255)).ToString("X2")));
 				Vector3 world = shown ? r.bounds.center : col.bounds.center;
 				if (Viewer(go, world, out Vector3 s) == null) continue;
 				items.Add(((int)Math.Round(s.x), (int)Math.Round(s.y), label));
@@ -110,7 +117,7 @@ namespace Headless
 			Engine.SendAll("OnApplicationQuit");
 		}
 
-		// The command loop: wait S, tap NAME, tap X Y, screen, click LABEL, audio on|off, quit.
+		// The command loop: wait S, tap NAME, tap X Y, drag X1 Y1 X2 Y2, screen, click LABEL, audio on|off, quit.
 		public static void Console(TextReader input)
 		{
 			string line;
@@ -122,15 +129,17 @@ namespace Headless
 				string cmd = space < 0 ? line : line.Substring(0, space);
 				string arg = space < 0 ? "" : Unquote(line.Substring(space + 1).Trim());
 				string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				float[] n = xy.Select(v => float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
 				if (cmd == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) Run(s);
 				else if (cmd == "tap" && xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
 					&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y)) { Tap(x, y); Run(2 / 60f); }
 				else if (cmd == "tap" && arg != "") { if (Tap(arg)) Run(2 / 60f); }
+				else if (cmd == "drag" && n.Length == 4 && !n.Any(float.IsNaN)) { Drag(n[0], n[1], n[2], n[3]); Run((DRAG_STEPS + 2) / 60f); }
 				else if (cmd == "screen") Out.Write(Screen());
 				else if (cmd == "click" && arg != "") { Click(arg); Step(); }
 				else if (cmd == "audio" && (arg == "on" || arg == "off")) Audio = arg == "on";
 				else if (cmd == "quit") break;
-				else Out.WriteLine("commands: wait S | tap NAME | tap X Y | screen | click LABEL | audio on|off | quit");
+				else Out.WriteLine("commands: wait S | tap NAME | tap X Y | drag X1 Y1 X2 Y2 | screen | click LABEL | audio on|off | quit");
 			}
 			Quit();
 		}

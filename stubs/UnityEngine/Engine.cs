@@ -1,4 +1,4 @@
-// Stand-in for the game engine: the frame loop, lifecycle messages, SendMessage and coroutines.
+// Stand-in for the game engine: the frame loop, lifecycle messages, SendMessage, mouse hover and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), (MethodInfo, Type)[]> methods = new Dictionary<(Type, string), (MethodInfo, Type)[]>();
 		static int setupDepth;
+		static GameObject hovered;
 
 		// --- lifecycle ---
 
@@ -89,6 +90,7 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			Input.Advance();
+			Hover();
 			foreach (var (name, op) in asyncLoads.ToArray())
 			{
 				asyncLoads.RemoveAt(0);
@@ -103,6 +105,18 @@ namespace UnityEngine
 			Each("LateUpdate");
 			Each("OnGUI");
 			ProcessDestroys();
+		}
+
+		// The collider under the pointer, seen by the highest camera that hits one, hears the pointer come and go.
+		static void Hover()
+		{
+			GameObject over = null;
+			foreach (Camera cam in Headless.Host.Cameras())
+				if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, Mathf.Infinity, cam.cullingMask)) { over = hit.collider.gameObject; break; }
+			if (over == hovered) return;
+			if (hovered) Send(hovered, "OnMouseExit", null, SendMessageOptions.DontRequireReceiver, false);
+			hovered = over;
+			if (over) Send(over, "OnMouseEnter", null, SendMessageOptions.DontRequireReceiver, false);
 		}
 
 		static void Each(string message)
