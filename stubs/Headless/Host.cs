@@ -131,8 +131,7 @@ namespace Headless
 				string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				float[] n = xy.Select(v => float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
 				if (cmd == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) Run(s);
-				else if (cmd == "tap" && xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-					&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y)) { Tap(x, y); Run(2 / 60f); }
+				else if (cmd == "tap" && n.Length == 2 && !n.Any(float.IsNaN)) { Tap(n[0], n[1]); Run(2 / 60f); }
 				else if (cmd == "tap" && arg != "") { if (Tap(arg)) Run(2 / 60f); }
 				else if (cmd == "drag" && n.Length == 4 && !n.Any(float.IsNaN)) { Drag(n[0], n[1], n[2], n[3]); Run((DRAG_STEPS + 2) / 60f); }
 				else if (cmd == "screen") Out.Write(Screen());
