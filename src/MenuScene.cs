@@ -265,7 +265,8 @@ public static class MenuScene
 	}
 
 	// Scroller moves the list height * maxPercentPerScroll / Screen.height content units per world unit
-	// dragged, and the list sets its height as it is built; so set, a drag moves the rows by its length.
+	// dragged, and the list changes its height as it is built: set each frame, a drag moves the rows by
+	// its own length on screen.
 	class ScoresScroller : Scroller
 	{
 		public override void Update()
