@@ -223,7 +223,7 @@ public class ArcadeGame : Game
 	public override void SetColors()
 	{
 		// Palettes repeat once the level id exceeds the palette count.
-		_palettes.SendMessage("SelectPalette", _currentLevelId % _palettes.currentPalette.colors.Length);
+		_palettes.SendMessage("SelectPalette", _currentLevelId);
 		Cameras.instance.BroadcastMessage("SetColors", _palettes.currentPalette);
 		_board.UpdateColors();
 	}

@@ -46,9 +46,9 @@ public class ArcadeTimer : MonoBehaviour
 
 		// Exactly 10 s changes neither state; the flag keeps the tween from being restarted every
 		// frame.
-		if (secFloat < 10 && !_isFlashing)
+		if (_game.timeRemaining < 10 && !_isFlashing)
 		    startFlashing();
-		else if (secFloat > 10 && _isFlashing)
+		else if (_game.timeRemaining > 10 && _isFlashing)
 		    stopFlashing();
 	}
 

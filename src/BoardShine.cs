@@ -101,7 +101,7 @@ public class BoardShine : MonoBehaviour
 		// skipped.
 		var gemCount = (int) Mathf.Ceil(Random.value * _gemPercentage * gems.Length);
 		while(gemCount-- > 0) {
-			Gem gem = gems[(int) (Random.value * gems.Length)];
+			Gem gem = gems[Random.Range(0, gems.Length)];
 			if (!gem.isPowerup) StartCoroutine(gem.shine.StartShine(Random.value * _shineDelay));
 		}
 		return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;

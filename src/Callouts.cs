@@ -47,9 +47,8 @@ public class MultiBloomCallout : PlayCallout {
 
 	public override string type {
 		get {
-			// Unlike ToString, this indexes without clamping, so a bloom count of 7 or more goes
-			// out of range.
-			return (string)numbers[bloomCount] + base.type;}
+			// Clamped as in ToString, so a bloom count of 7 or more reads "Glorious".
+			return (string)numbers[Mathf.Min(bloomCount, ((int)(numbers.length - 1)))] + base.type;}
 	}
 
 	public override int rank {

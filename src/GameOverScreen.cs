@@ -23,9 +23,8 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 			UnityEngine.MeshRenderer renderer = (UnityEngine.MeshRenderer)components[elem];
 			renderer.enabled = false;
 		}
-		// Picks a uniform index in [0, length); Random.value can return 1, which would give index
-		// == length for that single value.
-		int index =  (int)(UnityEngine.Random.value * UnityScript.Lang.UnityBuiltins.parseFloat(UnityScript.Lang.Extensions.get_length(this.encouragementText)));
+		// Picks a uniform index in [0, length).
+		int index =  UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.encouragementText));
 		UnityEngine.TextMesh encouragementText = (UnityEngine.TextMesh)this.encouragement.GetComponent(typeof(UnityEngine.TextMesh));
 		encouragementText.text = (string)this.encouragementText[index];
 	}

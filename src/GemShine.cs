@@ -7,6 +7,7 @@ public class GemShine : MonoBehaviour
 	public float shineSpeed = 0.12f;
 	
 	private bool _animating;
+	private int _stops;
 	private Quad _shineQuad;
 	private float _u = 0.0f;
 	private float _v = -0.5f;
@@ -28,8 +29,9 @@ public class GemShine : MonoBehaviour
 	{
 		if (!_animating) {
 			_animating = true;
+			int stops = _stops;
 			yield return new WaitForSeconds(delay);
-			if (_animating) StartCoroutine(_shine());
+			if (_animating && stops == _stops) StartCoroutine(_shine());
 		}
 	}
 	
@@ -43,6 +45,7 @@ public class GemShine : MonoBehaviour
 	
 	public virtual void StopShine ()
 	{
+		_stops++;
 		_animating = false;
 	}
 	
@@ -56,14 +59,14 @@ public class GemShine : MonoBehaviour
 	{
 		while (_animating) {
 			
-			// Seven frames: four at v -0.5 stepping u to 1.0, then three at v 0 with u reset,
-			// stepping to 0.75.
+			// Seven frames: four at v -0.5 stepping u to 1.0, then three at v 0 stepping to 0.75; u
+			// is reset before each run.
 			for (var i = 0; i < 7; i ++) {
 			
 				if (i < 4) _v = -0.5f;
 				else _v = 0.0f;
 				
-				if (i == 4) _u = 0.0f;
+				if (i == 0 || i == 4) _u = 0.0f;
 				
 				_u += 0.25f;
 			

@@ -78,6 +78,7 @@ public class HudPopup :MonoBehaviour{
 		this.StopCoroutine ("RunPopupQueue");
 		this.StopCoroutine ("DoPopup");
 		iTween.Stop (this.gameObject);
+		this.transform.localPosition=new Vector3(this.transform.localPosition.x,this.transform.localPosition.y,-1000);
 		this._running=false;
 	}
 	

@@ -43,7 +43,7 @@ public partial class LowPushPulse : MonoBehaviour {
 	public  virtual  IEnumerator Pulse (){
 		iTween.Stop(gameObject);
 		yield return null;
-		iTween.ScaleTo(gameObject, _originalScale, 0.1f);
+		gameObject.transform.localScale = _originalScale;
 		iTween.Stop(gameObject);
 		yield return null;
 		iTween.ScaleTo(gameObject, new Hashtable { {"scale", _scale}, {"time", _speed}, {"loopType", iTween.LoopType.pingPong} });

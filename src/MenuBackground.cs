@@ -55,7 +55,7 @@ MenuButton menuButton)
 		{
 			// Stops any running tween named MenuButtonBackground and waits a frame, so a fade-out
 			// still running cannot fight the new fade.
-			iTween.Stop(((UnityEngine.Component) this).gameObject, "MenuButtonBackground");
+			iTween.StopByName(this.background, "MenuButtonBackground");
 			yield return null;
 			Boo.Lang.Hash args = new Boo.Lang.Hash();
 			args.Add("name", "MenuButtonBackground");
@@ -79,7 +79,7 @@ MenuButton menuButton)
 	public virtual System.Collections.IEnumerator MenuBackgroundHide ()
 	{
 		// Stops a running fade-in first, so hiding always ends at alpha 0.
-		iTween.Stop(((UnityEngine.Component) this).gameObject, "MenuButtonBackground");
+		iTween.StopByName(this.background, "MenuButtonBackground");
 		yield return null;
 		Boo.Lang.Hash args = new Boo.Lang.Hash();
 		args.Add("name", "MenuButtonBackground");

@@ -7,9 +7,9 @@ public class NoteValue {
     [System.NonSerialized]
     public static float SIXTEENTH = 1;
     [System.NonSerialized]
-    public static float EIGHTH = 4;
+    public static float EIGHTH = 2;
     [System.NonSerialized]
-    public static float DOTTED_EIGHTH = 6;
+    public static float DOTTED_EIGHTH = 3;
     [System.NonSerialized]
     public static float HALF = 8;
     [System.NonSerialized]

@@ -108,8 +108,8 @@ public class PushQueue : HudElement
 				yield return new WaitForSeconds(ratchetSpeed);
 				
 				// Removed only after the wait, so commands added meanwhile queue behind it and
-				// play strictly in order.
-				_shiftQueue.RemoveAt(0);
+				// play strictly in order; a Clear during the wait has removed it already.
+				_shiftQueue.Remove(command);
 			}
 			
 			// Yield every frame even when idle, so this endless loop never blocks the main thread.

@@ -53,8 +53,8 @@ public class PuzzlePushIndicator : MonoBehaviour {
 				var ppu = (PuzzlePush)go.GetComponent(typeof(PuzzlePush));
 				itemWidth = ppu.width;
 				// Width is measured between the first and last item centres, so the row is centred
-				// on the container; e.g. 3 items of width 1 give 2.05.
-				width = itemWidth*(((Array)colors).Length-1) + _itemPadding*(((Array)colors).Length-2);
+				// on the container; e.g. 3 items of width 1 give 2.1.
+				width = itemWidth*(((Array)colors).Length-1) + _itemPadding*(((Array)colors).Length-1);
 				x = -width/2;
 				first = false;}
 			{

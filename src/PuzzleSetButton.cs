@@ -47,12 +47,9 @@ public class PuzzleSetButton : MonoBehaviour {
 		SfxManager.instance.PlaySound("MenuActivate");
 	}
 	
-	/// <summary>
-	/// Clears only the colour; _isActivated stays true, so hover and SetAvailable keep ignoring
-	/// this button.
-	/// </summary>
 	public virtual void ResetButton () 
 	{
+		_isActivated = false;
 		renderer.material.color = _origColor;
 	}
 	

@@ -26,8 +26,7 @@ public class Rhythm  {
 		}
 		
 		
-		// Random.value can return 1, which would index one past the end of the list.
-		return list[(int)(Random.value * list.Count)];
+		return list[Random.Range(0, list.Count)];
 		
 	}
 	

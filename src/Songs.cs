@@ -21,8 +21,7 @@ public class Songs : MonoBehaviour {
 		
 		for(int i=0; i < patternTypes.Length; i++){
 			
-			// Random.value can be 1, which would index past the end of the patterns array.
-			song.patterns[patternTypes[i].name] = patternTypes[i].patterns[(int)(Random.value * patternTypes[i].patterns.Length)];
+			song.patterns[patternTypes[i].name] = patternTypes[i].patterns[Random.Range(0, patternTypes[i].patterns.Length)];
 			
 		}
 		
@@ -36,7 +35,8 @@ public class Songs : MonoBehaviour {
 		
 		int rhythmIndex = _lastRhythmId;
 		
-		while(rhythmIndex == _lastRhythmId) rhythmIndex = (int)(Random.value * rhythms.Length);
+		// A new rhythm each song, unless there is only one.
+		while(rhythmIndex < 0 || rhythmIndex == _lastRhythmId && rhythms.Length > 1) rhythmIndex = Random.Range(0, rhythms.Length);
 		
 		song.rhythm = rhythms[rhythmIndex];
 		_lastRhythmId = rhythmIndex;
@@ -58,7 +58,7 @@ public class Songs : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Fisher-Yates shuffle; j ranges over 0 to i-1 unless Random.value returns exactly 1.
+	/// Fisher-Yates shuffle; j ranges over 0 to i-1.
 	/// </summary>
 	private void _shuffle(){
 		
@@ -67,7 +67,7 @@ public class Songs : MonoBehaviour {
 		
 		for(;i != 0; i--){
 			
-			int j = (int)(Random.value * i);
+			int j = Random.Range(0, i);
 			
 			ChordProgression t = chordProgressions[i - 1];
 			chordProgressions[i - 1] = chordProgressions[j];

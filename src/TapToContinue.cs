@@ -14,12 +14,6 @@ public class TapToContinue : MonoBehaviour, IPlatformSpecific {
 	private float _speed = 0.4f;
 	private bool _throb = false;
 	
-	public TapToContinue() {
-		// _scale is built from the field initializer value of scale, so a scale set in the
-		// Inspector never reaches the throb target.
-		_scale = new Vector3(scale,scale,scale);
-	}
-	
 	public void Start() {
 		PlatformManager.instance.AddSpecific(this);
 	}
@@ -37,6 +31,8 @@ public class TapToContinue : MonoBehaviour, IPlatformSpecific {
 	}
 	
 	public IEnumerator Throb() {
+		// Built here, after a scale set in the Inspector is loaded.
+		_scale = new Vector3(scale,scale,scale);
 		Hashtable args = new Hashtable();
 		args.Add("scale", _scale);
 		args.Add("time", _speed);

@@ -11,12 +11,13 @@ public class TapToContinueLoading : MonoBehaviour{
 	
 	public TapToContinueLoading(){
 		scale = 0.62f;
-		_scale = new Vector3(scale, scale, scale);
 		_originalScale = new Vector3(1, 1, 1);
 		_speed = 0.4f;
 	}
 	
 	public virtual IEnumerator Throb(){
+		// Built here, after a scale set in the Inspector is loaded.
+		_scale = new Vector3(scale, scale, scale);
 		// Loops ping-pong between the current scale and the shrunken scale until iTween.Stop.
 		iTween.ScaleTo(gameObject, new Hashtable{ {"scale", _scale}, {"time", _speed}, {"loopType", iTween.LoopType.pingPong}, {"easeType", "easeInOutQuad"} });
 		yield break;

@@ -51,7 +51,7 @@ public class Visualizer : MonoBehaviour {
 			GameObject bar = (GameObject)Instantiate
 			(
 				barPrefab,
-				transform.TransformPoint(Vector3.right * _barLength * i * _accel),
+				transform.TransformPoint(Vector3.right * _barLength * i),
 				transform.rotation
 			);
 			

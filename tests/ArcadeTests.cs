@@ -82,7 +82,10 @@ public class ArcadeTests : EngineTest
 		Assert.Equal(4, game.pushes);
 		Assert.True(((Board)game.board.GetComponent(typeof(Board))).gems.Length > gems);
 
-		// Under 10 s the clock flashes.
+		// A full minute left is no low time; under 10 s the clock flashes.
+		game.AddTime(60);
+		Host.Run(0.1f);
+		Assert.Equal(0f, FlashAlpha());
 		while (game.timeRemaining > 8) Host.Step();
 		float[] alphas = Enumerable.Range(0, 20).Select(i => { Host.Step(); return FlashAlpha(); }).ToArray();
 		Assert.True(alphas.Max() > 0.3f && alphas.Min() < alphas.Max() - 0.1f, "flashes");
@@ -101,8 +104,8 @@ public class ArcadeTests : EngineTest
 		Tap("SCORES");
 		screen = Host.Screen();
 		Assert.Contains("\"ARCADE CONFIDENCE\"", screen);
-		Assert.Contains("\"" + best.score + "\"", screen);
-		Assert.Contains(string.Format("\"0:{0:00.0}\"", game.totalTime), screen);
+		Assert.Contains("\"" + string.Format("{0:##,#}", best.score) + "\"", screen);
+		Assert.Contains(string.Format("\"1:{0:00.0}\"", game.totalTime - 60), screen);
 		Assert.DoesNotContain("Exception", log.ToString());
 	}
 

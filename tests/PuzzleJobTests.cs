@@ -21,16 +21,16 @@ public class PuzzleJobTests : EngineTest
 
 	// Taps the perimeter hex on its side facing the target hex, as a player aims a push, and lets
 	// the move settle.
-	static void Push((Hex from, Hex to) push)
+	static void Push((Hex from, Hex to) push, float settle = 4)
 	{
 		Camera view = ((MainCamera)Object.FindObjectOfType(typeof(MainCamera))).camera;
 		Vector3 screen = view.WorldToScreenPoint(Vector3.Lerp(HexMap.HexToPoint(push.from), HexMap.HexToPoint(push.to), 0.3f));
 		Host.Tap(screen.x, screen.y);
-		Host.Run(4);
+		Host.Run(settle);
 	}
 
-	// The gems, objectives and pushes shown, without their places.
-	static string[] Board(string screen) => screen.Split('\n').Where(l => l.StartsWith("gem ") || l.Contains("BLOOM") || l.Contains("PUSHES"))
+	// The gems, objectives, pushes and push queue shown, without their places.
+	static string[] Board(string screen) => screen.Split('\n').Where(l => l.StartsWith("gem ") || l.Contains("BLOOM") || l.Contains("PUSHES") || l.StartsWith("PushQueueGem"))
 		.Select(l => l.Split(" at ")[0]).ToArray();
 
 	[Fact]
@@ -73,6 +73,11 @@ public class PuzzleJobTests : EngineTest
 		Tap("RESET");
 		Host.Run(3);
 		Assert.Equal(Vector3.one, reset.localScale);
+		Assert.Equal(Board(screen), Board(Host.Screen()));
+		// A reset while the push queue still slides brings its gem back too.
+		Push((new Hex(0, 3), new Hex(0, 2)), 0.05f);
+		Tap("RESET");
+		Host.Run(3);
 		Assert.Equal(Board(screen), Board(Host.Screen()));
 
 		Push((new Hex(0, 3), new Hex(0, 2)));
