@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -64,7 +63,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 
 	protected bool _scriptLevelOne = true;
 
-	protected object _shouldShowFlashingPerimeter;
+	protected bool _shouldShowFlashingPerimeter;
 
 	protected float _dropMultiplier = 1f;
 
@@ -88,7 +87,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 
 	protected string _interactionVerb = "Click";
 
-	private int _tutorialPushCountdown = 4;
+	private int _tutorialPushCountdown = _TUTORIAL_PUSH_THRESHOLD;
 
 	private List<int> _checkpoints = new List<int>();
 
@@ -110,7 +109,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		SetMode();
 		Time.timeScale = gameSpeed;
 		_board = (Board)board.GetComponent(typeof(Board));
-		_boardShine = (BoardShine)((Component)_board).GetComponent(typeof(BoardShine));
+		_boardShine = (BoardShine)_board.GetComponent(typeof(BoardShine));
 		_scores = (Scores)gameObject.GetComponent(typeof(Scores));
 		if (Palettes.instance)
 		{
@@ -193,7 +192,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		Tracking.Track(Tracking.LEVEL_START + "_" + Enum.GetName(typeof(GameMode), lastGameMode), _currentLevelId);
 		if (levelNumber == 0)
 		{
-			_tutorialPushCountdown = 4;
+			_tutorialPushCountdown = _TUTORIAL_PUSH_THRESHOLD;
 		}
 		if (levelNumber == 1 && !ScoreboardController.instance.GetModesUnlocked())
 		{
@@ -244,21 +243,21 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		_clearsToPowerup = _powerupInterval;
 		// With no returnCap set the cap is a third of boardSize, truncated; e.g. boardSize 37
 		// gives 12.
-		_dropCap = (int)((currentLevel.returnCap <= 0) ? ((float)_board.boardSize * 0.33f) : ((float)currentLevel.returnCap));
+		_dropCap = (int)((currentLevel.returnCap <= 0) ? (_board.boardSize * 0.33f) : currentLevel.returnCap);
 		// At least one powerup may be due at once, which keeps the cap in DoDrops from going below
 		// zero.
 		_powerupMax = ((currentLevel.powerupMax > 0) ? currentLevel.powerupMax : 1);
 	}
 
-	public virtual IEnumerator LoadLevelData(int num)
+	public virtual IEnumerator LoadLevelData(int levelNumber)
 	{
 		DataProvider data = DataProvider.instance;
-		data.LoadCampaignLevel(num);
+		data.LoadCampaignLevel(levelNumber);
 		while (data.isLoading("CampaignLevel"))
 		{
 			yield return null;
 		}
-		_currentLevel = data.GetCampaignLevel(num);
+		_currentLevel = data.GetCampaignLevel(levelNumber);
 	}
 
 	public virtual void GeneratePushes()
@@ -268,10 +267,10 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		// replaces them.
 		if (pushes > 0)
 		{
-			int scoreValueFor = GetScoreValueFor(ScoreType.CHECKPOINT_PUSH);
-			string message = $"{scoreValueFor:#,0} x {pushes} pushes = {pushes * scoreValueFor:#,0}";
+			int pushValue = GetScoreValueFor(ScoreType.CHECKPOINT_PUSH);
+			string message = $"{pushValue:#,0} x {pushes} pushes = {pushes * pushValue:#,0}";
 			new ActionPopup(PopupAlertType.ACHIEVEMENT, message, "Push Bonus").Queue();
-			_scores.score += scoreValueFor * pushes;
+			_scores.score += pushValue * pushes;
 			hud.SendMessage("UpdateScore", _scores.score, SendMessageOptions.DontRequireReceiver);
 		}
 		// Every level gives its pushReward plus 4; a total of exactly 0 is raised to 1 so a level
@@ -290,13 +289,13 @@ public class Game : MonoBehaviour, IPlatformSpecific
 
 	public virtual void PopulateInitialGems()
 	{
-		int num = 0;
+		int i = 0;
 		GemLevelData[] initialGems = currentLevel.initialGems;
 		int length = initialGems.Length;
-		while (num < length)
+		while (i < length)
 		{
-			new ActionDropNewGem(initialGems[num].type, initialGems[num].color_id, initialGems[num].isBonus, initialGems[num].isPushback).Queue();
-			num++;
+			new ActionDropNewGem(initialGems[i].type, initialGems[i].color_id, initialGems[i].isBonus, initialGems[i].isPushback).Queue();
+			i++;
 		}
 		new ActionDropNewGem(GemType.NORMAL, 3, false, false).Queue();
 		StartCoroutine(ProcessBoard());
@@ -310,7 +309,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 	public virtual bool GetRandomBonus()
 	{
 		// True with probability queueBonusChance.
-		return !((UnityEngine.Random.value > currentLevel.queueBonusChance) ? true : false);
+		return !(UnityEngine.Random.value > currentLevel.queueBonusChance);
 	}
 
 	public virtual void SetColors()
@@ -355,14 +354,14 @@ public class Game : MonoBehaviour, IPlatformSpecific
 
 	public virtual void ShowTouchWarning(Hex hex)
 	{
-		GameObject objectForType = ObjectPool.instance.GetObjectForType("TouchWarning", true);
-		if ((bool)objectForType)
+		GameObject warning = ObjectPool.instance.GetObjectForType("TouchWarning", true);
+		if (warning)
 		{
-			objectForType.transform.position = transform.position;
-			HexPosition hexPosition = (HexPosition)objectForType.GetComponent(typeof(HexPosition));
+			warning.transform.position = transform.position;
+			HexPosition hexPosition = (HexPosition)warning.GetComponent(typeof(HexPosition));
 			hexPosition.hex = hex;
-			objectForType.transform.parent = transform;
-			objectForType.SendMessage("Warn");
+			warning.transform.parent = transform;
+			warning.SendMessage("Warn");
 		}
 	}
 
@@ -407,7 +406,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 	public virtual void UpdateBPM()
 	{
 		// Tempo stays full down to 6 pushes, then scales linearly; e.g. 3 pushes gives 0.5.
-		float value = (pushes >= 6) ? 1f : (float)pushes / 6f;
+		float value = (pushes >= 6) ? 1f : pushes / 6f;
 		Managers.instance.SendMessage("UpdateBPM", value, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -450,10 +449,10 @@ public class Game : MonoBehaviour, IPlatformSpecific
 	{
 		// A move that scored clears returns false so ProcessBoard runs again for the drops it
 		// queued; the end-of-move work runs only once the board is still.
-		bool flag = ScoreClears();
+		bool scored = ScoreClears();
 		UpdateStats();
 		bool result;
-		if (flag)
+		if (scored)
 		{
 			result = false;
 		}
@@ -493,10 +492,10 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		Level currentLevel = this.currentLevel;
 		// Clears used toward powerups are capped so at most _powerupMax powerups can come due at
 		// once; e.g. interval 5, max 2, 3 to go gives min(clears, 5*1+3) = 8.
-		int num = Mathf.Min(clears, _powerupInterval * (_powerupMax - 1) + _clearsToPowerup);
+		int powerupClears = Mathf.Min(clears, _powerupInterval * (_powerupMax - 1) + _clearsToPowerup);
 		if (!currentLevel.powerups.IsEmpty)
 		{
-			_clearsToPowerup -= num;
+			_clearsToPowerup -= powerupClears;
 			// Each due powerup uses up one of the drops; drops-- != 0 keeps going while the count
 			// is negative, so only a powerup count below the drop count ends the loop early.
 			while (_clearsToPowerup <= 0 && drops-- != 0)
@@ -516,81 +515,80 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		// free hexes is harmless.
 		while (drops-- > 0 && _board.hasEmptyHexes)
 		{
-			int num2 = currentLevel.dropColors.randomEntry;
+			int color = currentLevel.dropColors.randomEntry;
 			// Pushback is rolled first because it picks which bonus chance applies to this gem.
-			bool flag = !((UnityEngine.Random.value > currentLevel.pushBackChance) ? true : false);
-			bool flag2 = !((UnityEngine.Random.value > ((!flag) ? currentLevel.bonusChance : currentLevel.pushBackBonusChance)) ? true : false);
+			bool isPushback = !(UnityEngine.Random.value > currentLevel.pushBackChance);
+			bool isBonus = !(UnityEngine.Random.value > ((!isPushback) ? currentLevel.bonusChance : currentLevel.pushBackBonusChance));
 			// A drop whose color is not among the level's colors is always made a bonus gem.
-			if (!flag2)
+			if (!isBonus)
 			{
-				flag2 = !currentLevel.colors.Contains(num2);
+				isBonus = !currentLevel.colors.Contains(color);
 			}
-			bool isBonus = flag2;
-			new ActionDropNewGem(GemType.NORMAL, num2, isBonus, flag).Beat(BeatPosition.AFTER).Queue();
+			new ActionDropNewGem(GemType.NORMAL, color, isBonus, isPushback).Beat(BeatPosition.AFTER).Queue();
 		}
 	}
 
 	public virtual bool ScoreClears()
 	{
 		Level currentLevel = this.currentLevel;
-		int num = _board.thisMoveClears;
-		int num2 = _board.thisMoveReturns;
-		int num3 = _board.thisMovePushes;
-		// Clears still needed to finish; finishing (flag) is decided before
-		// currentLevel.ScoreClears counts this move, and num5 is the excess, e.g. 12 clears
+		int moveClears = _board.thisMoveClears;
+		int drops = _board.thisMoveReturns;
+		int movePushes = _board.thisMovePushes;
+		// Clears still needed to finish; finishing is decided before
+		// currentLevel.ScoreClears counts this move, and overclear is the excess, e.g. 12 clears
 		// against 10 needed gives overclear 2.
-		int num4 = currentLevel.threshold - currentLevel.clears;
-		bool flag = num >= num4;
-		int num5 = num - num4;
+		int clearsNeeded = currentLevel.threshold - currentLevel.clears;
+		bool finishing = moveClears >= clearsNeeded;
+		int overclear = moveClears - clearsNeeded;
 		// The board's per-move counters are zeroed here so the next move starts from nothing; the
 		// push count is read before the reset and handed to GivePushes.
 		_board.thisMoveClears = 0;
 		_board.thisMoveReturns = 0;
 		_board.thisMovePushes = 0;
-		GivePushes(num3);
-		numClears += num;
+		GivePushes(movePushes);
+		numClears += moveClears;
 		bool result;
 		// On the tutorial level, until it is finished, clears are counted by ScriptLevelOne and
 		// make no drops or score.
-		if (_scriptLevelOne && _currentLevelId == 0 && !flag)
+		if (_scriptLevelOne && _currentLevelId == 0 && !finishing)
 		{
-			ScriptLevelOne(num);
-			result = num > 0;
+			ScriptLevelOne(moveClears);
+			result = moveClears > 0;
 		}
 		else
 		{
-			if (num == 0)
+			if (moveClears == 0)
 			{
 				result = false;
 			}
 			else
 			{
 				// The scaled return count is floored to an int before the remainder is taken, so
-				// num2 % 1 is always 0 and _dropOverflow carries nothing; e.g. 3 returns * 1.5 =
+				// drops % 1 is always 0 and _dropOverflow carries nothing; e.g. 3 returns * 1.5 =
 				// 4.5 -> 4 drops, capped at _dropCap.
-				num2 = (int)Mathf.Min((float)(int)((float)num2 * _dropMultiplier + _dropOverflow), (float)_dropCap);
-				_dropOverflow = num2 % 1;
-				num2 = (int)Mathf.Floor(num2);
+				drops = Mathf.Min((int)(drops * _dropMultiplier + _dropOverflow), _dropCap);
+				_dropOverflow = drops % 1;
+				drops = (int)Mathf.Floor(drops);
 				// On the finishing move the drops are held in _nextDrops and made by StartLevel
 				// after the next board loads.
-				if (flag)
+				if (finishing)
 				{
-					_nextDrops = num2;
+					_nextDrops = drops;
 				}
 				else
 				{
-					DoDrops(num2, num);
+					DoDrops(drops, moveClears);
 				}
-				if (flag)
+				if (finishing)
 				{
-					levelEndStats.overclear = num5;
+					levelEndStats.overclear = overclear;
 					new ActionSetPlayCalloutSuffix("FINISH").Queue();
 				}
 				hud.SendMessage("ShowCalloutForScore", _scores.moveScore, SendMessageOptions.DontRequireReceiver);
-				_scores.ScoreMoveComplete(flag, true);
+				_scores.ScoreMoveComplete(finishing, true);
 				// Level.ScoreClears must come after the move is scored so the finishing move still
 				// counts in the score shown at level end.
-				if (currentLevel.ScoreClears(num))
+				if (currentLevel.ScoreClears(moveClears))
 				{
 					LevelComplete();
 				}
@@ -612,36 +610,36 @@ public class Game : MonoBehaviour, IPlatformSpecific
 	{
 		isLevelComplete = true;
 		Tracking.Track(Tracking.LEVEL_COMPLETE + "_" + Enum.GetName(typeof(GameMode), lastGameMode), currentLevelId.ToString());
-		int num = 0;
-		num += levelEndStats.cascades * GetScoreValueFor(ScoreType.POST_CHAIN);
-		num += levelEndStats.largestCluster * GetScoreValueFor(ScoreType.POST_CLUSTER);
+		int bonus = 0;
+		bonus += levelEndStats.cascades * GetScoreValueFor(ScoreType.POST_CHAIN);
+		bonus += levelEndStats.largestCluster * GetScoreValueFor(ScoreType.POST_CLUSTER);
 		// Pushes left give a per-push bonus; with none left a fixed survival bonus is given
 		// instead.
-		num = ((pushes <= 0) ? (num + GetScoreValueFor(ScoreType.LAST_PUSH_SURVIVAL)) : (num + pushes * GetScoreValueFor(ScoreType.POST_PUSHES)));
+		bonus = ((pushes <= 0) ? (bonus + GetScoreValueFor(ScoreType.LAST_PUSH_SURVIVAL)) : (bonus + pushes * GetScoreValueFor(ScoreType.POST_PUSHES)));
 		// Any overclear is paid per extra clear; clearing exactly the needed amount gives the
 		// precision bonus.
-		num = ((levelEndStats.overclear != 0) ? (num + levelEndStats.overclear * GetScoreValueFor(ScoreType.OVERCLEAR)) : (num + GetScoreValueFor(ScoreType.PRECISION_CLEAR)));
-		_scores.score += num;
-		int num2 = _scores.score - levelEndStats.lastScore;
+		bonus = ((levelEndStats.overclear != 0) ? (bonus + levelEndStats.overclear * GetScoreValueFor(ScoreType.OVERCLEAR)) : (bonus + GetScoreValueFor(ScoreType.PRECISION_CLEAR)));
+		_scores.score += bonus;
+		int levelScore = _scores.score - levelEndStats.lastScore;
 		// Records the level after next as reached, since _currentLevelId is zero-based.
 		ScoreboardController.instance.SetHighestLevel(mode, _currentLevelId + 2);
 		// Only the last of numLevels levels leads to the win; every other one shows the level-end
 		// stats.
 		if (_currentLevelId < numLevels - 1)
 		{
-			Stat[] array = new Stat[5];
-			array[0] = ((levelEndStats.overclear == 0) ? ((Stat)new MultiplierStat("precision strike bonus", 1, GetScoreValueFor(ScoreType.PRECISION_CLEAR))) : ((Stat)new MultiplierStat("overclear bonus", levelEndStats.overclear, GetScoreValueFor(ScoreType.OVERCLEAR))));
-			array[1] = ((pushes <= 0) ? ((Stat)new MultiplierStat("last push survival bonus", 1, GetScoreValueFor(ScoreType.LAST_PUSH_SURVIVAL))) : ((Stat)new MultiplierStat("pushes remaining bonus", pushes, GetScoreValueFor(ScoreType.POST_PUSHES))));
-			array[2] = new MultiplierStat("largest cluster", levelEndStats.largestCluster, GetScoreValueFor(ScoreType.POST_CLUSTER));
-			array[3] = new MultiplierStat("largest chain", levelEndStats.cascades, GetScoreValueFor(ScoreType.POST_CHAIN));
+			Stat[] stats = new Stat[5];
+			stats[0] = ((levelEndStats.overclear == 0) ? ((Stat)new MultiplierStat("precision strike bonus", 1, GetScoreValueFor(ScoreType.PRECISION_CLEAR))) : ((Stat)new MultiplierStat("overclear bonus", levelEndStats.overclear, GetScoreValueFor(ScoreType.OVERCLEAR))));
+			stats[1] = ((pushes <= 0) ? ((Stat)new MultiplierStat("last push survival bonus", 1, GetScoreValueFor(ScoreType.LAST_PUSH_SURVIVAL))) : ((Stat)new MultiplierStat("pushes remaining bonus", pushes, GetScoreValueFor(ScoreType.POST_PUSHES))));
+			stats[2] = new MultiplierStat("largest cluster", levelEndStats.largestCluster, GetScoreValueFor(ScoreType.POST_CLUSTER));
+			stats[3] = new MultiplierStat("largest chain", levelEndStats.cascades, GetScoreValueFor(ScoreType.POST_CHAIN));
 			// Level score without the end bonuses, then with them.
-			array[4] = new ScoreStat("level score", num2 - num, num2);
-			ScoreStat lastStat = new ScoreStat("total", _scores.score - num, _scores.score);
+			stats[4] = new ScoreStat("level score", levelScore - bonus, levelScore);
+			ScoreStat lastStat = new ScoreStat("total", _scores.score - bonus, _scores.score);
 			// Checkpoints are one-based level numbers, hence the +1.
 			_crossedCheckpoint = _checkpoints.Contains(currentLevelId + 1);
 			_board.BroadcastMessage("DisableCursor");
 			Managers.instance.SendMessage("UpdateBPM", 1f, SendMessageOptions.DontRequireReceiver);
-			new ActionLevelEnd(_currentLevelId + 1, array, lastStat).Queue();
+			new ActionLevelEnd(_currentLevelId + 1, stats, lastStat).Queue();
 		}
 		else
 		{
@@ -677,14 +675,14 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		int i = 0;
 		for (int length = perimeter.Length; i < length; i++)
 		{
-			GameObject objectForType = ObjectPool.instance.GetObjectForType("FlashHex", false);
-			objectForType.transform.position = transform.position;
-			HexPosition hexPosition = (HexPosition)objectForType.GetComponent(typeof(HexPosition));
+			GameObject flash = ObjectPool.instance.GetObjectForType("FlashHex", false);
+			flash.transform.position = transform.position;
+			HexPosition hexPosition = (HexPosition)flash.GetComponent(typeof(HexPosition));
 			hexPosition.hex = perimeter[i];
-			objectForType.transform.parent = transform;
-			objectForType.SendMessage("SetSize", Vector2.one * 0.6f);
-			objectForType.SendMessage("SetColor", dimPerimeter);
-			iTween.ValueTo(objectForType, new Boo.Lang.Hash
+			flash.transform.parent = transform;
+			flash.SendMessage("SetSize", Vector2.one * 0.6f);
+			flash.SendMessage("SetColor", dimPerimeter);
+			iTween.ValueTo(flash, new Boo.Lang.Hash
 			{
 				{
 					"from",
@@ -698,31 +696,20 @@ public class Game : MonoBehaviour, IPlatformSpecific
 				{ "onupdate", "SetColor" },
 				{ "looptype", "pingPong" }
 			});
-			flashes.Add(objectForType);
+			flashes.Add(flash);
 		}
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 
 	public virtual void StopFlashPerimeter()
 	{
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(flashes);
-		while (enumerator.MoveNext())
+		foreach (GameObject target in flashes)
 		{
-			object current = enumerator.Current;
-			GameObject target;
-			if (!(current is GameObject))
-			{
-				current = RuntimeServices.Coerce(current, typeof(GameObject));
-			}
-			target = (GameObject)current;
 			iTween.Stop(target);
-			UnityRuntimeServices.Update(enumerator, target);
 			target.SendMessage("SetSize", Vector2.one);
-			UnityRuntimeServices.Update(enumerator, target);
 			if (!ObjectPool.instance.PoolObject(target))
 			{
 				UnityEngine.Object.Destroy(target);
-				UnityRuntimeServices.Update(enumerator, target);
 			}
 		}
 		flashes.Clear();
@@ -738,7 +725,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		}
 		else
 		{
-			_tutorialPushCountdown = 4;
+			_tutorialPushCountdown = _TUTORIAL_PUSH_THRESHOLD;
 			if (currentLevel.clears == 0)
 			{
 				new ActionCreateGem(new Hex(0, 0), GemType.NORMAL, 3, false, false).Animate(GemAnimationType.DROP).Queue();
@@ -780,7 +767,7 @@ public class Game : MonoBehaviour, IPlatformSpecific
 		}
 		// Once set, the flag stays true until PopulateTutorial, so the perimeter flashes again
 		// after each later move.
-		if (RuntimeServices.ToBool(_shouldShowFlashingPerimeter))
+		if (_shouldShowFlashingPerimeter)
 		{
 			StartCoroutine(StartFlashPerimeter());
 		}
@@ -813,11 +800,11 @@ public class Game : MonoBehaviour, IPlatformSpecific
 
 	public static void DestroyGame()
 	{
-		if ((bool)Managers.instance)
+		if (Managers.instance)
 		{
 			Managers.instance.SendMessage("StopAudio");
 		}
-		if ((bool)instance)
+		if (instance)
 		{
 			UnityEngine.Object.Destroy(instance.gameObject);
 		}
@@ -900,12 +887,12 @@ public class Game : MonoBehaviour, IPlatformSpecific
 	public virtual void CalculateGameOverStats()
 	{
 		_score = _scores.score;
-		int num = totalBlooms * GetScoreValueFor(ScoreType.TOTAL_BLOOMS);
+		int bloomBonus = totalBlooms * GetScoreValueFor(ScoreType.TOTAL_BLOOMS);
 		LevelScoreStat scoreStat = new LevelScoreStat("GAME SCORE", _score);
 		MultiplierStat multiplierStat = new MultiplierStat("TOTAL BLOOM BONUS", totalBlooms, GetScoreValueFor(ScoreType.TOTAL_BLOOMS));
 		// The final score adds the bloom bonus; e.g. 40 blooms at 50 each add 2,000.
-		ScoreStat bonusStat = new ScoreStat("SCORE", 0, _score + num);
-		_score += num;
+		ScoreStat bonusStat = new ScoreStat("SCORE", 0, _score + bloomBonus);
+		_score += bloomBonus;
 		ScoreboardController.instance.CheckForHighScore(new HighScore(_score, _currentLevelId + 1), mode);
 		new ActionGameOver(mode, _currentLevelId, scoreStat, multiplierStat, bonusStat).Queue(WaitFor.NONE);
 		Managers.Actions.Beat();
