@@ -18,7 +18,7 @@ public class BonusCallout : PlayCallout {
 	public override string type {
 		get {
 			// Seven or more bonus clears in one play upgrade the name to "Bonus Blitz".
-			return Convert.ToBoolean(count >= BLITZ) ? "Bonus Blitz" : "Bonus Clear";}
+			return count >= BLITZ ? "Bonus Blitz" : "Bonus Clear";}
 	}
 
 	public override int rank {
@@ -42,19 +42,19 @@ public class MultiBloomCallout : PlayCallout {
 	public override string ToString () {
 		// Bloom counts past the end of the table are clamped to the last word, so 9 blooms still
 		// read "Glorious".
-		return  (count <= 1 ? string.Empty : count.ToString() + "x ") + numbers[Mathf.Min(bloomCount, ((int)(numbers.length - 1)))] + " MultiBloom";
+		return  (count <= 1 ? string.Empty : count.ToString() + "x ") + numbers[Mathf.Min(bloomCount, numbers.length - 1)] + " MultiBloom";
 	}
 
 	public override string type {
 		get {
 			// Clamped as in ToString, so a bloom count of 7 or more reads "Glorious".
-			return (string)numbers[Mathf.Min(bloomCount, ((int)(numbers.length - 1)))] + base.type;}
+			return (string)numbers[Mathf.Min(bloomCount, numbers.length - 1)] + base.type;}
 	}
 
 	public override int rank {
 		get {
 			// Ranks rise with bloom count from 110, e.g. a triplet ranks 113.
-			return (int)110+bloomCount;}
+			return 110+bloomCount;}
 	}
 }
 
@@ -89,14 +89,14 @@ public class PowerupCallout : ComboCallout {
 	{
 		// Plain seed combos with no links or explosions fall back to the combo text and skip the
 		// size adjective.
-		return (int)linkCount != 0 || (int)explodeCount != 0 ? (string)adjectives[adjectindex] + this.type : base.ToString();
+		return linkCount != 0 || explodeCount != 0 ? (string)adjectives[adjectindex] + this.type : base.ToString();
 	}
 
 	
 	public override string type {
 		get {
-			return (int)linkCount == 0 ?
-				(int)explodeCount == 0 ? 
+			return linkCount == 0 ?
+				explodeCount == 0 ? 
 					base.type
 					: lucky ? "After'Splode" : "Explode"
 						: lucky ? "AfterShock" : "Electrify";}
@@ -106,10 +106,10 @@ public class PowerupCallout : ComboCallout {
 		get {
 			// Explode ranks 160, link 180, both 190, and a lucky play adds 500; with neither, the
 			// combo rank is kept and luck is not added.
-			return (int)explodeCount == 0 && (int)linkCount == 0 ? base.rank :
-				+ ((int)explodeCount != 0 && (int)linkCount == 0 ? (int)160 :
-					(int)linkCount != 0 && (int)explodeCount == 0 ? (int)180 :
-					(int)explodeCount != 0 && (int)linkCount != 0 ? (int)190 : 0)
-					+ (lucky ? (int)500 : (int)0);}
+			return explodeCount == 0 && linkCount == 0 ? base.rank :
+				(explodeCount != 0 && linkCount == 0 ? 160 :
+					linkCount != 0 && explodeCount == 0 ? 180 :
+					explodeCount != 0 && linkCount != 0 ? 190 : 0)
+					+ (lucky ? 500 : 0);}
 	}
 }
