@@ -215,8 +215,8 @@ public class ArcadeGame : Game
 		// Tempo cycles 0, 1/3, 2/3 across each group of three levels, and clear progress adds up
 		// to 0.33 more. At level 4 with half the threshold cleared, this gives 100 * (0.333 +
 		// 0.165), about 50.
-		float audioTempo = ((float)(_currentLevelId % 3)) / (float)3;
-		float gemProgress = ((float)0.33 * (float)currentLevel.clears) / (float)currentLevel.threshold;
+		float audioTempo = ((float)(_currentLevelId % 3)) / 3;
+		float gemProgress = (0.33f * currentLevel.clears) / currentLevel.threshold;
 		Managers.instance.SendMessage("SetIntensity", 100f * (audioTempo + gemProgress));
 	}
 
@@ -369,7 +369,7 @@ public class ArcadeGame : Game
 	{
 		if (!isGameOver)
 		{
-			float timeRatio = ((float)levelNum) / 50.0f;
+			float timeRatio = levelNum / 50.0f;
 			
 			this._currentLevelId = levelNum;
 			this._currentLevel = _arcadeTemplateLevel.Clone();
