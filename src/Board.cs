@@ -121,12 +121,12 @@ public class Board : MonoBehaviour {
 	}
 
 	protected virtual void CreateCell(Hex hex, bool isPerimeter) {
-		GameObject obj = (GameObject)Instantiate(cellPrefab);
-		obj.name = "hex " + hex;
-		obj.layer = gameObject.layer;
-		obj.transform.parent = transform;
-		obj.transform.position = HexMap.HexToPoint(hex);
-		BoardCell cell = (BoardCell)obj.GetComponent(typeof(BoardCell));
+		GameObject cellObject = (GameObject)Instantiate(cellPrefab);
+		cellObject.name = "hex " + hex;
+		cellObject.layer = gameObject.layer;
+		cellObject.transform.parent = transform;
+		cellObject.transform.position = HexMap.HexToPoint(hex);
+		BoardCell cell = (BoardCell)cellObject.GetComponent(typeof(BoardCell));
 		cell.hex = hex;
 		cell.isPerimeter = isPerimeter;
 		_cellObjects.Add(cell);
@@ -137,11 +137,11 @@ public class Board : MonoBehaviour {
 		RemoveDeco(deco.hex);
 		foreach (GameObject prefab in decoPrefabs) {
 			if (prefab.name != deco.type) continue;
-			GameObject obj = (GameObject)Instantiate(prefab);
-			obj.name = deco.type + " " + deco.hex;
-			obj.transform.parent = transform;
-			obj.transform.position = HexMap.HexToPoint(deco.hex);
-			_decos[deco.hex] = obj;
+			GameObject decoObject = (GameObject)Instantiate(prefab);
+			decoObject.name = deco.type + " " + deco.hex;
+			decoObject.transform.parent = transform;
+			decoObject.transform.position = HexMap.HexToPoint(deco.hex);
+			_decos[deco.hex] = decoObject;
 			return;
 		}
 	}
@@ -275,10 +275,10 @@ public class Board : MonoBehaviour {
 
 	protected virtual Gem CreateGem(Hex hex, GemType type, int color_id, bool isBonus, bool isPushback) {
 		bool powerup = type == GemType.EXPLODE || type == GemType.ELECTRIFY;
-		GameObject obj = (GameObject)Instantiate(powerup ? powerupPrefab : gemPrefab);
-		obj.transform.parent = transform;
-		obj.transform.position = HexMap.HexToPoint(hex);
-		Gem gem = (Gem)obj.GetComponent(typeof(Gem));
+		GameObject gemObject = (GameObject)Instantiate(powerup ? powerupPrefab : gemPrefab);
+		gemObject.transform.parent = transform;
+		gemObject.transform.position = HexMap.HexToPoint(hex);
+		Gem gem = (Gem)gemObject.GetComponent(typeof(Gem));
 		gem.id = ++_gemIds;
 		gem.hex = hex;
 		gem.type = type;
@@ -392,17 +392,17 @@ public class Board : MonoBehaviour {
 	}
 
 	public virtual void EventScoreCallout(ActionScoreCallout action) {
-		GameObject obj = ObjectPool.instance.GetObjectForType("ScoreCallout", false);
-		obj.transform.parent = transform;
-		obj.transform.localPosition = HexMap.HexToPoint(action.gem.hex) + Vector3.up;
-		((ScoreCallout)obj.GetComponent(typeof(ScoreCallout))).Display(action.score);
+		GameObject callout = ObjectPool.instance.GetObjectForType("ScoreCallout", false);
+		callout.transform.parent = transform;
+		callout.transform.localPosition = HexMap.HexToPoint(action.gem.hex) + Vector3.up;
+		((ScoreCallout)callout.GetComponent(typeof(ScoreCallout))).Display(action.score);
 		_scores.DisplayScore(action.score, action.gem);
 	}
 
 	public virtual void EventStartFlash(ActionStartFlash action) {
-		GameObject obj = (GameObject)Instantiate(flashPrefab);
-		obj.transform.parent = transform;
-		GAStartFlash flash = (GAStartFlash)obj.GetComponent(typeof(GAStartFlash));
+		GameObject flashObject = (GameObject)Instantiate(flashPrefab);
+		flashObject.transform.parent = transform;
+		GAStartFlash flash = (GAStartFlash)flashObject.GetComponent(typeof(GAStartFlash));
 		flash.Initialize(action);
 		Managers.Animator.Run(flash);
 	}

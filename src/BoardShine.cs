@@ -49,36 +49,36 @@ public class BoardShine : MonoBehaviour
 		}
 		
 		_shineWaveRows.Clear();
-		Hex _hex = new Hex(0, 0);
+		Hex rowStart = new Hex(0, 0);
 		// Forces the origin into the map even if GetRadius(0,0,0) leaves it out, so the westward
 		// walk can start.
-		_hexRadius[_hex] = 1;
+		_hexRadius[rowStart] = 1;
 		// Rows from the origin westward are inserted at the front, then rows to the NW are
 		// appended, giving one sweep order.
-		for (; _hexRadius.ContainsKey(_hex); _hex = HexMap.GetDirection(_hex.u, _hex.v, HexDirection.W)) {
-			_shineWaveRows.Insert(0, _CollectBoardRow(_hex));
+		for (; _hexRadius.ContainsKey(rowStart); rowStart = HexMap.GetDirection(rowStart.u, rowStart.v, HexDirection.W)) {
+			_shineWaveRows.Insert(0, _CollectBoardRow(rowStart));
 		}
 		
-		_hex = HexMap.GetDirection(0, 0, HexDirection.NW);
-		for (; _hexRadius.ContainsKey(_hex); _hex = HexMap.GetDirection(_hex.u, _hex.v, HexDirection.NW)) {
-			_shineWaveRows.Add(_CollectBoardRow(_hex));
+		rowStart = HexMap.GetDirection(0, 0, HexDirection.NW);
+		for (; _hexRadius.ContainsKey(rowStart); rowStart = HexMap.GetDirection(rowStart.u, rowStart.v, HexDirection.NW)) {
+			_shineWaveRows.Add(_CollectBoardRow(rowStart));
 		}
 	}
 	
 	private Hex[] _CollectBoardRow (Hex hex)
 	{
-		Hex _hex = hex;
+		Hex current = hex;
 		var row = new UnityScript.Lang.Array();
 		
 		// A row runs NE from the start hex and SW back from its neighbour, so the start hex
 		// appears once.
-		for ( ; _hexRadius.ContainsKey(_hex); _hex = HexMap.GetDirection(_hex.u, _hex.v, HexDirection.NE)) {
-			row.push(_hex);
+		for ( ; _hexRadius.ContainsKey(current); current = HexMap.GetDirection(current.u, current.v, HexDirection.NE)) {
+			row.push(current);
 		}
 		
-		_hex = HexMap.GetDirection(hex.u, hex.v, HexDirection.SW);
-		for ( ; _hexRadius.ContainsKey(_hex); _hex = HexMap.GetDirection(_hex.u, _hex.v, HexDirection.SW)) {
-			row.unshift(_hex);
+		current = HexMap.GetDirection(hex.u, hex.v, HexDirection.SW);
+		for ( ; _hexRadius.ContainsKey(current); current = HexMap.GetDirection(current.u, current.v, HexDirection.SW)) {
+			row.unshift(current);
 		}
 		
 		return (Hex[]) row.ToBuiltin(typeof(Hex));
