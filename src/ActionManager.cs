@@ -76,7 +76,7 @@ public class ActionManager {
 		if(name.StartsWith("Action")) name = name.Substring(6);
 		name = "Event" + name;
 		foreach(Component listener in list.ToArray()){
-			if(!(UnityEngine.Object)listener) continue;
+			if(!listener) continue;
 			MethodInfo method = FindHandler(listener.GetType(), name, action.GetType());
 			if(method == null) continue;
 			object result;

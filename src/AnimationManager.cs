@@ -39,8 +39,8 @@ public class AnimationManager {
 
 	// Destroyed animations and finished or orphaned routines are dropped here.
 	private void Prune(){
-		_animations.RemoveAll(a => !(UnityEngine.Object)a);
-		_routines.RemoveAll(r => r.done || !(UnityEngine.Object)r.owner);
+		_animations.RemoveAll(a => !a);
+		_routines.RemoveAll(r => r.done || !r.owner);
 	}
 
 	public virtual bool isRunning {
