@@ -21,7 +21,7 @@ public class GASlideFrom : GemAnimation
 		this.id = GASlideFrom.ID;
 		GASlideFrom.ID++;
 		this.hex = hex;
-		((GemAnimation) this).Initialize(action);
+		Initialize(action);
 	}
 	
 	
@@ -54,7 +54,7 @@ public class GASlideFrom : GemAnimation
 			return;
 		}
 		
-		Managers.Animator.Complete((GameAnimation) this);
+		Managers.Animator.Complete(this);
 UnityEngine.Object.Destroy(this);
 	}
 }
@@ -112,7 +112,7 @@ public class GAStartFlash : GameAnimation
 			obj.AddComponent(typeof(GAFlashHex));
 			// Each flash starts after its own crawl step times crawlTime, so the flash spreads
 			// outward in order of areaTiming.
-			obj.SendMessage("StartAnimation", UnityScript.Lang.UnityBuiltins.parseFloat(time) * this.crawlTime);
+			obj.SendMessage("StartAnimation", time * this.crawlTime);
 			this.flashes.Add(obj);
 			avgPos += HexMap.HexToPoint(hex);
 		}
@@ -191,7 +191,7 @@ public class GAStartFlash : GameAnimation
 		}
 		flashes.Clear();
 		
-		Managers.Animator.Complete((GameAnimation) this);
+		Managers.Animator.Complete(this);
 		Destroy(this.gameObject);
 	}
 }
@@ -212,7 +212,7 @@ public class GAStartLevel : GameAnimation
 		// The level starts in its own coroutine, and this animation reports done at once without
 		// waiting for it.
 		this.StartCoroutine_Auto(Game.instance.StartLevel(startLevel.level));
-		OnComplete((GameAnimation) this);
+		OnComplete(this);
 		return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
 	}
 
@@ -223,7 +223,7 @@ public class GAStartLevel : GameAnimation
 			return;
 		}
 		
-		Managers.Animator.Complete((GameAnimation) this);
+		Managers.Animator.Complete(this);
 UnityEngine.Object.Destroy(this);
 	}
 }

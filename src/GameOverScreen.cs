@@ -26,7 +26,7 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 		// Picks a uniform index in [0, length).
 		int index =  UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.encouragementText));
 		UnityEngine.TextMesh encouragementText = (UnityEngine.TextMesh)this.encouragement.GetComponent(typeof(UnityEngine.TextMesh));
-		encouragementText.text = (string)this.encouragementText[index];
+		encouragementText.text = this.encouragementText[index];
 	}
 	public virtual void ShowScoreInfo()
 	{
@@ -58,23 +58,23 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 			this._congratsArray = this.campaignCongrats;
 		}
 		// Advance increments before it checks, so entry 0 is only shown again after a wrap.
-		this._congratsIndex = (int)0;
+		this._congratsIndex = 0;
 		// Sampling frame 0 puts the flip and score animations back at their start before the
 		// GameOver animation plays.
-		this.gameObject.SampleAnimation(this.flip, (float)0);
-		this.scoreInfo.SampleAnimation(this.scoreInfo.animation.clip, (float)0);
+		this.gameObject.SampleAnimation(this.flip, 0);
+		this.scoreInfo.SampleAnimation(this.scoreInfo.animation.clip, 0);
 		this.SetColors();
 		this.ShowScoreInfo();
 		this.scoreInfo.SendMessage("UpdateSmallCongrats");
 		this.scoreInfo.SendMessage("UpdateBigCongrats");
-		this.scoreInfo.SendMessage("InitStats", (object)action);
+		this.scoreInfo.SendMessage("InitStats", action);
 		this.animation.Play("GameOver");
 		// Waits one second so the GameOver animation can play before the stats roll up.
-		yield return new UnityEngine.WaitForSeconds((float)1);
+		yield return new UnityEngine.WaitForSeconds(1);
 		Boo.Lang.Hash args = new Boo.Lang.Hash();
-		args.Add("from", (object)0);
-		args.Add("to", (object)1);
-		args.Add("time", (object)1);
+		args.Add("from", 0);
+		args.Add("to", 1);
+		args.Add("time", 1);
 		args.Add("onstart", "StartSound");
 		args.Add("onupdate", "RollUpStats");
 		args.Add("oncomplete", "StopSound");
@@ -82,7 +82,7 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 		// current value.
 		iTween.ValueTo(this.scoreInfo, args);
 		// Waits past the one-second roll-up before the first Advance.
-		yield return new UnityEngine.WaitForSeconds((float)4);
+		yield return new UnityEngine.WaitForSeconds(4);
 		this.Advance();
 		this.StartCoroutine_Auto(this.DoTextSwap());
 	}
@@ -101,7 +101,7 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 		while (this._swapping)
 		{
 			this.scoreInfo.animation.Play("TextSwap");
-			yield return new UnityEngine.WaitForSeconds((float)3);
+			yield return new UnityEngine.WaitForSeconds(3);
 			this.Advance();
 		}
 	}
@@ -141,14 +141,14 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 	{
 		get
 		{
-			return (GameOverCongrats)this._congratsArray[this._congratsIndex];
+			return this._congratsArray[this._congratsIndex];
 		}
 	}
 	public virtual int level
 	{
 		get
 		{
-			return (int)this._action.level;
+			return this._action.level;
 		}
 	}
 	public virtual void SetColors()

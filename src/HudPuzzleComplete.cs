@@ -35,7 +35,7 @@ public class HudPuzzleComplete : MonoBehaviour {
 	}
 	
 	public virtual void ShowPuzzleComplete(bool showNextBtn) {
-		if (Convert.ToBoolean(showNextBtn)) {
+		if (showNextBtn) {
 			nextPuzzleBtn.active = true;}
 		else {
 			nextPuzzleBtn.active = false;}
@@ -75,7 +75,7 @@ public class HudPuzzleComplete : MonoBehaviour {
 		fadeArgs.Add("to", transparent);
 		fadeArgs.Add("time", 0.2f);
 		fadeArgs.Add("onupdate", "SetColor");
-		iTween.ValueTo(((Component)shadow).gameObject, fadeArgs);
+		iTween.ValueTo(shadow.gameObject, fadeArgs);
 	}
 
 	public virtual void Main() {

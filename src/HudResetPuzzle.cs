@@ -6,7 +6,7 @@ using Boo.Lang;
 public class HudResetPuzzle : MonoBehaviour {
 	
 	public virtual void OnTouchDown() {
-		((Component)Game.instance).SendMessage("RestartLevel");
+		Game.instance.SendMessage("RestartLevel");
 	}
 
 	public virtual void Main() {
