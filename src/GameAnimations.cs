@@ -179,14 +179,13 @@ public class GAStartFlash : GameAnimation
 		if (anim != this) {
 			return;
 		}
-		foreach( var fobj in flashes ) {
-			var obj = (GameObject)fobj;
-			obj.SendMessage("ResetFlash");
+		foreach( var flashHex in flashes ) {
+			flashHex.SendMessage("ResetFlash");
 			
 			// Flashes the pool will not take back are destroyed instead, so none are left under
 			// this object.
-			if ( !ObjectPool.instance.PoolObject(obj) ) {
-				Destroy(obj);
+			if ( !ObjectPool.instance.PoolObject(flashHex) ) {
+				Destroy(flashHex);
 			}
 		}
 		flashes.Clear();

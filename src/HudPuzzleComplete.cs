@@ -41,8 +41,7 @@ public class HudPuzzleComplete : MonoBehaviour {
 			nextPuzzleBtn.active = false;}
 		{
 			Vector3 position = widget.transform.localPosition;
-			float z = _startZ;
-			position.z = z;
+			position.z = _startZ;
 			widget.transform.localPosition = position;
 		}
 		// The widget grows from a fifth of its size back to its authored scale with an elastic
@@ -66,8 +65,7 @@ public class HudPuzzleComplete : MonoBehaviour {
 			Vector3 position = widget.transform.localPosition;
 			// Hiding pushes the widget far off in depth rather than deactivating it, so Show only
 			// has to restore z.
-			var z = (int)-1000;
-			position.z = z;
+			position.z = -1000;
 			widget.transform.localPosition = position;
 		}
 		var fadeArgs = new Hash();

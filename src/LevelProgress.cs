@@ -86,11 +86,9 @@ public partial class LevelProgress : HudElement {
 			// half the animation time.
 			float z = plusIndicator.transform.position.z - 1;
 
-			Vector3 theTransformPosition;
-			Vector3 theTransformPosition2;
-			theTransformPosition2 = theTransformPosition = plusIndicator.transform.position;
-			theTransformPosition2.z = z;
-			plusIndicator.transform.position = theTransformPosition = theTransformPosition2;
+			Vector3 position = plusIndicator.transform.position;
+			position.z = z;
+			plusIndicator.transform.position = position;
 
 			ShowPlusIndicator(true);
 			iTween.MoveTo(plusIndicator.gameObject, _plusIndicatorPosition, time / 2);
