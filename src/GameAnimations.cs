@@ -101,19 +101,19 @@ public class GAStartFlash : GameAnimation
 		// Create all the hex flashes
 		var area = this.seedGroup.area;
 		foreach( var hex in area ) {
-			int time = seedGroup.areaTiming[hex];
+			int step = seedGroup.areaTiming[hex];
 				
-			GameObject obj = ObjectPool.instance.GetObjectForType( "FlashHex", false );
-			obj.transform.position = transform.position;
-			HexPosition hexPos = (HexPosition) obj.GetComponent(typeof(HexPosition));
+			GameObject flashHex = ObjectPool.instance.GetObjectForType( "FlashHex", false );
+			flashHex.transform.position = transform.position;
+			HexPosition hexPos = (HexPosition) flashHex.GetComponent(typeof(HexPosition));
 			hexPos.hex = hex;
-			obj.transform.parent = this.transform;
+			flashHex.transform.parent = this.transform;
 			
-			obj.AddComponent(typeof(GAFlashHex));
+			flashHex.AddComponent(typeof(GAFlashHex));
 			// Each flash starts after its own crawl step times crawlTime, so the flash spreads
 			// outward in order of areaTiming.
-			obj.SendMessage("StartAnimation", time * this.crawlTime);
-			this.flashes.Add(obj);
+			flashHex.SendMessage("StartAnimation", step * this.crawlTime);
+			this.flashes.Add(flashHex);
 			avgPos += HexMap.HexToPoint(hex);
 		}
 		// Divides by the area count to get the centre used for sound and zoom; an empty area would
@@ -145,8 +145,8 @@ public class GAStartFlash : GameAnimation
 		
 		// Fade out all the flashes.
 		
-		foreach( GameObject obj in this.flashes ) {
-			obj.SendMessage("DoFadeOut", Gem.animSpeed * 2);
+		foreach( GameObject flashHex in this.flashes ) {
+			flashHex.SendMessage("DoFadeOut", Gem.animSpeed * 2);
 		}
 		yield return new WaitForSeconds(Gem.animSpeed * 2);
 		

@@ -18,9 +18,9 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 	public virtual void HideScoreInfo()
 	{
 		UnityEngine.Component[] components = this.scoreInfo.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer));
-		for (int elem = 0; elem < components.Length; elem++)
+		for (int i = 0; i < components.Length; i++)
 		{
-			UnityEngine.MeshRenderer renderer = (UnityEngine.MeshRenderer)components[elem];
+			UnityEngine.MeshRenderer renderer = (UnityEngine.MeshRenderer)components[i];
 			renderer.enabled = false;
 		}
 		// Picks a uniform index in [0, length).
@@ -31,9 +31,9 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 	public virtual void ShowScoreInfo()
 	{
 		UnityEngine.Component[] components = this.scoreInfo.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer));
-		for (int elem = 0; elem < components.Length; elem++)
+		for (int i = 0; i < components.Length; i++)
 		{
-			UnityEngine.MeshRenderer renderer = (UnityEngine.MeshRenderer)components[elem];
+			UnityEngine.MeshRenderer renderer = (UnityEngine.MeshRenderer)components[i];
 			renderer.enabled = true;
 		}
 	}
@@ -160,12 +160,12 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 		this._outerColor = colors[1];
 		this._SetMaterialColors(this._centerColor, this._outerColor);
 	}
-	private void _SetMaterialColors(UnityEngine.Color color1, UnityEngine.Color color2)
+	private void _SetMaterialColors(UnityEngine.Color centerColor, UnityEngine.Color outerColor)
 	{
-		for (int material = 0; material < this.materials.Length; material++)
+		for (int i = 0; i < this.materials.Length; i++)
 		{
-			this.materials[material].SetColor("_Color", color1);
-			this.materials[material].SetColor("_SecondColor", color2);
+			this.materials[i].SetColor("_Color", centerColor);
+			this.materials[i].SetColor("_SecondColor", outerColor);
 		}
 	}
 	public virtual void Main()
