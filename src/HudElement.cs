@@ -8,15 +8,15 @@ public class HudElement :MonoBehaviour{
 	/// </summary>
 	public virtual void Hide (){
 		var components=this.GetComponentsInChildren(typeof(MeshRenderer));		
-		foreach (MeshRenderer obj in components){			
-			obj.enabled=false;
+		foreach (MeshRenderer meshRenderer in components){			
+			meshRenderer.enabled=false;
 		}		
 	}
 	
 	public virtual void Show (){
 		var components=this.GetComponentsInChildren(typeof(MeshRenderer));
-		foreach (MeshRenderer obj in components){
-			obj.enabled=true;
+		foreach (MeshRenderer meshRenderer in components){
+			meshRenderer.enabled=true;
 		}
 	}
 }

@@ -49,20 +49,20 @@ public class HudPopup :MonoBehaviour{
 	/// 0.
 	/// </summary>
 	public virtual void SetType (PopupAlertType type){
-		Vector2 x=Vector2.zero;
+		Vector2 uvOffset=Vector2.zero;
 		if (type == PopupAlertType.WARNING){
-			x=new Vector2(0.375f,0);
+			uvOffset=new Vector2(0.375f,0);
 		}
 		else if (type == PopupAlertType.CRITICAL){
-			x=new Vector2(0.125f,0);
+			uvOffset=new Vector2(0.125f,0);
 		}
 		else if (type == PopupAlertType.INFO){
-			x=new Vector2(0.25f,0);
+			uvOffset=new Vector2(0.25f,0);
 		}
 		else if (type == PopupAlertType.ACHIEVEMENT){
-			x=new Vector2(0,0);
+			uvOffset=new Vector2(0,0);
 		}
-		alert.uvOffset=x;
+		alert.uvOffset=uvOffset;
 		title.text=this._typeTitles [type];
 	}
 	
@@ -137,20 +137,20 @@ public class HudPopup :MonoBehaviour{
 	/// </summary>
 	private void _Recenter (){
 		float requiredWidth=this.content.transform.parent.localPosition.x + this.content.renderer.bounds.size.x + this._padding;
-		var x=this.background.size;
-		x.x=requiredWidth;
-		this.background.size=x;		
+		var backgroundSize=this.background.size;
+		backgroundSize.x=requiredWidth;
+		this.background.size=backgroundSize;		
 		var centerX=this.background.size.x / 2;
-		var y=this.background.offset;
-		y.x=centerX;
-		this.background.offset=y;		
+		var backgroundOffset=this.background.offset;
+		backgroundOffset.x=centerX;
+		this.background.offset=backgroundOffset;		
 		var xCenter=- (this.background.size.x / 2 - this.hex.size.x / 4);
-		var center=this.center.transform.position;
-		center.x=xCenter;
-		this.center.transform.position=center;		
+		var centerPosition=this.center.transform.position;
+		centerPosition.x=xCenter;
+		this.center.transform.position=centerPosition;		
 		var width=this.background.size.x + 6;
-		var z=this.shadow.size;
-		z.x=width;
-		this.shadow.size=z;
+		var shadowSize=this.shadow.size;
+		shadowSize.x=width;
+		this.shadow.size=shadowSize;
 	}
 }

@@ -64,20 +64,20 @@ public class HudScore :HudElement{
 	/// the level's local x plus borderOffset and shifts it left by half that x.
 	/// </summary>
 	private void _resizeContainer (){
-		var size=this._scoreText.renderer.bounds;
+		var scoreBounds=this._scoreText.renderer.bounds;
 		var lvlBounds=this._lvlText.renderer.bounds;
-		var xDist=this._scoreText.transform.position.x - size.size.x - lvlBounds.size.x - distance;
+		var xDist=this._scoreText.transform.position.x - scoreBounds.size.x - lvlBounds.size.x - distance;
 		var lvlPos=this._lvlText.transform.position;
 		lvlPos.x=xDist;
 		this._lvlText.transform.position=lvlPos;
 		float lvlX=Mathf.Abs (this._lvlText.transform.localPosition.x);
 		float newWidth=lvlX + borderOffset;
-		var size2=this._bgQuad.size;
-		size2.x=newWidth;
-		this._bgQuad.size=size2;
-		float xDist2=- 0.5f * lvlX;
+		var bgSize=this._bgQuad.size;
+		bgSize.x=newWidth;
+		this._bgQuad.size=bgSize;
+		float offsetX=- 0.5f * lvlX;
 		var offset=this._bgQuad.offset;
-		offset.x=xDist2;
+		offset.x=offsetX;
 		this._bgQuad.offset=offset;
 	}
 }

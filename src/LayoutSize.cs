@@ -22,10 +22,10 @@ public class LayoutSize : MonoBehaviour
 		// If no layout has this name, the quad keeps its current size.
 		if (layout) 
 		{
-			var layoutSize = layout.GetBounds();
+			var bounds = layout.GetBounds();
 			// Layout bounds lie on the XZ plane, so z maps to the quad's height; one extra unit is
 			// added on each axis.
-			quad.size = new Vector2 (layoutSize.size.x, layoutSize.size.z) + Vector2.one;
+			quad.size = new Vector2 (bounds.size.x, bounds.size.z) + Vector2.one;
 		}
 	}
 }

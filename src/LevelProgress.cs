@@ -37,25 +37,25 @@ public partial class LevelProgress : HudElement {
 		        // hacky
         #region TextMesh
         Transform transform = powerupIndicator.transform;
-        Vector3 theLocalScale = transform.localPosition;
-        theLocalScale.x = 0.362f;
-        transform.localPosition = theLocalScale;
+        Vector3 localPosition = transform.localPosition;
+        localPosition.x = 0.362f;
+        transform.localPosition = localPosition;
 
-        theLocalScale = transform.localPosition;
-        theLocalScale.z = 0.25f;
-        transform.localPosition = theLocalScale;
+        localPosition = transform.localPosition;
+        localPosition.z = 0.25f;
+        transform.localPosition = localPosition;
 
         powerupIndicator.txt.text = "CLEARED";
         powerupIndicator.txt.characterSize = 0.25f;
 
         transform = clearsCurrent.transform.parent;
-        theLocalScale = transform.localPosition;
-        theLocalScale.x=0.4075f;
-        transform.localPosition = theLocalScale;
+        localPosition = transform.localPosition;
+        localPosition.x=0.4075f;
+        transform.localPosition = localPosition;
 
-        theLocalScale = transform.localPosition;
-        theLocalScale.z = 0.5528f;
-        transform.localPosition = theLocalScale;
+        localPosition = transform.localPosition;
+        localPosition.z = 0.5528f;
+        transform.localPosition = localPosition;
 
         clearsNeeded.gameObject.active = false;
         #endregion
