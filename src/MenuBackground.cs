@@ -16,7 +16,7 @@ public class MenuBackground : UnityEngine.MonoBehaviour
 		// flashes at full opacity.
 		this.background.renderer.enabled = false;
 		UnityEngine.Color bgcolor = this.background.renderer.material.GetColor("_Color");
-		bgcolor.a = (float)0;
+		bgcolor.a = 0;
 		this.background.renderer.material.SetColor("_Color", bgcolor);
 		this.background.renderer.enabled = true;
 		this._startY = this.transform.localPosition.y;
@@ -28,22 +28,22 @@ public class MenuBackground : UnityEngine.MonoBehaviour
 	}
 	public virtual void StopMusic ()
 	{
-		if (!(UnityEngine.Object) ((UnityEngine.Component) this).audio)
+		if (!this.audio)
 		{
 		}
 		else
 		{
-			((UnityEngine.Component) this).audio.Stop();
+			this.audio.Stop();
 		}
 	}
 	public virtual void StartMusic ()
 	{
-		if (!(UnityEngine.Object) ((UnityEngine.Component) this).audio)
+		if (!this.audio)
 		{
 		}
 		else
 		{
-			((UnityEngine.Component) this).audio.Play();
+			this.audio.Play();
 		}
 	}
 	public virtual System.Collections.IEnumerator MenuBackgroundMove (
@@ -59,20 +59,20 @@ MenuButton menuButton)
 			yield return null;
 			Boo.Lang.Hash args = new Boo.Lang.Hash();
 			args.Add("name", "MenuButtonBackground");
-			args.Add("alpha", (object)1f);
-			args.Add("time", (object) this.fadeSpeed);
+			args.Add("alpha", 1f);
+			args.Add("time", this.fadeSpeed);
 			iTween.FadeTo(this.background, args);
 			this._isEnabled = true;
 		}
-		UnityEngine.Bounds bnds = ((UnityEngine.Component) menuButton).renderer.bounds;
-		UnityEngine.Vector3 newPos = ((UnityEngine.Component) menuButton).transform.position;
+		UnityEngine.Bounds bounds = menuButton.renderer.bounds;
+		UnityEngine.Vector3 newPos = menuButton.transform.position;
 		// Shifts the target to the button's right edge: x plus half of the width of its renderer
 		// bounds.
-		newPos.x = (float) (newPos.x + (bnds.size.x / 2));
+		newPos.x = newPos.x + (bounds.size.x / 2);
 		newPos = this.background.transform.InverseTransformPoint(newPos);
 		// Sets y to zero in the background's local space, so the highlight keeps its own height
 		// and only x and z follow the button.
-		newPos.y = (float)0;
+		newPos.y = 0;
 		newPos = this.background.transform.TransformPoint(newPos);
 		iTween.MoveTo(this.background, newPos, this.moveSpeed);
 	}
@@ -83,8 +83,8 @@ MenuButton menuButton)
 		yield return null;
 		Boo.Lang.Hash args = new Boo.Lang.Hash();
 		args.Add("name", "MenuButtonBackground");
-		args.Add("alpha", (object)(float)0);
-		args.Add("time", (object) this.fadeSpeed);
+		args.Add("alpha", 0f);
+		args.Add("time", this.fadeSpeed);
 		iTween.FadeTo(this.background, args);
 		this._isEnabled = false;
 	}

@@ -16,33 +16,33 @@ public class MenuButton : UnityEngine.MonoBehaviour
 	[System.NonSerialized] public static float localizedScale = 1f;
 	public virtual void Awake()
 	{
-		this._textMesh = (UnityEngine.TextMesh)((UnityEngine.Component) this).GetComponent(typeof(UnityEngine.TextMesh));
+		this._textMesh = (UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh));
 		// The characterSize in the scene is the minimum size; the maximum is 1.3 times that.
-		this._minSize = (float)this._textMesh.characterSize;
+		this._minSize = this._textMesh.characterSize;
 		// _maxSize starts as a factor and becomes an absolute size here, so Awake must run only
 		// once.
-		this._maxSize = (float)(this._minSize * this._maxSize);
-		this._sizeTo = (float)this._minSize;
-		this._origMaterial = (UnityEngine.Material)((UnityEngine.Component) this).renderer.sharedMaterial;
-		this._origColor = (UnityEngine.Color)((UnityEngine.Component) this).renderer.sharedMaterial.color;
+		this._maxSize = this._minSize * this._maxSize;
+		this._sizeTo = this._minSize;
+		this._origMaterial = this.renderer.sharedMaterial;
+		this._origColor = this.renderer.sharedMaterial.color;
 	}
 	public virtual System.Collections.IEnumerator Start()
 	{
 		// Hides the inner menu only if it exists and this button is not already selected.
-		if ((UnityEngine.Object) this.innerMenu & !this._isSelected)
+		if (this.innerMenu & !this._isSelected)
 		{
-			parentScriptObject.SendMessage("HideInnerMenu", (object) this.innerMenu);
+			parentScriptObject.SendMessage("HideInnerMenu", this.innerMenu);
 		}
 		yield return null;
 		// Applied a frame later, after localizedScale may have been set during Start of other
 		// objects.
-		this._sizeTo = (float)(this._minSize * MenuButton.localizedScale);
+		this._sizeTo = this._minSize * MenuButton.localizedScale;
 	}
 	public virtual void OnMouseEnter()
 	{
 		if (!this._isSelected)
 		{
-			((UnityEngine.Component) this).renderer.material.color = UnityEngine.Color.gray;
+			this.renderer.material.color = UnityEngine.Color.gray;
 			SfxManager.instance.PlaySound("MenuSelect");
 		}
 	}
@@ -50,27 +50,27 @@ public class MenuButton : UnityEngine.MonoBehaviour
 	{
 		if (!this._isSelected)
 		{
-			((UnityEngine.Component) this).renderer.material.color = _origColor;
+			this.renderer.material.color = _origColor;
 		}
 	}
 	public virtual void OnTouchDown()
 	{
 		if (!this._isSelected)
 		{
-			parentScriptObject.SendMessage("ButtonPressed", (object) this);
+			parentScriptObject.SendMessage("ButtonPressed", this);
 		}
 	}
 	public virtual void ActivateButton()
 	{
-		((UnityEngine.Component) this).renderer.material.color = UnityEngine.Color.white;
-		this._sizeTo = (float)(this._maxSize * MenuButton.localizedScale);
+		this.renderer.material.color = UnityEngine.Color.white;
+		this._sizeTo = this._maxSize * MenuButton.localizedScale;
 		this._isSelected = true;
 		// Moves the button along z by the same amount ResetButton removes, so every activate needs
 		// one matching reset.
-		float newZ = (float) (((UnityEngine.Component) this).transform.localPosition.z + this._zScaleCompensation);
-		UnityEngine.Vector3 locPos = ((UnityEngine.Component) this).transform.localPosition;
+		float newZ = this.transform.localPosition.z + this._zScaleCompensation;
+		UnityEngine.Vector3 locPos = this.transform.localPosition;
 		locPos.z = newZ;
-		((UnityEngine.Component) this).transform.localPosition = locPos;
+		this.transform.localPosition = locPos;
 	}
 	public virtual void AdditionalButtonAction()
 	{
@@ -78,30 +78,30 @@ public class MenuButton : UnityEngine.MonoBehaviour
 	public virtual void ResetButton()
 	{
 		this._isSelected = false;
-		this._sizeTo = (float)(this._minSize * MenuButton.localizedScale);
-		((UnityEngine.Component) this).renderer.material.color = _origColor;
-		float newZ = (float) (((UnityEngine.Component) this).transform.localPosition.z - this._zScaleCompensation);
-		UnityEngine.Vector3 locPos = ((UnityEngine.Component) this).transform.localPosition;
+		this._sizeTo = this._minSize * MenuButton.localizedScale;
+		this.renderer.material.color = _origColor;
+		float newZ = this.transform.localPosition.z - this._zScaleCompensation;
+		UnityEngine.Vector3 locPos = this.transform.localPosition;
 		locPos.z = newZ;
-		((UnityEngine.Component) this).transform.localPosition = locPos;
+		this.transform.localPosition = locPos;
 	}
 	public virtual void HardResetButton()
 	{
 		this._isSelected = false;
-		this._sizeTo = (float)(this._minSize * MenuButton.localizedScale);
-		((UnityEngine.Component) this).renderer.material.color = _origColor;
+		this._sizeTo = this._minSize * MenuButton.localizedScale;
+		this.renderer.material.color = _origColor;
 		// Raising _accel to 1 for one Update sets the size straight to its target, then restores
 		// the easing.
-		float savestore = (float)this._accel;
-		this._accel = (float)1;
+		float savedAccel = this._accel;
+		this._accel = 1;
 		Update();
-		this._accel = (float)savestore;
+		this._accel = savedAccel;
 	}
 	public virtual void Update()
 	{
 		// Closes 30% of the remaining gap each frame; from size 1 toward 1.3 the next value is
 		// 1.09.
-		float diffSizes = (float) ((this._sizeTo - this._textMesh.characterSize) * this._accel);
-		this._textMesh.characterSize = (float)(this._textMesh.characterSize + diffSizes);
+		float diffSizes = (this._sizeTo - this._textMesh.characterSize) * this._accel;
+		this._textMesh.characterSize = this._textMesh.characterSize + diffSizes;
 	}
 }
