@@ -50,7 +50,6 @@ public class LocalizedText : MonoBehaviour {
 			var importedSize = Localization.GetImportedSize(_text.font);
 
 			if (importedSize != 0) {
-				var currentSize = _text.characterSize;
 				// Scales characterSize by the old font's imported size over the new one's, e.g. 32
 				// / 64 halves it.
 				var ratio = importedSize / font.importedSize;

@@ -25,13 +25,12 @@ public partial class LowPushPulse : MonoBehaviour {
 	/// scale, each only on a change of state.
 	/// </summary>
 	public virtual void Update (){
-		var val=true;
 		if( _queue.length < 4 ) {
 			if( !_isScaling ) {
 				StartCoroutine (Pulse());
 				_isScaling = true;
 			}
-		} else if( _queue.length > 3 && _isScaling == val ) {
+		} else if( _queue.length > 3 && _isScaling ) {
 			StartCoroutine (pulseUp());
 			_isScaling = false;
 		}
