@@ -19,12 +19,12 @@ public class MidiNumber
 	{
 		if (!midiCache.ContainsKey(note))
 		{
-			string noteBody   = note.Substring(0, UnityScript.Lang.Extensions.get_length(note) - 1);
-			float octaveBody  = (float)char.GetNumericValue(note[UnityScript.Lang.Extensions.get_length(note) - 1]);
-			int noteIndex     = System.Array.IndexOf(NOTES, noteBody);
-			float semitoneDif = noteIndex - 9 + 12 * (octaveBody - 4);
-			int midiNumberI   = (int)(69 + semitoneDif);
-			midiCache[note]   = midiNumberI;
+			string noteName   = note.Substring(0, note.Length - 1);
+			float octave      = (float)char.GetNumericValue(note[note.Length - 1]);
+			int noteIndex     = System.Array.IndexOf(NOTES, noteName);
+			float semitoneDif = noteIndex - 9 + 12 * (octave - 4);
+			int midiNumber    = (int)(69 + semitoneDif);
+			midiCache[note]   = midiNumber;
 		}
 		return midiCache[note];
 	}
