@@ -129,8 +129,8 @@ public class MenuController : MonoBehaviour, IPlatformSpecific
 	{
 		_loadingGraphic = Instantiate (loadingGraphic, loadingGraphic.transform.position, loadingGraphic.transform.rotation)
 			as GameObject;
-		LoadingGraphic _gScript = _loadingGraphic.GetComponent (typeof(LoadingGraphic)) as LoadingGraphic;
-		_gScript.ShowInstantly (texture);
+		LoadingGraphic script = _loadingGraphic.GetComponent (typeof(LoadingGraphic)) as LoadingGraphic;
+		script.ShowInstantly (texture);
 	}
 
 	/// <summary>

@@ -29,7 +29,7 @@ public class PentatonicScale : Scale{
 		else if(triadType == Chord.AUGMENTED){ firstIndex++; }
 		else if(triadType == Chord.SUSPENDED){ fourthIndex--; }
 		
-		UnityScript.Lang.Array ns = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array scaleNotes = new UnityScript.Lang.Array();
 		
 		// Only five degrees are emitted; firstIndex and fourthIndex are adjusted above but are not
 		// included.
@@ -39,10 +39,10 @@ public class PentatonicScale : Scale{
 			
 			// A single subtraction is enough because offsets never exceed root plus 11.
 			if(indices[i] >= Chord.NOTES.Length) indices[i] -= Chord.NOTES.Length;
-			ns.push(Chord.NOTES[indices[i]]);
+			scaleNotes.push(Chord.NOTES[indices[i]]);
 			
 		}
-		notes = (string[])ns.ToBuiltin(typeof(string));
+		notes = (string[])scaleNotes.ToBuiltin(typeof(string));
 		
 	}
 	

@@ -81,7 +81,7 @@ public class Powerup : MonoBehaviour {
 	
 	public virtual void UpdateColors()
 	{
-		List<Color> cs = new List<Color>();
+		List<Color> levelColors = new List<Color>();
 		int[] ids = Game.instance.currentLevel.availableColorIds;
 		Color[] allColors = Palettes.instance.currentPalette.colors;
 		
@@ -90,10 +90,10 @@ public class Powerup : MonoBehaviour {
 
 		foreach ( int i in ids )
 		{
-			cs.Add ( allColors[i]);		
+			levelColors.Add ( allColors[i]);		
 		}
 		
-		colors = cs.ToArray();
+		colors = levelColors.ToArray();
 		
 		// Stops the running fade first so it does not finish into a colour from the old array.
 		iTween.StopByName( gameObject, "FadeColor" );

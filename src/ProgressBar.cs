@@ -47,12 +47,12 @@ public partial class ProgressBar : MonoBehaviour {
 	/// gives frame 31: row 3, column 7, uv offset (0.875, 0.5).
 	/// </summary>
 	private  void  _updateFrame (){
-		var tmpX = (int) Mathf.Clamp(_progress * 62, 0, 62);
-		var curY = (int) (tmpX / 8);
-		var curX = tmpX - 8 * curY;
-		var offsetX = curX * 0.125f;
+		var frame = (int) Mathf.Clamp(_progress * 62, 0, 62);
+		var row = frame / 8;
+		var column = frame - 8 * row;
+		var offsetX = column * 0.125f;
 		// Rows are counted from the top, so v is flipped and shifted by one cell height.
-		var offsetY = 1 - curY * 0.125f - 0.125f;
+		var offsetY = 1 - row * 0.125f - 0.125f;
 
 		_bar.uvOffset = new Vector2(offsetX, offsetY);
 	}

@@ -7,8 +7,8 @@ public class PushGemClearPath : GemClearPath{
 	public override void AnimateGemClear(GameObject gem){
 		// Animates only in campaign mode and only for pushback gems; otherwise nothing happens.
 		if(Game.instance.mode == GameMode.CAMPAIGN){
-			Gem _gem = gem.GetComponent(typeof(Gem)) as Gem;
-			if(_gem.isPushback) base.AnimateGemClear(gem);
+			Gem gemScript = gem.GetComponent(typeof(Gem)) as Gem;
+			if(gemScript.isPushback) base.AnimateGemClear(gem);
 		}
 	}
 }
