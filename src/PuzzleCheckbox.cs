@@ -13,13 +13,13 @@ public class PuzzleCheckbox : MonoBehaviour {
 	private float _fadeTime = 0.2f;
 	
 	public virtual void Awake() {
-		_check = (Quad)((Component)transform.Find("Check")).gameObject.GetComponent(typeof(Quad));
+		_check = (Quad)transform.Find("Check").gameObject.GetComponent(typeof(Quad));
 	}
 	
 	public virtual IEnumerator Check() {
 		// Flagged before the fade so a second clear in the same frame does not start another fade.
 		isChecked = true;
-		var i = (float)0;
+		var i = 0f;
 		var clear = Color.white;
 		clear.a = 0f;
 		// Alpha runs from 0 to 1 over _fadeTime; the last frame may overshoot slightly past full

@@ -21,7 +21,7 @@ public class PuzzleGame : Game {
     public override IEnumerator LoadLevelData(int num)	 {
 		// Level ids pack set and slot as set*10 + index, so id 37 loads set 3; each set holds at
 		// most ten puzzles.
-		int pSet = (int)num/10;
+		int pSet = num/10;
 		DataProvider data = DataProvider.instance;
         data.LoadPuzzleSet (pSet);
         // Waits a frame at a time until the set finishes loading; _puzzleSet stays unset until
@@ -94,7 +94,7 @@ public class PuzzleGame : Game {
     public override void UpdateAudio() {}
 
     public override void SetColors() {
-		SetColors( (int)_currentLevelId / 10);
+		SetColors( _currentLevelId / 10);
 	}
 
     public override IEnumerator GameOver() {

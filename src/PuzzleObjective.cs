@@ -43,7 +43,7 @@ public class PuzzleObjective : MonoBehaviour {
 			localPosition.z = z;
 			checkBoxContainer.transform.localPosition = localPosition;
 		}
-		title = (TextMesh)((Component)transform.Find("Text")).gameObject.GetComponent(typeof(TextMesh));
+		title = (TextMesh)transform.Find("Text").gameObject.GetComponent(typeof(TextMesh));
 		_textRubric [PuzzleObjectiveType.BLOOMS] = "create_blooms";
 		_textRubric [PuzzleObjectiveType.CLUSTER] = "create_cluster";
 		_textRubric [PuzzleObjectiveType.CASCADE] = "chain_reaction";
@@ -80,7 +80,7 @@ public class PuzzleObjective : MonoBehaviour {
 	}
 	
 	public virtual void ClearObjective(ObjectiveData data) {
-		if ((int) type != (int) data.type) {return;}
+		if (type != data.type) {return;}
 		// Ticks as many boxes as the reported target, capped at the box count; e.g. target 2 with
 		// 3 boxes ticks the two leftmost.
 		var count = Mathf.Min(data.target, _checkBoxes.Count);
@@ -90,10 +90,10 @@ public class PuzzleObjective : MonoBehaviour {
 			if (target == data.target) {count = 1;}
 			else {return;}
 		}
-		var i = (int)0;
+		var i = 0;
 		while (i < count) {
 			var box = _checkBoxes[i];
-			if (!Convert.ToBoolean(box.isChecked)) {
+			if (!box.isChecked) {
 				StartCoroutine(box.Check());
 			}
 			i++;
@@ -109,12 +109,12 @@ public class PuzzleObjective : MonoBehaviour {
 		var count =  target;
 		// Cluster and colour objectives show one box, added below, not one per target.
 		if (type == PuzzleObjectiveType.CLUSTER || type == PuzzleObjectiveType.COLOR_CLEAR) {
-			count = (int)0;}
+			count = 0;}
 		if (type == PuzzleObjectiveType.COLOR_CLEAR) {
 			_title = string.Format(_textRubric[type], colorName.ToLower());}
 		// The localized text may hold a {0} for the target and a [singular|plural] group.
 		_title = Localization.Do(_title);
-		if (Convert.ToBoolean(useNumber)) {
+		if (useNumber) {
 			// With useNumber false the target is not formatted in and only one box is added.
 			_title = string.Format(_title, target);
 			_title = _pluralize(_title, target);
@@ -129,14 +129,14 @@ public class PuzzleObjective : MonoBehaviour {
 	private string _pluralize(string @string, int number) {
 		// Replaces the first "[a|b]" group with a when number is 1, else b; zero or negative
 		// numbers leave the text untouched.
-		if ((int)number > (int)0 && @string.IndexOf("[") >= 0) {
+		if (number > 0 && @string.IndexOf("[") >= 0) {
 			var plurals = @string.Substring(@string.IndexOf("[")+1, @string.IndexOf("]")-@string.IndexOf("[")-1);
 			var options = plurals.Split("|"[0]);
 			string word = null;
-			if ((int) number == 1) {
-				word = (string)options[0];}
+			if (number == 1) {
+				word = options[0];}
 			else {
-				word = (string)options[1];}
+				word = options[1];}
 			var left = @string.Substring(@string.IndexOf("["), @string.IndexOf("]")-@string.IndexOf("[")+1);
 			return @string.Replace(left, word);}
 		else return @string;

@@ -21,7 +21,7 @@ public class PuzzleObjectives : MonoBehaviour {
 	{
 		// Each new objective row is placed one unit further along negative z than the previous
 		// one.
-		_spacing = (int)-1;
+		_spacing = -1;
 	}
 	
 	public virtual void AddObjective(ObjectiveData obj) {
@@ -50,28 +50,28 @@ public class PuzzleObjectives : MonoBehaviour {
 	
 	public virtual void ClearObjectives() {
 		foreach (Transform child in objectives.transform) {
-			UnityEngine.Object.Destroy(((Component)child).gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 		// Destroy is deferred to the end of the frame, so the children still exist until then;
 		// only the depth counter resets now.
-		_currentObjectiveZ = (int)0;
+		_currentObjectiveZ = 0;
 	}
 	
 	public virtual void SetupWidths() {
 		// Width is the widest of the header and each row's text plus its boxes, with one or two
 		// units of margin.
-		var minWidth = ((Component)headerText).renderer.bounds.size.x+2;
-		var minHeight = (float)1.5;
+		var minWidth = headerText.renderer.bounds.size.x+2;
+		var minHeight = 1.5f;
 		foreach (Transform child in objectives.transform) {
-			var po = (PuzzleObjective)((Component)child).gameObject.GetComponent(typeof(PuzzleObjective));
-			var width = ((Component)po.title).renderer.bounds.size.x + po.checkBoxWidth + 1;
+			var po = (PuzzleObjective)child.gameObject.GetComponent(typeof(PuzzleObjective));
+			var width = po.title.renderer.bounds.size.x + po.checkBoxWidth + 1;
 			minWidth = Mathf.Max(width, minWidth);
 			minHeight += 1.2f;
 		}
 		// Height grows 1.2 per row from 1.5, with a floor of 3.1; e.g. two rows give 3.9.
 		minHeight = Mathf.Max(minHeight, 3.1f);
 		foreach (Transform child1 in objectives.transform) {
-			var po1 = (PuzzleObjective)((Component)child1).gameObject.GetComponent(typeof(PuzzleObjective));
+			var po1 = (PuzzleObjective)child1.gameObject.GetComponent(typeof(PuzzleObjective));
 			// Box containers are aligned to the panel's right edge, one unit in, so boxes extend
 			// leftwards from there.
 			var boxpos = minWidth - 1;
@@ -108,9 +108,9 @@ public class PuzzleObjectives : MonoBehaviour {
 			bkgQuad.offset = offset;}
 		{
 			float x = minWidth / 2 + .64f;
-			Vector3 localPosition = ((Component)headerText).transform.localPosition;
+			Vector3 localPosition = headerText.transform.localPosition;
 			localPosition.x = x;
-			((Component)headerText).transform.localPosition = localPosition;
+			headerText.transform.localPosition = localPosition;
 		}
 	}
 }

@@ -38,10 +38,10 @@ public class PuzzlePushIndicator : MonoBehaviour {
 		if (colors.Length == 0) {return;}
 		var array = new UnityScript.Lang.Array();
 		var first = true;
-		var x = (float)0;
-		var width = (float)0;
-		var itemWidth = (float)0;
-		var i = (int)(colors.Length);
+		var x = 0f;
+		var width = 0f;
+		var itemWidth = 0f;
+		var i = colors.Length;
 		// Colours are walked last to first, so the last colour becomes queue item 0 and is
 		// selected first.
 		while ((i - 1) >= 0) {
@@ -54,7 +54,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 				itemWidth = ppu.width;
 				// Width is measured between the first and last item centres, so the row is centred
 				// on the container; e.g. 3 items of width 1 give 2.1.
-				width = itemWidth*(((Array)colors).Length-1) + _itemPadding*(((Array)colors).Length-1);
+				width = itemWidth*(colors.Length-1) + _itemPadding*(colors.Length-1);
 				x = -width/2;
 				first = false;}
 			{
@@ -85,7 +85,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 		var oldPusher1 = _queueItems[_currentPush];
 		oldPusher1.SendMessage("Deselect");
 		// When no pushes remain the index equals the length, so nothing new is selected.
-		if ((int)pushes < (int)_queueItems.Length) {
+		if (pushes < _queueItems.Length) {
 			var newPusher = _queueItems[pushes];
 			newPusher.SendMessage("Select");}
 		_currentPush = pushes;
@@ -98,7 +98,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 			}
 		}
 		_queueItems = null;
-		_currentPush = (int)0;
+		_currentPush = 0;
 	}
 
 	public virtual void Main() {

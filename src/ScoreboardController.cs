@@ -75,7 +75,7 @@ public class ScoreboardController : MonoBehaviour {
 	public virtual bool GetModesUnlocked ()
 	{
 		var val = PlayerPrefs.GetInt("GameModesUnlocked");
-		return val == 1 ? true : false;
+		return val == 1;
 	}
 	
 	public virtual void SetHighestLevel (GameMode gameMode, int level)

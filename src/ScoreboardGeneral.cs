@@ -52,7 +52,7 @@ public class ScoreboardGeneral : MonoBehaviour
         var value = 0f;
         // Highest level 1 counts as nothing finished, so level 16 gives 15/30 = 0.5. With no saved
         // level the dial stays at 0.
-        if(_scoreboard.GetHighestLevel(GameMode.CAMPAIGN) > 0) value = (float)(_scoreboard.GetHighestLevel(GameMode.CAMPAIGN) - 1) / 30f;
+        if(_scoreboard.GetHighestLevel(GameMode.CAMPAIGN) > 0) value = (_scoreboard.GetHighestLevel(GameMode.CAMPAIGN) - 1) / 30f;
         campaignProgress.toAngle = value * 360;
         campaignProgressText.text = string.Format("{0:00}%", Mathf.Floor(value * 100));
     }
@@ -77,9 +77,9 @@ public class ScoreboardGeneral : MonoBehaviour
         // collapse to zero height.
         if(highest > 0)
         {
-            speedValue = (float)speed / (float)highest;
-            agilityValue = (float)agility / (float)highest;
-            confidenceValue = (float)confidence / (float)highest;
+            speedValue = (float)speed / highest;
+            agilityValue = (float)agility / highest;
+            confidenceValue = (float)confidence / highest;
         }
         
     
