@@ -261,13 +261,13 @@ public class PushQueue : HudElement
 		for (int i = 0; i < queueAnchors.Length-1; i++) {
 			if (i < clips.length)
 			{
-				GameObject obj		= clips[i] as GameObject;
+				GameObject clip		= clips[i] as GameObject;
 				// Marks the clip heading for the last anchor, which is the one moving off the
 				// visible queue.
 				bool isLast			= (i+1) == queueAnchors.Length-1;
 				
 				anchor = queueAnchors[i+1].GetComponent(typeof(GenericAnchor)) as GenericAnchor;
-				gem = obj.GetComponent<PushQueueGem>();
+				gem = clip.GetComponent<PushQueueGem>();
 				
 				gem.GoToAnchor(anchor, isLast);
 			}
@@ -320,11 +320,11 @@ public class PushQueue : HudElement
 		// Each clip slides to anchor i, one slot to the left; clip 0 goes to the off-screen anchor
 		// 0.
 		for (int i = 0; i < clips.length; i++) {
-			GameObject obj	= clips[i] as GameObject;
+			GameObject clip	= clips[i] as GameObject;
 			bool isFirst	= i == 0;
 			
 			anchor = queueAnchors[i].GetComponent(typeof(GenericAnchor)) as GenericAnchor;
-			gem = obj.GetComponent<PushQueueGem>();
+			gem = clip.GetComponent<PushQueueGem>();
 			
 			gem.GoToAnchor(anchor, isFirst);
 		}
@@ -429,8 +429,8 @@ public class PushQueue : HudElement
 			{
 				foreach (GameObject clip in clips)
 				{
-					PushQueueGem PushQueueGem = clip.GetComponent<PushQueueGem>();
-					PushQueueGem.isBlurred = (bool)value;
+					PushQueueGem gem = clip.GetComponent<PushQueueGem>();
+					gem.isBlurred = (bool)value;
 				}
 			}
 			
@@ -447,8 +447,8 @@ public class PushQueue : HudElement
 			{
 				foreach (GameObject clip in clips)
 				{
-					PushQueueGem PushQueueGem = clip.GetComponent<PushQueueGem>();
-					PushQueueGem.isMovingLeft = (bool)value;
+					PushQueueGem gem = clip.GetComponent<PushQueueGem>();
+					gem.isMovingLeft = (bool)value;
 				}
 			}
 			
@@ -463,9 +463,9 @@ public class PushQueue : HudElement
 		{
 			// Backlog size maps to speed: 0 commands gives 0.2s per step, 5 gives 0.125s, 10 or
 			// more gives 0.05s.
-			float value = Mathf.Clamp(_shiftQueue.Count / 10f, 0f, 1f);
+			float backlog = Mathf.Clamp(_shiftQueue.Count / 10f, 0f, 1f);
 			
-			_ratchetSpeed = Mathf.Lerp(0.2f, 0.05f, value);
+			_ratchetSpeed = Mathf.Lerp(0.2f, 0.05f, backlog);
 			return _ratchetSpeed;
 		}
 	}

@@ -19,15 +19,15 @@ public class PuzzleCheckbox : MonoBehaviour {
 	public virtual IEnumerator Check() {
 		// Flagged before the fade so a second clear in the same frame does not start another fade.
 		isChecked = true;
-		var i = 0f;
+		var elapsed = 0f;
 		var clear = Color.white;
 		clear.a = 0f;
 		// Alpha runs from 0 to 1 over _fadeTime; the last frame may overshoot slightly past full
 		// alpha.
-		while (i < _fadeTime) {
+		while (elapsed < _fadeTime) {
 			yield return null;
-			i += Time.deltaTime;
-			_check.color = Color.Lerp(clear, Color.white, i/_fadeTime);
+			elapsed += Time.deltaTime;
+			_check.color = Color.Lerp(clear, Color.white, elapsed/_fadeTime);
 		}
 	}
 }

@@ -18,10 +18,10 @@ public class PuzzleGame : Game {
         _dropMultiplier = 0;
 	}
 
-    public override IEnumerator LoadLevelData(int num)	 {
+    public override IEnumerator LoadLevelData(int levelId)	 {
 		// Level ids pack set and slot as set*10 + index, so id 37 loads set 3; each set holds at
 		// most ten puzzles.
-		int pSet = num/10;
+		int pSet = levelId/10;
 		DataProvider data = DataProvider.instance;
         data.LoadPuzzleSet (pSet);
         // Waits a frame at a time until the set finishes loading; _puzzleSet stays unset until
@@ -105,8 +105,8 @@ public class PuzzleGame : Game {
         get {
             // Slot is the last decimal digit of the level id, e.g. id 37 selects puzzles[7] of set
             // 3.
-            int num = _currentLevelId % 10;
-			return _puzzleSet.puzzles[num];
+            int slot = _currentLevelId % 10;
+			return _puzzleSet.puzzles[slot];
         }
     }
 

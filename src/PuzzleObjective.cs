@@ -126,19 +126,19 @@ public class PuzzleObjective : MonoBehaviour {
 		title.text = _title.ToUpper();
 	}
 	
-	private string _pluralize(string @string, int number) {
+	private string _pluralize(string phrase, int number) {
 		// Replaces the first "[a|b]" group with a when number is 1, else b; zero or negative
 		// numbers leave the text untouched.
-		if (number > 0 && @string.IndexOf("[") >= 0) {
-			var plurals = @string.Substring(@string.IndexOf("[")+1, @string.IndexOf("]")-@string.IndexOf("[")-1);
+		if (number > 0 && phrase.IndexOf("[") >= 0) {
+			var plurals = phrase.Substring(phrase.IndexOf("[")+1, phrase.IndexOf("]")-phrase.IndexOf("[")-1);
 			var options = plurals.Split("|"[0]);
 			string word = null;
 			if (number == 1) {
 				word = options[0];}
 			else {
 				word = options[1];}
-			var left = @string.Substring(@string.IndexOf("["), @string.IndexOf("]")-@string.IndexOf("[")+1);
-			return @string.Replace(left, word);}
-		else return @string;
+			var group = phrase.Substring(phrase.IndexOf("["), phrase.IndexOf("]")-phrase.IndexOf("[")+1);
+			return phrase.Replace(group, word);}
+		else return phrase;
 	}
 }

@@ -24,8 +24,8 @@ public class PuzzleObjectives : MonoBehaviour {
 		_spacing = -1;
 	}
 	
-	public virtual void AddObjective(ObjectiveData obj) {
-		var objName = obj.type.ToString();
+	public virtual void AddObjective(ObjectiveData data) {
+		var objName = data.type.ToString();
 		// Searched under this object by the type name, while rows are parented under objectives.
 		if (!transform.Find(objName)) {
 			var go = (GameObject) UnityEngine.Object.Instantiate(objectivePrefab, objectives.transform.position, objectives.transform.rotation);
@@ -36,11 +36,11 @@ public class PuzzleObjectives : MonoBehaviour {
 				localPosition.z = z;
 				go.transform.localPosition = localPosition;
 			}
-			go.SendMessage("SetType", obj.type);
-			go.SendMessage("SetTarget", obj.target);
+			go.SendMessage("SetType", data.type);
+			go.SendMessage("SetTarget", data.target);
 			// A named objective is the colour clear, so it gets one box and no number in its text.
-			if (!String.IsNullOrEmpty(obj.name)) {
-				go.SendMessage("SetColorName", obj.name);
+			if (!String.IsNullOrEmpty(data.name)) {
+				go.SendMessage("SetColorName", data.name);
 				go.SendMessage("UpdateText", false);}
 			else {
 				go.SendMessage("UpdateText", true);}
@@ -70,15 +70,15 @@ public class PuzzleObjectives : MonoBehaviour {
 		}
 		// Height grows 1.2 per row from 1.5, with a floor of 3.1; e.g. two rows give 3.9.
 		minHeight = Mathf.Max(minHeight, 3.1f);
-		foreach (Transform child1 in objectives.transform) {
-			var po1 = (PuzzleObjective)child1.gameObject.GetComponent(typeof(PuzzleObjective));
+		foreach (Transform child in objectives.transform) {
+			var po = (PuzzleObjective)child.gameObject.GetComponent(typeof(PuzzleObjective));
 			// Box containers are aligned to the panel's right edge, one unit in, so boxes extend
 			// leftwards from there.
 			var boxpos = minWidth - 1;
 			{
-				Vector3 localPosition = po1.checkBoxContainer.transform.localPosition;
+				Vector3 localPosition = po.checkBoxContainer.transform.localPosition;
 				localPosition.x = boxpos;
-				po1.checkBoxContainer.transform.localPosition = localPosition;
+				po.checkBoxContainer.transform.localPosition = localPosition;
 			}
 		}
 		{

@@ -44,8 +44,8 @@ public class PuzzlePush : MonoBehaviour{
 	public virtual float width{
 		get{
 			// Reads the gem quad's size each call, so later resizes are reflected.
-			var _g = (gem.GetComponent(typeof(Quad)) as Quad);
-			return _g.size.x;
+			var quad = (gem.GetComponent(typeof(Quad)) as Quad);
+			return quad.size.x;
 		}
 	}
 }

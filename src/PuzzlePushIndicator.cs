@@ -36,7 +36,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 		_reset();
 		background.renderer.enabled = true;
 		if (colors.Length == 0) {return;}
-		var array = new UnityScript.Lang.Array();
+		var items = new UnityScript.Lang.Array();
 		var first = true;
 		var x = 0f;
 		var width = 0f;
@@ -64,7 +64,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 				go.transform.localPosition = localPosition;
 			}
 			x += itemWidth + _itemPadding;
-			array.Push(go);
+			items.Push(go);
 		}
 		var quad = (BorderedQuad) background.GetComponent(typeof(BorderedQuad));
 		{
@@ -74,7 +74,7 @@ public class PuzzlePushIndicator : MonoBehaviour {
 			size.x = quadWidth;
 			quad.size = size;
 		}
-		_queueItems = (GameObject[])array.ToBuiltin(typeof(GameObject));
+		_queueItems = (GameObject[])items.ToBuiltin(typeof(GameObject));
 		_queueItems[0].SendMessage("Select");
 	}
 	
@@ -82,8 +82,8 @@ public class PuzzlePushIndicator : MonoBehaviour {
 		// Converts remaining pushes into the index of the next push, e.g. 5 items with 3 left
 		// selects item 2.
 		pushes = _queueItems.Length - pushes;
-		var oldPusher1 = _queueItems[_currentPush];
-		oldPusher1.SendMessage("Deselect");
+		var oldPusher = _queueItems[_currentPush];
+		oldPusher.SendMessage("Deselect");
 		// When no pushes remain the index equals the length, so nothing new is selected.
 		if (pushes < _queueItems.Length) {
 			var newPusher = _queueItems[pushes];
