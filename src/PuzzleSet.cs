@@ -22,11 +22,11 @@ public class PuzzleSet {
 		XmlNodeList nodeList = xml.SelectNodes("levels/level");
 		for (var i = 0; i < nodeList.Count; i++)
 		{
-			Puzzle tempPuzzle = new Puzzle((XmlElement)nodeList[i]);
+			Puzzle puzzle = new Puzzle((XmlElement)nodeList[i]);
 			// Puzzle ids pack set and index as set*10+index, e.g. set 2 puzzle 3 is 23. Ten or
 			// more levels in a set would collide with the next set's ids.
-			tempPuzzle.id = this.id * 10 + i;
-			puzzles.Add(tempPuzzle);
+			puzzle.id = this.id * 10 + i;
+			puzzles.Add(puzzle);
 		}
 	}
 	

@@ -29,10 +29,10 @@ public class PuzzleSetBackground : MonoBehaviour {
 		// with accel 0.3 and 10 units left, it moves 3, then 2.1, and so on.
 		var distZ = _targetPosition.z - backgroundObject.transform.position.z;
 		distZ *= accel;
-		var newPosition = distZ + backgroundObject.transform.position.z;
-		var temp = backgroundObject.transform.position;
-		temp.z = newPosition;
-		backgroundObject.transform.position = temp;
+		var newZ = distZ + backgroundObject.transform.position.z;
+		var position = backgroundObject.transform.position;
+		position.z = newZ;
+		backgroundObject.transform.position = position;
 	}
 	
 }

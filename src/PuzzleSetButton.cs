@@ -77,10 +77,10 @@ public class PuzzleSetButton : MonoBehaviour {
 			else 
 			{
 				if (collider) Destroy(collider);
-				var m = renderer.material.color;
+				var color = renderer.material.color;
 				// Locked buttons are faded to 20% alpha rather than hidden.
-				m.a = 0.2f;
-				renderer.material.color = m;
+				color.a = 0.2f;
+				renderer.material.color = color;
 			}
 		}
 	}

@@ -13,10 +13,10 @@ public class PuzzleSetData {
 		// The path is relative to this element; a set with no puzzles yields an empty array, not
 		// null.
 		XmlNodeList puzzlesXml = xml.SelectNodes("puzzles/puzzle");
-		var array = new List<string>();
+		var ids = new List<string>();
 		foreach (XmlElement puzzleXml in puzzlesXml) {
-			array.Add(puzzleXml.GetAttribute("id"));
+			ids.Add(puzzleXml.GetAttribute("id"));
 		}
-		puzzles = array.ToArray();
+		puzzles = ids.ToArray();
 	}
 }

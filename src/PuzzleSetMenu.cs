@@ -22,18 +22,18 @@ public class PuzzleSetMenu : MonoBehaviour {
 		// consruct menu buttons
 		_dataProvider = DataProvider.instance;
 		var data = _dataProvider.puzzles;
-		GameObject temp = null;
-		UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
+		GameObject buttonObject = null;
+		UnityScript.Lang.Array buttons = new UnityScript.Lang.Array();
 		for (var i = 0; i < data.Length; i++) 
 		{
 			// Buttons are stacked along local back at zSpacing apart; the button name suffix is
 			// the set index, which OnEnable relies on to find them.
 			var pos = transform.TransformPoint(Vector3.back * (zSpacing*i));
-			temp = Object.Instantiate(setButtonPrefab, pos, transform.rotation) as GameObject;
-			temp.transform.parent = gameObject.transform;
-			temp.transform.Rotate(Vector3.right * 90);
-			temp.name = _puzzleSetPrefix + i;
-			var spb = temp.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
+			buttonObject = Object.Instantiate(setButtonPrefab, pos, transform.rotation) as GameObject;
+			buttonObject.transform.parent = gameObject.transform;
+			buttonObject.transform.Rotate(Vector3.right * 90);
+			buttonObject.name = _puzzleSetPrefix + i;
+			var spb = buttonObject.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
 			spb.puzzleSetMenuReference = this;
 			spb.puzzleSetId = i;
 			spb.SetName(Localization.Do(data[i].name));
@@ -42,9 +42,9 @@ public class PuzzleSetMenu : MonoBehaviour {
 			// activate first
 			if (i == 0) spb.OnTouchDown();
 			
-			arr.Push(spb);
+			buttons.Push(spb);
 		}
-		_setButtons = arr.ToBuiltin(typeof(PuzzleSetButton)) as PuzzleSetButton[];
+		_setButtons = buttons.ToBuiltin(typeof(PuzzleSetButton)) as PuzzleSetButton[];
 		
 		_started = true;
 		// The first OnEnable ran before the buttons existed.
@@ -58,15 +58,15 @@ public class PuzzleSetMenu : MonoBehaviour {
 			if (Game.instance.mode == GameMode.PUZZLE) 
 			{
 				// activate specific button
-				var setNum = Game.levelToLoad;
+				var levelId = Game.levelToLoad;
 				// Recovers the set index from the set*10+index puzzle id, e.g. level 23 gives set
 				// 2.
-				var newSetNum = (int)Mathf.Floor((float)setNum / 10);
-				var t = GameObject.Find(_puzzleSetPrefix + newSetNum);
-				if (t) 
+				var setId = (int)Mathf.Floor((float)levelId / 10);
+				var setButtonObject = GameObject.Find(_puzzleSetPrefix + setId);
+				if (setButtonObject) 
 				{
-					var s = t.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
-					ButtonPressed(s);
+					var setButton = setButtonObject.GetComponent(typeof(PuzzleSetButton)) as PuzzleSetButton;
+					ButtonPressed(setButton);
 				}
 			}
 		}

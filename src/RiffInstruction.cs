@@ -16,12 +16,12 @@ public class RiffInstruction  {
 		
 		for(int i=0; i < notes.Length; i++){
 			
-			string effectiveString = notes.Substring(i,1);
+			string digit = notes.Substring(i,1);
 			
 			
-			int newInt = int.Parse(effectiveString, System.Globalization.NumberStyles.HexNumber);
+			int note = int.Parse(digit, System.Globalization.NumberStyles.HexNumber);
 			
-			n.Push(newInt);
+			n.Push(note);
 			
 		}
 		

@@ -155,17 +155,17 @@ public class ScoreboardController : MonoBehaviour {
 		{
 			var hs = score as ArcadeHighScore;
 			// Time is sent as whole hundredths of a second, e.g. 75.437 s becomes 7543.
-			var val = (int)Mathf.Floor(hs.time*100);
-			PostScoreToLeaderboard(val, scoreboard.timeOFLeaderboardId, true);
+			var hundredths = (int)Mathf.Floor(hs.time*100);
+			PostScoreToLeaderboard(hundredths, scoreboard.timeOFLeaderboardId, true);
 		}
 	}
 	
 	public virtual void PostScoreToLeaderboard (int score, string leaderboardId, bool isTime)
 	{
-		var s = string.Empty;
+		var timeText = string.Empty;
 		// Turns hundredths into m:ss.h, e.g. 7543 gives minutes 1 and seconds 15 from integer
 		// division.
-		if (isTime) s = string.Format("{0}:{1:00}.{2:0}", Mathf.Floor(score/6000), Mathf.Floor(score/100) % 60, score % 100);
+		if (isTime) timeText = string.Format("{0}:{1:00}.{2:0}", Mathf.Floor(score/6000), Mathf.Floor(score/100) % 60, score % 100);
 		// Callers pass the OF board ids (scoreOFLeaderboardId, timeOFLeaderboardId).
 		Leaderboards.Post(GameNetwork.OPENFEINT.ToString(), leaderboardId, score);
 	}
@@ -243,25 +243,25 @@ public class ScoreboardController : MonoBehaviour {
 	private void PopulateHighScores (ScoreboardInfo scoreboard) 
 	{
 		int i = 0;
-		string prefix;
+		string key;
 		int score;
 		int level;
 		float time;
 		for (i = 0; i < LOCAL_HIGHSCORE_COUNT; i++)
 		{
 			// score
-			prefix = "HighScore_" + scoreboard.name + "_Score_" + i;
-			score = PlayerPrefs.GetInt(prefix, 0);
+			key = "HighScore_" + scoreboard.name + "_Score_" + i;
+			score = PlayerPrefs.GetInt(key, 0);
 			// level
-			prefix = "HighScore_" + scoreboard.name + "_Level_" + i;
-			level = PlayerPrefs.GetInt(prefix, 0);
+			key = "HighScore_" + scoreboard.name + "_Level_" + i;
+			level = PlayerPrefs.GetInt(key, 0);
 			
 			// add to appropriate list
 			if (scoreboard.isArcade) 
 			{
 				// time
-				prefix = "HighScore_" + scoreboard.name + "_Time_" + i;
-				time = PlayerPrefs.GetFloat(prefix, 0);
+				key = "HighScore_" + scoreboard.name + "_Time_" + i;
+				time = PlayerPrefs.GetFloat(key, 0);
 				
 				// arcade
 				ArcadeHighScore ahs = null;
@@ -294,18 +294,18 @@ public class ScoreboardController : MonoBehaviour {
 	public virtual void SaveLocalHighScoresList (ScoreboardInfo scoreboard)
 	{
 		HighScore hs = null;
-		string name;
+		string key;
 		for (int i = 0; i < LOCAL_HIGHSCORE_COUNT; i++)
 		{
 			hs = scoreboard.highScores[i];
 			
 			// score
-			name = "HighScore_" + scoreboard.name + "_Score_" + i;
-			PlayerPrefs.SetInt(name, hs.score);
+			key = "HighScore_" + scoreboard.name + "_Score_" + i;
+			PlayerPrefs.SetInt(key, hs.score);
 			
 			// level
-			name = "HighScore_" + scoreboard.name + "_Level_" + i;
-			PlayerPrefs.SetInt(name, hs.level);
+			key = "HighScore_" + scoreboard.name + "_Level_" + i;
+			PlayerPrefs.SetInt(key, hs.level);
 			
 			// time
 			if (scoreboard.isArcade) 
@@ -313,8 +313,8 @@ public class ScoreboardController : MonoBehaviour {
 				// Relies on arcade lists holding only ArcadeHighScore; any other entry would give
 				// null here.
 				var ahs = hs as ArcadeHighScore;
-				name = "HighScore_" + scoreboard.name + "_Time_" + i;
-				PlayerPrefs.SetFloat(name, ahs.time);
+				key = "HighScore_" + scoreboard.name + "_Time_" + i;
+				PlayerPrefs.SetFloat(key, ahs.time);
 			}
 		}
 	}
