@@ -60,9 +60,8 @@ public class PuzzleModeButton : MonoBehaviour {
 		get { return _isSelected; }
 		set 
 		{
-			var SELECTED = true;
 			_isSelected = value;
-			if (value == SELECTED) 
+			if (value) 
 			{ 
 				nameMesh.renderer.material.color = selectedColor;
 				numberMesh.renderer.material.color = selectedColor;

@@ -39,8 +39,7 @@ public class PuzzleObjective : MonoBehaviour {
 		checkBoxContainer.transform.parent = transform;
 		{
 			Vector3 localPosition = checkBoxContainer.transform.localPosition;
-			float z = -0.4f;
-			localPosition.z = z;
+			localPosition.z = -0.4f;
 			checkBoxContainer.transform.localPosition = localPosition;
 		}
 		title = (TextMesh)transform.Find("Text").gameObject.GetComponent(typeof(TextMesh));
@@ -71,9 +70,8 @@ public class PuzzleObjective : MonoBehaviour {
 		{
 			// Each new box sits one spacing further left, and is inserted at the front, so index 0
 			// is always the leftmost box.
-			float x = -_checkBoxes.Count*_spacing;
 			Vector3 localPosition = checkbox.transform.localPosition;
-			localPosition.x = x;
+			localPosition.x = -_checkBoxes.Count*_spacing;
 			checkbox.transform.localPosition = localPosition;
 		}
 		_checkBoxes.Insert(0, (PuzzleCheckbox)(checkbox.GetComponent(typeof(PuzzleCheckbox))));

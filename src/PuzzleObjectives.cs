@@ -31,9 +31,8 @@ public class PuzzleObjectives : MonoBehaviour {
 			var go = (GameObject) UnityEngine.Object.Instantiate(objectivePrefab, objectives.transform.position, objectives.transform.rotation);
 			go.transform.parent = objectives.transform;
 			{
-				float z = _currentObjectiveZ;
 				Vector3 localPosition = go.transform.localPosition;
-				localPosition.z = z;
+				localPosition.z = _currentObjectiveZ;
 				go.transform.localPosition = localPosition;
 			}
 			go.SendMessage("SetType", data.type);
@@ -82,34 +81,29 @@ public class PuzzleObjectives : MonoBehaviour {
 			}
 		}
 		{
-			float x = minWidth;
 			Vector2 size = bkgQuad.size;
-			size.x = x;
+			size.x = minWidth;
 			bkgQuad.size = size;
 		}
 		{
-			float y = minHeight;
 			Vector2 size = bkgQuad.size;
-			size.y = y;
+			size.y = minHeight;
 			bkgQuad.size = size;
 		}
 		{
 			// The offset puts the quad's corner at the origin, so it extends right and down from
 			// this object.
-			float x = bkgQuad.size.x / 2;
 			Vector2 offset = bkgQuad.offset;
-			offset.x = x;
+			offset.x = bkgQuad.size.x / 2;
 			bkgQuad.offset = offset;
 		}
 		{
-			float y = -bkgQuad.size.y / 2;
 			Vector2 offset = bkgQuad.offset;
-			offset.y = y;
+			offset.y = -bkgQuad.size.y / 2;
 			bkgQuad.offset = offset;}
 		{
-			float x = minWidth / 2 + .64f;
 			Vector3 localPosition = headerText.transform.localPosition;
-			localPosition.x = x;
+			localPosition.x = minWidth / 2 + .64f;
 			headerText.transform.localPosition = localPosition;
 		}
 	}

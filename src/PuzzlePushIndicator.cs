@@ -23,9 +23,8 @@ public class PuzzlePushIndicator : MonoBehaviour {
 		_pushContainer.transform.position = background.transform.position;
 		{
 			// The row sits 0.2 above the background's centre.
-			float y = _pushContainer.transform.position.y+0.2f;
 			Vector3 position = _pushContainer.transform.position;
-			position.y = y;
+			position.y = _pushContainer.transform.position.y+0.2f;
 			_pushContainer.transform.position = position;
 		}
 		// The background stays hidden until colours are set.
@@ -58,9 +57,8 @@ public class PuzzlePushIndicator : MonoBehaviour {
 				x = -width/2;
 				first = false;}
 			{
-				float x1 = x;
 				Vector3 localPosition = go.transform.localPosition;
-				localPosition.x = x1;
+				localPosition.x = x;
 				go.transform.localPosition = localPosition;
 			}
 			x += itemWidth + _itemPadding;

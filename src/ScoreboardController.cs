@@ -67,15 +67,13 @@ public class ScoreboardController : MonoBehaviour {
 	
 	public virtual void SetModesUnlocked (bool isUnlocked)
 	{
-		var TRUE = true;
 		// Only ever sets the flag; passing false never relocks modes.
-		if (isUnlocked == TRUE) PlayerPrefs.SetInt("GameModesUnlocked", 1);
+		if (isUnlocked) PlayerPrefs.SetInt("GameModesUnlocked", 1);
 	}
 	
 	public virtual bool GetModesUnlocked ()
 	{
-		var val = PlayerPrefs.GetInt("GameModesUnlocked");
-		return val == 1;
+		return PlayerPrefs.GetInt("GameModesUnlocked") == 1;
 	}
 	
 	public virtual void SetHighestLevel (GameMode gameMode, int level)
