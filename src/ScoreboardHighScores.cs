@@ -59,10 +59,9 @@ public class ScoreboardHighScores : MonoBehaviour
 	public virtual void ClearLocalHighscores()
 	{
 		foreach(Transform child in transform) {
-		    var go = child.gameObject;
 		    // Destroy is deferred to the end of the frame, so the old children still exist while
 		    // the new ones are being instantiated.
-		    Destroy(go);
+		    Destroy(child.gameObject);
         }
         
         _height = _startingHeight;
@@ -71,14 +70,11 @@ public class ScoreboardHighScores : MonoBehaviour
 	
 	public virtual float DisplayLocalCampaignScores(string title)
 	{
-	    var hasData = true;
-	    
         var mode = GameMode.CAMPAIGN;
         // Modes without saved scores add neither a header nor any height.
-        if(_scoreboard.CheckForSavedHighScores(mode) == hasData)
+        if(_scoreboard.CheckForSavedHighScores(mode))
         {
             var scoreBoardInfo = _scoreboard.scoreboards[mode];
-            var highScores = scoreBoardInfo.highScores;
             var startingHeight = _height;
             var height = startingHeight;
             var index = 1;
@@ -126,12 +122,9 @@ public class ScoreboardHighScores : MonoBehaviour
 	
 	public virtual float DisplayLocalArcadeScores(GameMode type, string title)
 	{
-	    var hasData = true;
-	    
-        if(_scoreboard.CheckForSavedHighScores(type) == hasData)
+        if(_scoreboard.CheckForSavedHighScores(type))
         {
             var scoreBoardInfo = _scoreboard.scoreboards[type];
-            var highScores = scoreBoardInfo.highScores;
             var startingHeight = _height;    
             var height = startingHeight;
             var index = 1;

@@ -25,22 +25,18 @@ public class ScoreboardOnline : MonoBehaviour
             
             // Local x of the arrow under the OpenFeint button. Any value other than OPENFEINT
             // falls through to the Game Center position.
-            var x = 1.264164f;
-            
-            var arrowVector = arrow.localPosition;
-            arrowVector.x = x;
-            arrow.localPosition = arrowVector;
+            var arrowPosition = arrow.localPosition;
+            arrowPosition.x = 1.264164f;
+            arrow.localPosition = arrowPosition;
         } 
         else 
         {
             openFeintButton.SetEnabled(false);
             gameCenterButton.SetEnabled(true);
             
-            var x = 5.513362f;
-            
-            var arrowVector = arrow.localPosition;
-            arrowVector.x = x;
-            arrow.localPosition = arrowVector;
+            var arrowPosition = arrow.localPosition;
+            arrowPosition.x = 5.513362f;
+            arrow.localPosition = arrowPosition;
         }
     }
 }
