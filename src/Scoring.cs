@@ -162,7 +162,7 @@ public class Scores : UnityEngine.MonoBehaviour
 	public virtual Score CreateScore (string type)
 	{
 		// Throws if the type has no entry in the score values.
-		Score score = new Score ((int) _scoreValues[type], type);
+		Score score = new Score (_scoreValues[type], type);
 		
 		if (bonusTypes.Contains(type)) 
 		{
@@ -211,10 +211,10 @@ public class Scores : UnityEngine.MonoBehaviour
 			// the list, so each is counted once.
 			while (_scores.Count != 0) 
 			{
-				var score = _scores[0];
+				var pending = _scores[0];
 				
 				_scores.RemoveAt (0);
-				_score += score.total;
+				_score += pending.total;
 			}
 
 			return _score;

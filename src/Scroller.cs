@@ -52,13 +52,13 @@ public class Scroller : MonoBehaviour {
 	public virtual bool IsPressPossible () {
 		var dist = Mathf.Abs(_startZ - _endZ);
 		
-		return dist > acceptablePressRange ? false : true;
+		return !(dist > acceptablePressRange);
 	}
 	
 	public virtual void Update () {
-		var input = Input.mousePosition;
+		var mousePosition = Input.mousePosition;
 		// Projects the pointer onto the scroller's plane using the camera's height above it.
-		var screenPoint = new Vector3(input.x, input.y, referenceCamera.transform.position.y - transform.position.y);
+		var screenPoint = new Vector3(mousePosition.x, mousePosition.y, referenceCamera.transform.position.y - transform.position.y);
 		var pos = referenceCamera.ScreenToWorldPoint(screenPoint);
 		
 		_zTo = pos.z;

@@ -27,13 +27,11 @@ public class Sfx : UnityEngine.MonoBehaviour
 		audio.volume = volume;
 
 		// The delay is given in samples at 44.1 kHz, not in seconds.
-		audio.Play ((ulong) (uint) delta);
-		
-		var length = sound.length;
+		audio.Play ((uint) delta);
 		
 		// The wait covers the clip length only, so a delayed start or a loop can still be playing
 		// when the object is destroyed.
-		yield return new UnityEngine.WaitForSeconds (length);
+		yield return new UnityEngine.WaitForSeconds (sound.length);
 		
 		if (autoDestroy) 
 			Destroy (gameObject);
