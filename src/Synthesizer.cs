@@ -28,8 +28,8 @@ public class Synthesizer : MonoBehaviour
 	{
 		var inputType = System.Type.GetType(InputType);
 		
-		var ctr = inputType.GetConstructor(new Type[] {typeof(Synthesizer)});
-		this.input = ctr.Invoke(new object[] {this}) as MidiInput;
+		var constructor = inputType.GetConstructor(new Type[] {typeof(Synthesizer)});
+		this.input = constructor.Invoke(new object[] {this}) as MidiInput;
 		
 		this.voices = new ObjectPoolOld(this.OutputType, transform, 1);
 		this.voices.autoExpand = true;

@@ -7,8 +7,8 @@ public class TimeBackPath : GemClearPath{
 	public override void AnimateGemClear(GameObject gem){
 		// Animates only in arcade mode and only for pushback gems.
 		if(Game.instance.mode == GameMode.ARCADE){
-			Gem _gem = gem.GetComponent(typeof(Gem)) as Gem;
-			if(_gem.isPushback) base.AnimateGemClear(gem);
+			Gem gemScript = gem.GetComponent(typeof(Gem)) as Gem;
+			if(gemScript.isPushback) base.AnimateGemClear(gem);
 		}
 	}
 }

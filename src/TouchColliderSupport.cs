@@ -20,12 +20,12 @@ public class TouchColliderSupport : MonoBehaviour {
 			
 			// Up events are sent to whatever is under the finger at release, which may differ from
 			// the down target.
-			if (touch.phase == TouchPhase.Began) _checkTouchDown(_touchDownEvent);
-			else if (touch.phase == TouchPhase.Ended) _checkTouchDown(_touchUpEvent);
+			if (touch.phase == TouchPhase.Began) _sendTouchEvent(_touchDownEvent);
+			else if (touch.phase == TouchPhase.Ended) _sendTouchEvent(_touchUpEvent);
 		}
 	}
 	
-	private void _checkTouchDown (string @event) {
+	private void _sendTouchEvent (string @event) {
 		var hit = new RaycastHit();
 		if(Physics.Raycast(_ray,out hit,Mathf.Infinity, layer)) {
 			hit.transform.gameObject.SendMessage(@event, SendMessageOptions.DontRequireReceiver);

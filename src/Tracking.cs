@@ -31,8 +31,8 @@ public class Tracking : MonoBehaviour {
 		
 		var data = new UnityScript.Lang.Array();
 
-		foreach (var go in comps) {
-			data.push(go);
+		foreach (var google in comps) {
+			data.push(google);
 		}
 
 		// Copies the analytics components into a typed array.

@@ -17,11 +17,11 @@ public class UnlockableMenuButton : MenuButton
 	
 	public override void AdditionalButtonAction ()
 	{
-		var instance = ScoreboardController.instance;
+		var scoreboard = ScoreboardController.instance;
 		// With no scoreboard controller, the press opens no inner menu.
-		if (instance) {
+		if (scoreboard) {
 			parentScriptObject.SendMessage ("HideCurrentInnerMenu");
-			if (instance.GetModesUnlocked ()) {
+			if (scoreboard.GetModesUnlocked ()) {
 				parentScriptObject.SendMessage ("ShowInnerMenu", unlockedInnerMenu);
 			} else {
 				parentScriptObject.SendMessage ("ShowInnerMenu", lockedInnerMenu);

@@ -35,21 +35,20 @@ public class VisualizerBar : MonoBehaviour {
 		
 		// Each pass picks a duration between half and one and a half times _time, and a target
 		// scale between 0.1 and _maxScale + 0.1.
-		var time = UnityEngine.Random.value*_time + _time*0.5f;
-		var scale = UnityEngine.Random.value*_maxScale + 0.1f;
-		var startTime = (float)0;
-		while (startTime <= time) {
-			var s = Mathf.Lerp(_scale, scale, startTime/time);
-			var height = (float)(s * this.height);
+		var duration = UnityEngine.Random.value*_time + _time*0.5f;
+		var targetScale = UnityEngine.Random.value*_maxScale + 0.1f;
+		var elapsed = 0f;
+		while (elapsed <= duration) {
+			var currentScale = Mathf.Lerp(_scale, targetScale, elapsed/duration);
+			var barHeight = currentScale * this.height;
 			var size = _quad.size;
-			var size1 = size;
-			size1.y = height;
-			_quad.size = size1;
+			size.y = barHeight;
+			_quad.size = size;
 			
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
 		}
-		_scale = scale;
+		_scale = targetScale;
 		// The next pass starts from the scale this one ended on, so the bar never jumps; disabling
 		// the object stops the chain after the current pass.
 		if (_playing) StartCoroutine(Animate());

@@ -46,8 +46,8 @@ public class Voice : MonoBehaviour {
 			for(int i=0; i < samples.Length; i++){
 				
 				// The MIDI number is taken from the clip name after its last underscore.
-				string paddedMidis = samples[i].name.Substring(samples[i].name.LastIndexOf("_"[0])+1);
-				int midi = MidiNumber.midi(paddedMidis);
+				string noteName = samples[i].name.Substring(samples[i].name.LastIndexOf("_"[0])+1);
+				int midi = MidiNumber.midi(noteName);
 				
 				_samples[midi] = samples[i];
 				
