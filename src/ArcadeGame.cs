@@ -59,7 +59,7 @@ public class ArcadeGame : Game
 		Game.gameSpeed = 1.2f;
 	}
 
-	public override IEnumerator LoadLevelData(int num)
+	public override IEnumerator LoadLevelData(int levelNumber)
 	{
 		DataProvider data = DataProvider.instance;
 

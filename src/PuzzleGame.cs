@@ -18,10 +18,10 @@ public class PuzzleGame : Game {
         _dropMultiplier = 0;
 	}
 
-    public override IEnumerator LoadLevelData(int levelId)	 {
+    public override IEnumerator LoadLevelData(int levelNumber)	 {
 		// Level ids pack set and slot as set*10 + index, so id 37 loads set 3; each set holds at
 		// most ten puzzles.
-		int pSet = levelId/10;
+		int pSet = levelNumber/10;
 		DataProvider data = DataProvider.instance;
         data.LoadPuzzleSet (pSet);
         // Waits a frame at a time until the set finishes loading; _puzzleSet stays unset until
