@@ -118,7 +118,7 @@ public class GAStartFlash : GameAnimation
 		}
 		// Divides by the area count to get the centre used for sound and zoom; an empty area would
 		// divide by zero.
-		avgPos /= UnityScript.Lang.Extensions.get_length( seedGroup.area );
+		avgPos /= seedGroup.area.Length;
 		
 		Sfx sfx = null;
 		switch( flash.type ) {

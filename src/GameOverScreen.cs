@@ -24,7 +24,7 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 			renderer.enabled = false;
 		}
 		// Picks a uniform index in [0, length).
-		int index =  UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.encouragementText));
+		int index =  UnityEngine.Random.Range(0, this.encouragementText.Length);
 		UnityEngine.TextMesh encouragementText = (UnityEngine.TextMesh)this.encouragement.GetComponent(typeof(UnityEngine.TextMesh));
 		encouragementText.text = this.encouragementText[index];
 	}
@@ -126,7 +126,7 @@ public class GameOverScreen : UnityEngine.MonoBehaviour
 	public virtual void Advance()
 	{
 		// Pre-increments and wraps to 0, so the index always stays within the congrats array.
-		if ((_congratsIndex += 1) >= UnityScript.Lang.Extensions.get_length(_congratsArray))
+		if ((_congratsIndex += 1) >= _congratsArray.Length)
 		{
 			_congratsIndex = 0;
 		}
