@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class SequencerInput : MidiInput

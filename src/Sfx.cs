@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Sfx : UnityEngine.MonoBehaviour

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityScript.Lang;
 using Object = UnityEngine.Object;
 using Component = UnityEngine.Component;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Synthesizer : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for the script language's runtime helpers used by compiled coroutines and loops.
+// Stand-in for the script language's runtime helpers used by compiled coroutines.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -9,16 +9,6 @@ namespace UnityScript.Lang
 		public static IEnumerator EmptyEnumerator
 		{
 			get { return new object[0].GetEnumerator(); }
-		}
-
-		public static IEnumerator GetEnumerator(object obj)
-		{
-			return ((IEnumerable)obj).GetEnumerator();
-		}
-
-		// Writes a loop variable back into the collection; the callers only ever write back the element itself.
-		public static void Update(IEnumerator enumerator, object value)
-		{
 		}
 	}
 }
