@@ -15,7 +15,7 @@ public class LevelEndScreen : MonoBehaviour
 	public GameObject checkpointLine;
 	public TapToContinue tapToContinue;
 	public LevelEndCamera levelEndCamera;
-	// One-based levels after which a checkpoint is reached (Game.Reset sets the same; its flag is
+	// One-based levels after which a checkpoint is reached (Game.SetMode sets the same; its flag is
 	// private).
 	public int[] checkpoints = new int[] { 9, 19 };
 	public float rowDelay = 0.25f;
